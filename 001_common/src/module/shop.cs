@@ -1,0 +1,8 @@
+using common.net.msg.web;
+
+namespace common.module
+{
+    public class shop : ishop
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace common.net.msg.web
+{
+	/// <summary>
+	/// Whether a web call carries one item or several.
+	/// </summary>
+	public enum trans
+	{
+		none = 0,
+		singular = 1,
+		multiple = 2,
+	}
+}

@@ -1,0 +1,160 @@
+using System.Collections;
+using System.Collections.Generic;
+using RenneRa.Window;
+using UnityEngine;
+
+/// <summary>
+/// Owns the lobby windows built by the factory, parents them under one holder and routes show, hide
+/// and query calls by id.
+/// </summary>
+public class DisplayWindowOutGame
+{
+	private GameObject Holder;
+
+	private WindowOutGameFactory Factory;
+
+	/// <summary>
+	/// Holds one entry per id; adding the same id twice throws.
+	/// </summary>
+	private Dictionary<WindowID, WindowOutGame> AllOutGameWindowList = new Dictionary<WindowID, WindowOutGame>();
+
+	public DisplayWindowOutGame(WindowOutGameFactory Factory, GameObject Holder)
+	{
+		this.Factory = Factory;
+		this.Holder = Holder;
+	}
+
+	public void ShowWindow(WindowID windowID, bool isAnimation)
+	{
+		WindowOutGame outgameWindow = GetOutgameWindow(windowID);
+		// Only acts when the window exists and is hidden, so repeated show calls do nothing.
+		if (null != outgameWindow && !outgameWindow.IsShown)
+		{
+			outgameWindow.ShowWindow(isAnimation);
+		}
+	}
+
+	public void HideWindow(WindowID windowID, bool isAnimation)
+	{
+		WindowOutGame outgameWindow = GetOutgameWindow(windowID);
+		if (null != outgameWindow && outgameWindow.IsShown)
+		{
+			outgameWindow.HideWindow(isAnimation);
+		}
+	}
+
+	public bool IsShownWindow(WindowID windowID)
+	{
+		WindowOutGame outgameWindow = GetOutgameWindow(windowID);
+		if (null == outgameWindow)
+		{
+			return false;
+		}
+		return outgameWindow.IsShown;
+	}
+
+	private WindowOutGame GetOutgameWindow(WindowID windowID)
+	{
+		WindowOutGame value;
+		if (AllOutGameWindowList.TryGetValue(windowID, out value))
+		{
+			return value;
+		}
+		// Unknown ids log an error and return null; callers treat that as absent.
+		Debug.LogErrorFormat("Not found outgame window. used win id = '{0}'", windowID);
+		return null;
+	}
+
+	/// <summary>
+	/// Starts the attach coroutines without running them to completion, so unlike the async version
+	/// below this does not wait for the windows to register.
+	/// </summary>
+	public void RegistAllLobbyWindows()
+	{
+		List<WindowID> list = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_Swipe(ref list);
+		for (int i = 0; i < list.Count; i++)
+		{
+			AttachToHolder(list[i]);
+		}
+		List<WindowID> list2 = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_OutGame(ref list2);
+		for (int j = 0; j < list2.Count; j++)
+		{
+			AttachToHolder(list2[j]);
+		}
+	}
+
+	public IEnumerator IEnumRegistAllLobbyWindows()
+	{
+		// One counter spans both lists so the loading text keeps counting, e.g. 3 swipe windows
+		// then shown as 4, 5 for outgame windows.
+		int k = 0;
+		List<WindowID> _allSwipeWindowID = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_Swipe(ref _allSwipeWindowID);
+		for (int i = 0; i < _allSwipeWindowID.Count; i++)
+		{
+			int num = ++k;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Register Wnd ({0})", num));
+			// Waits for each window to be created and attached before starting the next.
+			yield return AttachToHolder(_allSwipeWindowID[i]);
+		}
+		List<WindowID> _allOutGameWindowID = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_OutGame(ref _allOutGameWindowID);
+		for (int i2 = 0; i2 < _allOutGameWindowID.Count; i2++)
+		{
+			int num = ++k;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Register Wnd ({0})", num));
+			yield return AttachToHolder(_allOutGameWindowID[i2]);
+		}
+	}
+
+	public IEnumerator Initialize_AfterAwake_Async()
+	{
+		int i_0 = 0;
+		List<WindowID> _allSwipeWindowID = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_Swipe(ref _allSwipeWindowID);
+		for (int i = 0; i < _allSwipeWindowID.Count; i++)
+		{
+			int num = ++i_0;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Init Wnd ({0})", num));
+			// A window that failed to attach makes this cast null and the call below throws.
+			WindowOutGame w = Factory.GetWindow(_allSwipeWindowID[i]) as WindowOutGame;
+			yield return w.Initialize_AfterAwake_Async();
+		}
+		List<WindowID> _allOutGameWindowID = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_OutGame(ref _allOutGameWindowID);
+		for (int i2 = 0; i2 < _allOutGameWindowID.Count; i2++)
+		{
+			int num2 = ++i_0;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Init Wnd ({0})", num2));
+			WindowOutGame w2 = Factory.GetWindow(_allOutGameWindowID[i2]) as WindowOutGame;
+			yield return w2.Initialize_AfterAwake_Async();
+		}
+	}
+
+	private IEnumerator AttachToHolder(WindowID windowID)
+	{
+		WindowOutGame _windowOutGame = null;
+		// The factory delivers the window through the callback; it stays null if creation failed
+		// or the type does not match.
+		yield return Factory.CreateWindowAsync(windowID, delegate(WindowBase go)
+		{
+			_windowOutGame = go as WindowOutGame;
+		});
+		if (null != _windowOutGame)
+		{
+			RectTransform component = _windowOutGame.gameObject.GetComponent<RectTransform>();
+			// Parenting comes before registration, so a registered window is always under the
+			// holder.
+			component.SetParent(Holder.transform);
+			AllOutGameWindowList.Add(windowID, _windowOutGame);
+			// Gives one frame after each attach before the next window is built.
+			yield return null;
+		}
+		else
+		{
+			Debug.LogErrorFormat("Empty LobbyWindow. window_id='{0}'", windowID);
+		}
+	}
+}

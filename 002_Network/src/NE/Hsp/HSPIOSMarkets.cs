@@ -1,0 +1,11 @@
+namespace NE.Hsp
+{
+	public enum HSPIOSMarkets
+	{
+		APPLE,
+		/// <summary>
+		/// The underscore is needed because an identifier cannot start with a digit.
+		/// </summary>
+		_91
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// All behaviour comes from the generic ScrollContent base; no members are added.
+/// </summary>
+public class UI_ScrollContent_CharacterDeployList : ScrollContent<UIComponent_RelatedWorldTour_CharacterDeploySlot>
+{
+    
+}
