@@ -1,4 +1,4 @@
-namespace common.net.msg.web
+namespace common.net.msg
 {
 	/// <summary>
 	/// eof marks the end of the members, not a real message type.

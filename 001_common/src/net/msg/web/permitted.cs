@@ -1,4 +1,4 @@
-namespace common.net.msg.web
+namespace common.net.msg
 {
 	/// <summary>
 	/// Access levels are ordered, so a higher number passes a check that a lower one passes.

@@ -1,4 +1,4 @@
-namespace common.net.msg.web
+namespace common.net.msg
 {
 	/// <summary>
 	/// Whether a web call carries one item or several.
