@@ -66,7 +66,7 @@ namespace common.module
             if (!check_spaces_in_the_string(val))
                 return result.nick_space;
             
-            if (check_special_str(val))
+            if (!check_special_str(val))
                 return result.nick_special;
 
             if (!check_abuse(val))
