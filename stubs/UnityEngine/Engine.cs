@@ -152,9 +152,14 @@ namespace StandIn
 			}
 		}
 
-		// index is the scene index, or -1 for a name not registered
+		// index is the scene index, or -1 for a name not registered: that load fails with null, as in Unity.
 		internal static AsyncOperation RequestLoad(int index, bool additive)
 		{
+			if (!s_scenes.ContainsKey(index))
+			{
+				Debug.LogError("Scene " + index + " couldn't be loaded because it has not been registered");
+				return null;
+			}
 			var op = new AsyncOperation();
 			if (!s_inFrame)
 			{
