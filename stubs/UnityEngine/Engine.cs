@@ -43,6 +43,14 @@ namespace StandIn
 			return -1;
 		}
 
+		// A root object of a scene that is not written: its component is made from its class, and the
+		// references the scene would have filled get blank objects, as for a missing prefab.
+		public static Component AddRootObject(Type type)
+		{
+			var go = new GameObject(type.Name) { m_placeholder = true };
+			return go.AddComponent(type);
+		}
+
 		public static void LoadScene(int index)
 		{
 			LoadNow(index, false);

@@ -1,0 +1,54 @@
+// The start: does the engine host's part. It registers the scenes, loads scene 0 and runs frames until
+// the program quits or the frames asked for (--frames N) have run; the log goes to standard output.
+using System;
+using System.Reflection;
+using StandIn;
+using UnityEngine;
+
+public static class Program
+{
+	// Scenes are not written: each is the list of root objects, by class name, that the game's code expects there.
+	static readonly Tuple<int, string, string[]>[] Scenes =
+	{
+		Tuple.Create(0, "Logo", new[] { "Logo" }),
+		Tuple.Create(1, "Patch", new[] { "PatchController" }),
+		Tuple.Create(2, "Lobby", new[] { "LobbyController" }),
+		Tuple.Create(3, "RenneRa_Game", new[] { "GameController" }),
+	};
+
+	public static void RegisterScenes()
+	{
+		Assembly game = Assembly.Load("Network");
+		foreach (var scene in Scenes)
+		{
+			string[] roots = scene.Item3;
+			Engine.RegisterScene(scene.Item1, scene.Item2, () =>
+			{
+				foreach (string name in roots)
+				{
+					Type type = game.GetType(name);
+					if (type == null)
+						Debug.LogError("[player] root object " + name + " is not in the build");
+					else
+						Engine.AddRootObject(type);
+				}
+			});
+		}
+	}
+
+	public static int Main(string[] args)
+	{
+		int frames = int.MaxValue;
+		int i = Array.IndexOf(args, "--frames");
+		if (i >= 0 && (i + 1 >= args.Length || !int.TryParse(args[i + 1], out frames) || frames < 0))
+		{
+			Console.Error.WriteLine("usage: player [--frames N]");
+			return 2;
+		}
+		RegisterScenes();
+		Engine.LoadScene(0);
+		int run = Engine.RunFrames(frames);
+		Console.WriteLine("[player] " + run + " frames run, " + (Engine.QuitRequested ? "the program quit" : "frame limit reached"));
+		return 0;
+	}
+}
