@@ -49,6 +49,7 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		public static event LogCallback logMessageReceived;
+		static bool s_reporting;
 
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage => SystemLanguage.Korean;
@@ -104,7 +105,22 @@ namespace UnityEngine
 
 		internal static void Report(string condition, string stackTrace, LogType type)
 		{
-			logMessageReceived?.Invoke(condition, stackTrace, type);
+			// What a log handler logs itself is printed but not handed back to the handlers.
+			if (s_reporting)
+				return;
+			s_reporting = true;
+			try
+			{
+				logMessageReceived?.Invoke(condition, stackTrace, type);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("[Exception] in a log handler: " + e);
+			}
+			finally
+			{
+				s_reporting = false;
+			}
 		}
 
 		internal static void ResetEvents()

@@ -51,9 +51,19 @@ namespace StandIn
 			return go.AddComponent(type);
 		}
 
+		// Loads now; loads that the scene's own objects ask for while it is built wait for the next frame.
 		public static void LoadScene(int index)
 		{
-			LoadNow(index, false);
+			bool inFrame = s_inFrame;
+			s_inFrame = true;
+			try
+			{
+				LoadNow(index, false);
+			}
+			finally
+			{
+				s_inFrame = inFrame;
+			}
 		}
 
 		// Runs one frame: Start, Update, coroutines, LateUpdate, end-of-frame, destroys, scene loads.
