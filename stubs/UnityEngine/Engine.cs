@@ -452,15 +452,16 @@ namespace StandIn
 							b.m_live = false;
 							Call(b, "OnDisable");
 						}
+				// Unlinked before it is marked: a destroyed object equals null, and so every other destroyed one.
+				if (go.transform.m_parent != null)
+					go.transform.m_parent.m_children.Remove(go.transform);
+				s_roots.Remove(go);
 				foreach (GameObject g in objects)
 				{
 					foreach (Component c in g.m_components.ToArray())
 						DestroyComponent(c);
 					g.m_destroyed = true;
 				}
-				if (go.transform.m_parent != null)
-					go.transform.m_parent.m_children.Remove(go.transform);
-				s_roots.Remove(go);
 			}
 			else if (obj is Transform)
 				Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
@@ -471,8 +472,8 @@ namespace StandIn
 					b.m_live = false;
 					Call(b, "OnDisable");
 				}
-				DestroyComponent(comp);
 				comp.m_gameObject.m_components.Remove(comp);
+				DestroyComponent(comp);
 			}
 			else
 				obj.m_destroyed = true;
@@ -510,7 +511,7 @@ namespace StandIn
 				copy.m_destroyed = false;
 				return copy;
 			}
-			var map = new Dictionary<Object, Object>();
+			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = Placeholder.CloneTree(source, map, s_behaviours);
 			root.name = source.name + "(Clone)";
 			if (parent != null)
