@@ -2,6 +2,7 @@ namespace NE.Hsp
 {
 	public enum HSPAndroidMarkets
 	{
+		NONE = -1,
 		GOOGLE,
 		TSTORE,
 		/// <summary>
