@@ -173,7 +173,7 @@ public partial class ClientLobbyStatus {
 	
 	// 포인트가 MIN보다 작으면 빈손으로 올 수 없다.
 	private bool CheckFriend_MinPoly(long _poly, string _nick_name) {
-		GDS_ClientDefine.GDS_UserGrade _grade_define = singleton<common.GameDB>.instance.FindUserGrade(GDE_TypeDefine.GDE_UserGrade.UG_FREE);
+		GDS_ClientDefine.GDS_UserGrade _grade_define = singleton<common.GameDB>.instance.FindUserGrade(GDE_UserGrade.UG_FREE);
 		// The poly amount is checked against the MinPoly of the free user grade, whatever grade
 		// the friend actually has.
 		if(_poly < _grade_define.MinPoly) {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using GDE_BlockType = GDS_ClientDefine.GDE_BlockType;
 using GDE_MapObjectType = GDS_ClientDefine.GDE_MapObjectType;
 using GDS_StarCard = GDS_ClientDefine.GDS_StarCard;
 

@@ -6,7 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using GDS_ClientDefine = common.GameDB.GameDBScheme;
+using GDS_ClientDefine;
 using common.logic.game;
 using common.dto.game;
 using common.protocol;

@@ -11,8 +11,8 @@ using common.util;
 using Network;
 using common.net;
 using common.net.endpoint;
-using GDE_ClientDefine = GDE_Define;
-using GDS_ClientDefine = GDS_Define;
+using GDE_ClientDefine;
+using GDS_ClientDefine;
 using RenneRa.Window;
 
 /// <summary>

@@ -7,7 +7,7 @@ using common.net.msg;
 using common.net.msg.web;
 using Network.Web.Client;
 using RenneRa.Window;
-using GDS_ClientDefine = GDS_Define;
+using GDS_ClientDefine;
 
 /// <summary>
 /// Shows the free-gold ad button once the daily reward count is under the limit and the cooldown

@@ -1,6 +1,6 @@
 using UnityEngine.UI;
-using GDE_ClientDefine = GDE_Define;
-using GDS_ClientDefine = GDS_Define;
+using GDE_ClientDefine;
+using GDS_ClientDefine;
 
 public class UIComponent_RelatedWorldTour_RankingSlot : ScrollListItem 
 {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using common;
-using GDE_ClientDefine = GDE_Define;
-using GDS_ClientDefine = GDS_Define;
+using GDE_ClientDefine;
+using GDS_ClientDefine;
 
 /// <summary>
 /// One world-tour grade slot; enterable only when the user's poly meets the requirement and the

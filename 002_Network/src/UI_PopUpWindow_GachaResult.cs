@@ -1,4 +1,4 @@
-using static GDS_ClientDefine;
+using GDS_ClientDefine;
 
 /// <summary>
 /// UI타입 : 팝업윈도우 - 로비 - 가챠 결과

@@ -249,7 +249,7 @@ public class UI_SubWindow_SelectDice : SubWindowBase
         ClientLobbyStatus lobbyStatus = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus;
         if (null == lobbyStatus) return;
 
-        common.GDS_ClientDefine.GDS_Dice item = common.util.singleton<common.GameDB>.instance.FindDice(dice.DICE_ID);
+        GDS_ClientDefine.GDS_Dice item = common.util.singleton<common.GameDB>.instance.FindDice(dice.DICE_ID);
         if (null == item) return;
 
         ChangeDiceRT_Model(item.ID);
@@ -283,7 +283,7 @@ public class UI_SubWindow_SelectDice : SubWindowBase
     {
         if (null == dice) return;
 
-        common.GDS_ClientDefine.GDS_Dice item = common.util.singleton<common.GameDB>.instance.FindDice(dice.DICE_ID);
+        GDS_ClientDefine.GDS_Dice item = common.util.singleton<common.GameDB>.instance.FindDice(dice.DICE_ID);
         if (null == item) return;
 
         // Slots with STAT_NONE keep stale data but are hidden right after.
@@ -369,7 +369,7 @@ public class UI_SubWindow_SelectDice : SubWindowBase
         }
 
         // Not Owned
-        List<common.GDS_ClientDefine.GDS_Dice> notOwnedDice = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.GetNotOwnedDiceList();
+        List<GDS_ClientDefine.GDS_Dice> notOwnedDice = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.GetNotOwnedDiceList();
 
         if (isSort)
             AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.SortNotOwnedDiceList(ref notOwnedDice);
@@ -401,7 +401,7 @@ public class UI_SubWindow_SelectDice : SubWindowBase
         }
     }
 
-    private void AddDiceData(common.GDS_ClientDefine.GDS_Dice dice)
+    private void AddDiceData(GDS_ClientDefine.GDS_Dice dice)
     {
         if (DiceDataList.Count > 0)
         {

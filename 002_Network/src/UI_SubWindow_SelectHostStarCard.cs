@@ -77,8 +77,8 @@ public class UI_SubWindow_SelectHostStarCard : SubWindowBase
 		// The gauges fill in proportion to MaxPoint. For example, 30 out of 50 gives a fill of
 		// 0.6. A MaxPoint of 0 would divide by zero.
 		float MaxPoint = singleton<common.GameDB>.instance.FindConstance("AbilityBar_MaxLv_StarCard");
-		float Disc_Point = UIUtility.GetStarCard_OptionPoint(common.GameDB_Enum.GDE_StarCardOption.RECV_CONCERT_DISCOUNT, starcard.grade, card.AbilityID);
-		float Adm_Point = UIUtility.GetStarCard_OptionPoint(common.GameDB_Enum.GDE_StarCardOption.ADMISSION_R, starcard.grade, card.AbilityID);
+		float Disc_Point = UIUtility.GetStarCard_OptionPoint(GDE_StarCardOption.RECV_CONCERT_DISCOUNT, starcard.grade, card.AbilityID);
+		float Adm_Point = UIUtility.GetStarCard_OptionPoint(GDE_StarCardOption.ADMISSION_R, starcard.grade, card.AbilityID);
 
 
 		// The text is rounded to the nearest integer, while the gauge uses the unrounded point

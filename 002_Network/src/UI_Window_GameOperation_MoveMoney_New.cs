@@ -37,7 +37,7 @@ public class UI_Window_GameOperation_MoveMoney_New : UI_Window_GameOperation
         // GIVE and TAKE carry only one side of the transfer; the other side is synthesized as a
         // single entry holding the summed amount, so both lists are always non-empty for the
         // animation.
-        if (OptID == GameDefine.GameOperationID.GIVE_MONEY)
+        if (OptID == GameOperationID.GIVE_MONEY)
         {
             GameOperationParam.ParseParam_GIVE_MONEY(Params, ref MoneyReason, ref MoneyInfo_To);
             long amount = 0;
@@ -49,7 +49,7 @@ public class UI_Window_GameOperation_MoveMoney_New : UI_Window_GameOperation
             // fields zero.
             MoneyInfo_From.Add(new TakeGiveMoneyInfo(0, amount, 0, 0));
         }
-        else if (OptID == GameDefine.GameOperationID.TAKE_MONEY)
+        else if (OptID == GameOperationID.TAKE_MONEY)
         {
             GameOperationParam.ParseParam_TAKE_MONEY(Params, ref MoneyReason, ref MoneyInfo_From);
             long amount = 0;
@@ -59,7 +59,7 @@ public class UI_Window_GameOperation_MoveMoney_New : UI_Window_GameOperation
             }
             MoneyInfo_To.Add(new TakeGiveMoneyInfo(0, amount, 0, 0));
         }
-        else if (OptID == GameDefine.GameOperationID.TAKEGIVE_MONEY)
+        else if (OptID == GameOperationID.TAKEGIVE_MONEY)
         {
             GameOperationParam.ParseParam_TAKEGIVE_MONEY(Params, ref MoneyReason, ref MoneyInfo_From, ref MoneyInfo_To);
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using common.logic.game;
 
 /// <summary>
 /// Tax-free chance pop-up: OPEN shows the tax total and the title animation; CLOSE plays the
@@ -38,7 +39,7 @@ public class UI_Window_GameOperation_TaxFreeChance : UI_Window_GameOperation
     protected override void ParseParamAndStartAni(List<long> Params)
     {
         // Only OPEN and CLOSE are handled; any other OptID leaves the state machine unchanged.
-        if (OptID == GameDefine.GameOperationID.OPEN_TAX_FREE_CHANCE)
+        if (OptID == GameOperationID.OPEN_TAX_FREE_CHANCE)
         {
             int arg_OwnCount = 0;
             long arg_TaxTotal = 0;
@@ -49,7 +50,7 @@ public class UI_Window_GameOperation_TaxFreeChance : UI_Window_GameOperation
             // animation until a CLOSE operation arrives.
             FlowControl.ChangeState("PlayAniOpen");
         }
-        else if (OptID == GameDefine.GameOperationID.CLOSE_TAX_FREE_CHANCE)
+        else if (OptID == GameOperationID.CLOSE_TAX_FREE_CHANCE)
         {
             // Who and IsSuccess are stored in fields because StateComplete_OnEnter and
             // GetArtistPrefix read them later.

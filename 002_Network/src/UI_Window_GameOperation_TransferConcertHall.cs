@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using common.logic.game;
 
 using GDE_ClientDefine;
 
@@ -59,11 +60,11 @@ public class UI_Window_GameOperation_TransferConcertHall : UI_Window_GameOperati
 
     protected void ParseParam(List<long> Params)
     {
-        if (OptID == GameDefine.GameOperationID.TRANSFER_CONCERT_HALL)
+        if (OptID == GameOperationID.TRANSFER_CONCERT_HALL)
         {
             common.logic.game.GameOperationParam.ParseParam_TRANSFER_CONCERTHALL(Params, out Who, out WhoTo, out BlockID);
         }
-        else if (OptID == GameDefine.GameOperationID.TRANSFER_RESORT)
+        else if (OptID == GameOperationID.TRANSFER_RESORT)
         {
             common.logic.game.GameOperationParam.ParseParam_TRANSFER_RESORT(Params, out Who, out WhoTo, out BlockID);
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using common.logic.game;
 
 /// <summary>
 /// Active skill card pop-up: plays the black or normal activation clip, times it by the clip
@@ -10,7 +11,7 @@ public class UI_Window_GameOperation_UseActiveSkill : UI_Window_GameOperation
     protected UIComponent_StarCard CompStarcard;
     public UnityEngine.UI.Image FX_CardFrameImage;
     protected Animation _Animation;
-    protected GDE_ClientDefine.GDE_StarCardType CardType;
+    protected GDE_StarCardType CardType;
 
     private enum InternalStep
     {
@@ -62,7 +63,7 @@ public class UI_Window_GameOperation_UseActiveSkill : UI_Window_GameOperation
 
         // For any other OptID, Who and StarcardInstID stay 0 and the card is looked up with those
         // values.
-        if (OptID == GameDefine.GameOperationID.USE_ACTIVE_SKILL)
+        if (OptID == GameOperationID.USE_ACTIVE_SKILL)
         {
             common.logic.game.GameOperationParam.ParseParam_USE_ACTIVE_SKILL(Params, out Who, out DoingStarcardDBID, out StarcardInstID);
         }
@@ -113,7 +114,7 @@ public class UI_Window_GameOperation_UseActiveSkill : UI_Window_GameOperation
     private void UpdateStep_START_ANIM()
     {
         // Black cards use their own clip; every other card type uses the normal clip.
-        string Name = (CardType == GDE_ClientDefine.GDE_StarCardType.BLACK) ? "StarCard_Black_Activate" : "StarCard_Normal_Activate";
+        string Name = (CardType == GDE_StarCardType.BLACK) ? "StarCard_Black_Activate" : "StarCard_Normal_Activate";
 
         RemainTime = _Animation.GetClip(Name).length;
         CompStarcard.gameObject.SetActive(true);

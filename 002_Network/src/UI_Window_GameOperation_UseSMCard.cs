@@ -71,7 +71,7 @@ public class UI_Window_GameOperation_UseSMCard : UI_Window_GameOperation
         GDS_ClientDefine.GDS_SMCard SMCard_GDS = common.util.singleton<common.GameDB>.instance.FindSMCard(SMCardID);
         // Only NORMAL cards get the system voice; other card types stay silent, apart from the UI
         // sound played at animation start.
-        if (SMCard_GDS.CardType == GDE_ClientDefine.GDE_SMCardType.NORMAL)
+        if (SMCard_GDS.CardType == GDE_SMCardType.NORMAL)
         {
             PlaySound_Voice.Play_SystemVoice(PlaySound_Voice.VoiceType.SYSTEM_SMCARD_USE);
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using common.mode.game;
-using GDE_ClientDefine;
+using GDS_ClientDefine;
 
 /// <summary>
 /// Build-resort dialog: shows the build price and reports Confirm or Cancel to the handler set by

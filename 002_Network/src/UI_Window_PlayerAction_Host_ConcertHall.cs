@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 using common.logic.game;
 using common.mode.game;
-using GDE_ClientDefine;
+using GDS_ClientDefine;
 
 /// <summary>
 /// Two-step host dialog: choose a star card, then a grade; reports Confirm with the card UID and

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using common.mode.game;
-using GDE_ClientDefine;
+using GDS_ClientDefine;
 
 /// <summary>
 /// Dialog for reviving a ghost-city concert hall at its current grade, showing slot prices, host

@@ -215,7 +215,7 @@ public class UI_Window_RelatedCardDeck_StarCardInformation : UI_Window_RelatedCa
             
             if (null != starCard)
             {
-                common.GDS_ClientDefine.GDS_StarCard gds_starCard = GameDB.instance.FindStarCard(starCard.STARCARD_ID);
+                GDS_ClientDefine.GDS_StarCard gds_starCard = GameDB.instance.FindStarCard(starCard.STARCARD_ID);
                 if (null != gds_starCard)
                 {
                     for (int i = 0; i < AllColorChanger.Count; i++)

@@ -1,5 +1,5 @@
 using common;
-using common.GDS_ClientDefine;
+using GDS_ClientDefine;
 using common.util;
 using Singleton;
 using System.Collections;
@@ -98,7 +98,7 @@ public class UI_Window_RelatedCardDeck_StarCardPromotionCompletion : UI_Window_R
         {
             // UID 0 forces a lookup by card ID, so the text shows the promoted card's data and not
             // the owned one.
-            common.GDS_ClientDefine.GDS_StarCard starcardInfo = status.GetDBStarCard(0L, BlackCardID);
+            GDS_ClientDefine.GDS_StarCard starcardInfo = status.GetDBStarCard(0L, BlackCardID);
             if (null != starcardInfo)
             {
                 string starCardName = UIUtility.GetStarCard_Name_LK(starcardInfo.Name);
@@ -131,7 +131,7 @@ public class UI_Window_RelatedCardDeck_StarCardPromotionCompletion : UI_Window_R
 
     private void ChatSendMessage()
     {
-        common.GDS_ClientDefine.GDS_StarCard gds = GameDB.instance.FindStarCard(BlackCardID);
+        GDS_ClientDefine.GDS_StarCard gds = GameDB.instance.FindStarCard(BlackCardID);
         if (null != gds)
         {
             ChatDataMgr.Instance.Send_MakeBlackCard(gds.ID);
