@@ -30,6 +30,18 @@ public class chat_data_type
 		end_all_msg = 200,
 		
 		End,
+
+		// The names the client reads these types by; GAME is a game server notice shown in chat.
+		NULL = none,
+		NORMAL = normal_chat,
+		GUILD = guild_chat,
+		NOTICE = notice,
+		CHANNEL_IN = channel_in,
+		SYSTEM = system,
+		GAME = system_chat_over_and_over + 1,
+		GUILD_INCREASE_GRADE = max_grade_card,
+		GUILD_GET_BLACKGACHA_CARD = make_black_card,
+		GUILD_GET_MAX_ARTIFACT = max_grade_item,
 	};
 }
 }

@@ -19,6 +19,12 @@ public class chat_group_type
 		party				= 2,  // 파티챗
 		
 		End,
+
+		// The names the client reads these groups by.
+		NULL = none,
+		NORMAL = normal,
+		GUILD = club,
+		MAX = End,
 	};	
 }
 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 using Network.Game;
 using common.net.msg.game;
-using common.net.msg.game.c2cm;
+using static common.net.msg.game.c2cm;
 
 /// <summary>
 /// Chat line made of ordered elements (user name, text). Instances come from ChatDataPool and go

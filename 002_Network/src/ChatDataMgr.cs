@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using Network;
 using common;
 using common.net.msg.game;
-using common.net.msg.game.c2cm;
+using static common.net.msg.game.c2cm;
 using Network.Game;
 using Network.Web;
 

@@ -11,6 +11,7 @@ public enum ChatGroupType
     Guild,
 
     End,
+    Max = End,
 }
 /// <summary>
 /// End (3) equals the number of real element types.

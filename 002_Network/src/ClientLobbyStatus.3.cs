@@ -5,7 +5,7 @@ using Singleton.Component;
 using GlobalSystemMessageFuctionHelper;
 using common.net.msg.web;
 using common.net.msg.game;
-using common.net.msg.game.c2cm;
+using static common.net.msg.game.c2cm;
 using Network.Web.Client;
 using UI.Title.Loading;
 

@@ -8,7 +8,7 @@ using Singleton.Data;
 using Singleton.Component;
 
 using common.dto.web;
-using common.net.msg.game.c2cm;
+using static common.net.msg.game.c2cm;
 using Network.Game;
 
 /// <summary>

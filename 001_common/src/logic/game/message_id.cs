@@ -28,6 +28,8 @@ namespace common.logic.game
 		HOTLINE,		//핫라인 - 목표보단 가깝고 중간은 건너뛰어 이동
 		KNOCKBACK,		//넉백	- 목표보단 멀고 중간은 건너뛰어 이동
 		PULLPLAYER,		//당기기- 목표와 바로 옆인지점으로이동
+
+		SKILL_KNOCKBACK = KNOCKBACK,
 	}
 
 	/// <summary>
@@ -110,6 +112,10 @@ namespace common.logic.game
 		NOT_WORLDTOUR_COUNT,
 		NOT_ENOUGH_MONEY,
 		GHOSTCITY,
+		// Reviving a ghost city at a grade above the one it had.
+		ConcertHall_Revive_IsOverGrade,
+
+		None = NONE,
 	}
 
 	public enum WhyCantTakeover : int
@@ -158,6 +164,13 @@ namespace common.logic.game
 		STEALGOLD_SKILL,
 		PICKPOCKET_SKILL,
 		TAXEVASION_SKILL,
+
+		// The names the client reads these reasons by.
+		GIVE_MONEY_START = START_MONEY,
+		INCENTIVE = BONUS,
+		TAKE_MONEY_TAX = TAX,
+		GIVE_MONEY_TAXBANK = TAX_BANK,
+		GIVE_MONEY_RESORT_DISPOSAL = DISPOSAL_RESORT,
 	}
 
 	/// <summary>
@@ -173,6 +186,15 @@ namespace common.logic.game
 		SKILL_TARGET_STARCARD_SECOND,
 		SKILL_TARGET_SMCARD,
 		SKILL_TARGET_SMCARD_SECOND,
+		// A skill's target block, by whose block it is and whether the skill helps or harms it.
+		SEL_TARGET_MYSELF_PLUS,
+		SEL_TARGET_MYSELF_MINUS,
+		SEL_TARGET_OPPONENT_PLUS,
+		SEL_TARGET_OPPONENT_MINUS,
+
+		SETPOS_AWARD = AWARD_HOLD,
+		POS_AIRPLANE_FIXED = AIRPLANE_MOVE,
+		UPGRADE_BUILDING = UPGRADE_CONCERTHALL,
 	}
 
 	public enum WhySelectPlayer : int // P2S: 유저가 플레이어를 선택해야할때 설문지
@@ -182,6 +204,11 @@ namespace common.logic.game
 		SKILL_TARGET_STARCARD_SECOND,
 		SKILL_TARGET_SMCARD,
 		SKILL_TARGET_SMCARD_SECOND,
+
+		STARCARD_1_TARGET = SKILL_TARGET_STARCARD,
+		STARCARD_2_TARGET = SKILL_TARGET_STARCARD_SECOND,
+		SMCARD_1_TARGET = SKILL_TARGET_SMCARD,
+		SMCARD_2_TARGET = SKILL_TARGET_SMCARD_SECOND,
 	}
 
 	public enum WarningType : int
@@ -190,6 +217,10 @@ namespace common.logic.game
 		MONOPOLY_RESORT,
 		MONOPOLY_CONCERT,
 		DOME_6,
+
+		RESORT = MONOPOLY_RESORT,
+		MONOPOLY = MONOPOLY_CONCERT,
+		DOME = DOME_6,
 	}
 
 /*
@@ -212,5 +243,15 @@ namespace common.logic.game
 		/// Pinned at 1000 so that values added above it cannot collide with it.
 		/// </summary>
 		AUTO_SELECT_PLAYER_ORDER_CARD = 1000,
+
+		// The names the action windows answer by.
+		Cancel = NO,
+		CANCEL = NO,
+		Confirm = YES,
+		USE = YES,
+		UPGRADE = YES,
+		TAKEOVER = YES,
+		DIRECTION_ESCAPE_STUDIO_DICE_DOUBLE = ESCAPE_WAY_DICE_DOUBLE,
+		DIRECTION_ESCAPE_STUDIO_PAYMENT = ESCAPE_WAY_PAY,
 	}
 }

@@ -25,6 +25,8 @@ using ErrorEventArgs = SuperSocket.ClientEngine.ErrorEventArgs;
 
 namespace Network.Game
 {
+	using protocol_serializer = common.protocol.protocol_serializer;
+
 	public class GameHandler : SingletonComponent<GameHandler>
 	{
 		private bool					initialized;

@@ -53,6 +53,22 @@ namespace common.net.msg.game
 		failed_to_make_party = 0x1D,
 
 		//끝은 항상 문서에 있는 번호보다 높아야 함
-		end
+		end,
+
+		// The names the client reads these codes by.
+		success = succeed,
+		SUCCESS = succeed,
+		ERROR = fail,
+		SUCCESS_FINISH = does_not_exists_stage,
+		end_game = stage_already_finished,
+		CANCLE_FAILED_CAUSED_MATCH_FINISHED = failed_to_cancel_match_count_is_over,
+		RESULT_ERR_FREINED_FULL_LIST = failed_to_request_friend_request_count_limit,
+		RESULT_ERR_TARGET_FRIEND_FULL_LIST = failed_to_request_friend_response_count_limit,
+		RESULT_ERR_FREINED_NICK_NAME = failed_to_friend_search_invalid_nickname,
+		RESULT_ERR_FREINED_SELF = failed_to_friend_search_it_is_me,
+		RESULT_ERR_FREINED_UID = failed_to_friend_request_it_is_me,
+		RESULT_ERR_FRIEND_NOT_FRIEND = failed_to_make_party_not_a_friend,
+		RESULT_ERR_FRIEND_NOT_ONLINE = failed_to_make_party_friend_not_online,
+		RESULT_ERR_FRIEND_ALREADY_PARTY = failed_to_make_party_friend_already_join_party,
 	}
 }
