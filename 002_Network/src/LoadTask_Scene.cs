@@ -54,7 +54,7 @@ public sealed class LoadTask_Scene : LoadTask
             {
                 var data = sceneList[n];
                 // Entries of type None are skipped without changing progress.
-                if (data.scene_type == ELoadSceneType.None)
+                if (data.scene_type == ELoadSceneType.LoadType_None)
                 {
                     continue;
                 }

@@ -35,7 +35,7 @@ public sealed class LoadTask_Scene_Async : LoadTask
             for (int n = 0; n < loadSceneCount; ++n)
             {
                 var data = sceneList[n];
-                if (data.scene_type == ELoadSceneType.None)
+                if (data.scene_type == ELoadSceneType.LoadType_None)
                 {
                     continue;
                 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Encoder = common.net.protocol.Encoder;
 using Singleton.Data;
 
 

@@ -1,0 +1,91 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Singleton.Component;
+using Singleton.Data;
+
+/// <summary>
+/// Runs load tasks (scene loads and waits) one after another on an object that survives scene
+/// loads.
+/// </summary>
+public class LoadTaskMgr : SingletonComponent<LoadTaskMgr>
+{
+	private readonly List<LoadTask> _tasks = new List<LoadTask>();
+	private IEnumerator _process = null;
+	private LoadPageType _pageType = LoadPageType.None;
+
+	public bool IsLoading { get { return null != _process; } }
+
+	/// <summary>
+	/// Loads the scene after the active one in build order (Logo goes on to the patch scene).
+	/// </summary>
+	public static void NextScene(LoadPageType _page_type)
+	{
+		LoadTask_Scene task = new LoadTask_Scene();
+		task.AddSceneData(SceneManager.GetActiveScene().buildIndex + 1);
+
+		Instance.StartTasks(_page_type, task);
+	}
+
+	public static void DoQuit()
+	{
+		Debug.Log("LoadTaskMgr::DoQuit()");
+		Application.Quit();
+	}
+
+	public static void Dispatch_ChangeSceneBegin()
+	{
+		Debug.LogFormat("LoadTaskMgr change scene begin. active = '{0}'", SceneManager.GetActiveScene().name);
+	}
+
+	public static void Dispatch_ChangeSceneEnd()
+	{
+		Debug.LogFormat("LoadTaskMgr change scene end. active = '{0}'", SceneManager.GetActiveScene().name);
+	}
+
+	public void SetDescription(string _desc)
+	{
+		if (false == string.IsNullOrEmpty(_desc))
+			Debug.LogFormat("LoadTaskMgr description '{0}'", _desc);
+	}
+
+	public void SetDescription_Locale(string _key, params string[] _arg)
+	{
+		SetDescription(SingletonData<Localization>.Instance.GetLocalizeStr(_key, _arg));
+	}
+
+	/// <summary>
+	/// Tasks made while others run are queued behind them.
+	/// </summary>
+	private void StartTasks(LoadPageType _page_type, params LoadTask[] _new_tasks)
+	{
+		_tasks.AddRange(_new_tasks);
+
+		if (false == IsLoading)
+		{
+			_pageType = _page_type;
+			_process = ProcessTasks();
+			StartCoroutine(_process);
+		}
+	}
+
+	private IEnumerator ProcessTasks()
+	{
+		Debug.LogFormat("LoadTaskMgr begin. tasks = {0}, page = {1}", _tasks.Count, _pageType);
+
+		for (int i = 0; i < _tasks.Count; ++i)
+		{
+			yield return _tasks[i].OnProcess();
+		}
+
+		foreach (LoadTask task in _tasks)
+		{
+			task.Destory();
+		}
+
+		Debug.LogFormat("LoadTaskMgr end. page = {0}", _pageType);
+		_tasks.Clear();
+		_process = null;
+	}
+}
