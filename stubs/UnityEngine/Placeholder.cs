@@ -165,6 +165,15 @@ namespace StandIn
 			}
 		}
 
+		internal static GameObject Child(GameObject owner, string name)
+		{
+			var child = new GameObject(name, true) { m_placeholder = true };
+			child.m_asset = owner.m_asset;
+			child.transform.m_parent = owner.transform;
+			owner.transform.m_children.Add(child.transform);
+			return child;
+		}
+
 		static object Blank(Type t, string name, GameObject owner)
 		{
 			if (t == typeof(string))
@@ -177,10 +186,7 @@ namespace StandIn
 			{
 				if (t.IsAbstract || (t != typeof(GameObject) && s_filling.Contains(t)))
 					return null;
-				var child = new GameObject(name, true) { m_placeholder = true };
-				child.m_asset = owner.m_asset;
-				child.transform.m_parent = owner.transform;
-				owner.transform.m_children.Add(child.transform);
+				GameObject child = Child(owner, name);
 				if (t == typeof(GameObject))
 					return child;
 				return child.GetComponent(t);

@@ -144,7 +144,8 @@ namespace UnityEngine
 			return false;
 		}
 
-		// Finds a descendant by a path of child names ("a/b/c"), inactive ones included.
+		// Finds a descendant by a path of child names ("a/b/c"), inactive ones included; under a
+		// missing prefab's object a name it would have held is a blank placeholder child.
 		public Transform Find(string name)
 		{
 			Transform t = this;
@@ -157,6 +158,8 @@ namespace UnityEngine
 						next = c;
 						break;
 					}
+				if (next == null && t.gameObject.m_placeholder && part.Length > 0)
+					next = Placeholder.Child(t.gameObject, part).transform;
 				if (next == null)
 					return null;
 				t = next;
