@@ -22,8 +22,11 @@ public class LoadTaskMgr : SingletonComponent<LoadTaskMgr>
 	/// </summary>
 	public static void NextScene(LoadPageType _page_type)
 	{
+		int index = SceneManager.GetActiveScene().buildIndex;
+		Debug.LogFormat("LoadTaskMgr::NextScene() scene {0} -> {1}", index, index + 1);
+
 		LoadTask_Scene task = new LoadTask_Scene();
-		task.AddSceneData(SceneManager.GetActiveScene().buildIndex + 1);
+		task.AddSceneData(index + 1);
 
 		Instance.StartTasks(_page_type, task);
 	}
