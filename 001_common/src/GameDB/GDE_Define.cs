@@ -104,6 +104,7 @@ public enum GDE_ItemGrade
 
 public enum GDE_PriceType
 {
+	NONE = 0,
 	GOLD = 1,
 	DIA = 2,
 	POLY = 3,
