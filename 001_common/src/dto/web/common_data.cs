@@ -222,6 +222,11 @@ namespace common.dto.web
         public int OFFICE_SLOT_3 { get; set; }
         public int OFFICE_SLOT_4 { get; set; }
         public int OFFICE_SLOT_5 { get; set; }
+
+        public List<int> get_office_slot_list()
+        {
+            return new List<int> { OFFICE_SLOT_1, OFFICE_SLOT_2, OFFICE_SLOT_3, OFFICE_SLOT_4, OFFICE_SLOT_5 };
+        }
     }
 
 

@@ -19,6 +19,29 @@ namespace common.net.msg.web
 		invalid_parameter = 0x05,
 		internal_logic_error = 0x06,
 		database_error = 0x07,
+		timeout_error = 0x08,
+		render_error = 0x09,
+
+		/// <summary>
+		/// The names the client reads: success under its other spellings (NONE is "no error"),
+		/// the transport errors the web handler reports, and the nickname refusals.
+		/// </summary>
+		SUCCESS = success,
+		Success = success,
+		OK = success,
+		c_success = success,
+		NONE = success,
+		ERROR_NETWORK = network_error,
+		ERROR_INVALID_ADDRESS = address_error,
+		ERROR_INVALID_URI = uri_path_error,
+		ERROR_TIMEOUT = timeout_error,
+		ERROR_RENDER = render_error,
+		NICKNAME_MISS = invalid_nickname,
+		NUMERIC_ONLY = 0x15,
+		FORMAT_INVALID = nick_special,
+		MIN_LEN_NICKNAME_IN_MARGIN = nick_is_too_short,
+		MAX_LEN_NICKNAME_IN_MARGIN = nick_is_too_long,
+		OVERLAP_NICKNAME = failed_to_update_duplicate_nickname,
 
 		failed_to_registration = 0x0A,
 		failed_to_login = 0x0B,

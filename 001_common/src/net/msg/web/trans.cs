@@ -8,5 +8,8 @@ namespace common.net.msg
 		none = 0,
 		singular = 1,
 		multiple = 2,
+
+		// The web handler keeps one singular call in flight at a time.
+		SYNC = singular,
 	}
 }

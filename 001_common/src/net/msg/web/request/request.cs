@@ -312,7 +312,7 @@ namespace common.net.msg.web.request {
     /// Base class of every web request in this namespace. device_uid defaults to String.Empty, so
     /// it is never null unless a caller sets it to null.
     /// </summary>
-    public class header {
+    public partial class header {
         public String device_uid {
             get { return this.m_device_uid; }
             set { this.m_device_uid = value; }
