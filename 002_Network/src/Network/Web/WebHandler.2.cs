@@ -197,7 +197,7 @@ namespace Network.Web
 
 			// Only one SYNC request may be outstanding; a second one is dropped but still returns
 			// true, so the caller's callback is never called for it.
-			if( val.get_transaction_type() == common.net.msg.web.trans.SYNC )
+			if( val.get_transaction_type() == common.net.msg.trans.SYNC )
 			{
 				if( in_progress == true ) 
 				{

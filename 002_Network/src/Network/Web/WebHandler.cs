@@ -6,7 +6,7 @@ using UnityEngine;
 using VBLocalText;
 using Protocol.Common;
 using protocol_serializer;
-using log;
+using static common.log;
 using protocol;
 using protocol.common.account;
 using protocol.common;

@@ -1,0 +1,19 @@
+// Stands in for the game's servers: one program on 127.0.0.1 that starts each part and runs until Ctrl+C.
+using System;
+using System.Threading;
+
+namespace StandIn.Server
+{
+	public static class Program
+	{
+		public static void Main(string[] args)
+		{
+			var quit = new ManualResetEventSlim();
+			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; quit.Set(); };
+
+			using var web = WebApi.Start(WebApi.PORT);
+
+			quit.Wait();
+		}
+	}
+}
