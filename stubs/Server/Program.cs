@@ -12,6 +12,7 @@ namespace StandIn.Server
 			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; quit.Set(); };
 
 			using var web = WebApi.Start(WebApi.PORT);
+			using var patch = Patch.Start();
 
 			quit.Wait();
 		}
