@@ -9,14 +9,8 @@ using Xunit;
 
 namespace Tests.Lobby
 {
-	// One CDN on port 80 at a time, and the engine is shared: these tests run alone.
-	[CollectionDefinition("Lobby", DisableParallelization = true)]
-	public class LobbyCollection
-	{
-	}
-
-	// The patch steps (PatchProcessor's own OnProcess, run by the tree's sample) against the stand-in CDN.
-	[Collection("Lobby")]
+	// The patch steps (PatchProcessor's own OnProcess, run by the tree's sample) against the stand-in CDN on port 80.
+	[Collection("Engine")]
 	public class PatchTests
 	{
 		static string ShippedRoot => Path.Combine(AppContext.BaseDirectory, "Resources", "Patch");
