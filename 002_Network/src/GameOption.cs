@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The player's settings, kept in PlayerPrefs.
 /// </summary>
-public static class GameOption
+public static partial class GameOption
 {
 	// The option window writes this key itself, as the language's name.
 	private const string KEY_LANGUAGE = "language_selected";

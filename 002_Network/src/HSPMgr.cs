@@ -6,7 +6,7 @@ using common.db.model;
 using common.dto;
 using common.dto.log;
 using common.dto.web;
-using common.log;
+using log=common.log;
 using common.net;
 using common.util;
 using common.util.net;

@@ -70,11 +70,3 @@ public static class NConnector
 		Debug.Log( "[NConnector] toast: " + message );
 	}
 }
-
-public class NConnectorAndroid : MonoBehaviour
-{
-}
-
-public class NConnectorIOS : MonoBehaviour
-{
-}

@@ -6,16 +6,6 @@ using System.Text;
 using UnityEngine;
 using NE.Hsp;
 
-public enum HSPLaunchingZoneType
-{
-	REAL_TOAST
-}
-
-public enum HSPLogLevelType
-{
-	LOW
-}
-
 public enum HSP_RESULT_CODE
 {
 	CANCEL = 1,

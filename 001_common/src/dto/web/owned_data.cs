@@ -152,7 +152,7 @@ namespace common.dto.web
     public class item_delivery
     {
         public string receipt { get; set; }
-        public string transaction_id { get; set; }
+        public long transaction_id { get; set; }
         public List<item_info> item_infos { get; set; } = new List<item_info>();
     }
 

@@ -1,0 +1,9 @@
+/// <summary>
+/// The way a lobby character faces.
+/// </summary>
+public enum LookDirection
+{
+	None,
+	Left,
+	Right,
+}
