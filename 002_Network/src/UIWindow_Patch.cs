@@ -12,6 +12,7 @@ public class UIWindow_Patch : UILinker
         CHECK_VERSION,
         DOWNLOAD,
         GAMEINIT,
+        Common,
     }
 
     public GameObject goTermsBox;
