@@ -389,6 +389,15 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 		Show(WindowID.POPUP_WINDOW_GET_MAIL_LIST);
 	}
 
+	/// <summary>
+	/// Opened by the player: the stamp of the day is shown without its animation.
+	/// </summary>
+	public void RelatedWorldTour_ShowAttendance()
+	{
+		Window<UI_Window_RelatedWorldTour_Attendance>(WindowID.RELATED_WORLDTOUR_ATTENDANCE).Init(false);
+		Show(WindowID.RELATED_WORLDTOUR_ATTENDANCE);
+	}
+
 	public void RelatedWorldTour_ShowMission()
 	{
 		Show(WindowID.RELATED_WORLDTOUR_MISSION);
