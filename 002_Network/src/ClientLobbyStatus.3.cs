@@ -8,6 +8,8 @@ using common.net.msg.game;
 using static common.net.msg.game.c2cm;
 using Network.Web.Client;
 using UI.Title.Loading;
+using request = common.net.msg.web.request;
+using response = common.net.msg.web.response;
 
 public partial class ClientLobbyStatus {
 	

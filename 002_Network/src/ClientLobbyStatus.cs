@@ -13,6 +13,12 @@ using common.net.msg.web.response;
 using common.net.msg.web.request;
 using common.util;
 using common.util.ext;
+using account_login = common.net.msg.web.response.account_login;
+using account_login_dev = common.net.msg.web.response.account_login_dev;
+using account_relogin = common.net.msg.web.response.account_relogin;
+using mail_all_receive = common.net.msg.web.response.mail_all_receive;
+using mail_gacha_receive = common.net.msg.web.response.mail_gacha_receive;
+using mail_receive = common.net.msg.web.response.mail_receive;
 
 public partial class ClientLobbyStatus
 {

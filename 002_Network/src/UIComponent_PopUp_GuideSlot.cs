@@ -58,7 +58,7 @@ public class UIComponent_PopUp_GuideSlot : ScrollListItem
 	{
 		// Non-Korean languages load the same image name plus "_EN", e.g. "Guide01" becomes
 		// "Guide01_EN".
-		string img_path = (Localization.Language.Type.Korean == Singleton.Data.SingletonData<Localization>.Instance.CurrentLang) ? _img_path : _img_path + GUIDE_PATH_EN;
+		string img_path = (Language.KOREAN == Singleton.Data.SingletonData<Localization>.Instance.CurrentLang) ? _img_path : _img_path + GUIDE_PATH_EN;
 		return Singleton.Data.SingletonData<ResourceMgr>.Instance.Load<Sprite>(ResourceMgr.ResType.UI_ATLAS_GUIDE, img_path);
 	}
 }

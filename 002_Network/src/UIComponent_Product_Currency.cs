@@ -4,6 +4,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Singleton;
+using Data = Singleton.Data;
 using RenneRa;
 using RenneRa.Manager;
 using RenneRa.Window;

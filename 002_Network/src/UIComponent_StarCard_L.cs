@@ -6,6 +6,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Singleton;
+using Data = Singleton.Data;
 using RenneRa;
 using RenneRa.Manager;
 using RenneRa.Window;

@@ -41,8 +41,8 @@ public class UI_PopUpWindow_Base : WindowOutGame
     // Variable
     #endregion
 
-    public UI_PopUpWindow_Base(WindowID WndID, bool IsEscape = true)
-    : base(WndID, IsEscape)
+    public UI_PopUpWindow_Base(WindowID WndID, bool isEscape = true)
+    : base(WndID, isEscape)
     {
 
     }

@@ -186,7 +186,7 @@ public class UI_SubWindow_Store : SubWindowBase
 
             // The notice block is added only for Korean and goes after all category groups, so it
             // sits at the bottom.
-            if (Singleton.Data.SingletonData<Localization>.Instance.CurrentLang == Localization.Language.Korean)
+            if (Singleton.Data.SingletonData<Localization>.Instance.CurrentLang == Language.KOREAN)
             {
                 // Notice Container
                 UIComponent_RelatedStore_NoticeContainer _noticeContainer = UIComponent_RelatedStore_NoticeContainer.CreateComponent(scrollRect.content);

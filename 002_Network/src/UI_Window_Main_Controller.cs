@@ -2,6 +2,7 @@ using UnityEngine;
 using RenneRa.Window;
 using System.Collections.Generic;
 using UnityEngine.UI;
+using LobbyStatusData = ClientLobbyStatus;
 
 [AddComponentMenu("RenneRa/UIWindow/Main/Controller")]
 public class UI_Window_Main_Controller : WindowOutGame

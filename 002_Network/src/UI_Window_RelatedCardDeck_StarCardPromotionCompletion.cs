@@ -108,8 +108,8 @@ public class UI_Window_RelatedCardDeck_StarCardPromotionCompletion : UI_Window_R
                 // The close panel stays hidden until the intro clip ends, so the player cannot
                 // skip the promotion.
                 Helper_Linker.SetActiveLinkedGO(Linker, "CloseTouchPanel", false);
-                Helper_Linker.SetText(Linker, name: "Name_Text", text: (starCardTitle + " " + starCardName));
-                Helper_Linker.SetText(Linker, name: "Grade_Text", text: grade);
+                Helper_Linker.SetText(Linker, "Name_Text", (starCardTitle + " " + starCardName));
+                Helper_Linker.SetText(Linker, "Grade_Text", grade);
             }
 
             SetOptionList();

@@ -309,7 +309,7 @@ public class UI_Window_RelatedCharacter_VoicePurchase : UI_Window_RelatedCharact
             
             // The clip length is stored so that StartRoutine waits exactly as long as the voice
             // plays.
-            VoiceSountLength = PlaySound_Character.Length(script.ArtistVoiceFile);
+            VoiceSountLength = PlaySound_Character.Length(script.ArtistVoiceFile, true);
 
             // 목소리 플레이.
             PlaySound_Character.Play_ArtistVoice(script.ArtistVoiceFile, false);

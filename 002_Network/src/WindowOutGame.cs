@@ -6,8 +6,8 @@ using RenneRa.Window;
 /// </summary>
 public class WindowOutGame : WindowBase
 {
-	public WindowOutGame(WindowID WndID, bool IsEscape = true)
-		: base(WndID, IsEscape)
+	public WindowOutGame(WindowID WndID, bool isEscape = true)
+		: base(WndID, isEscape)
 	{
 	}
 

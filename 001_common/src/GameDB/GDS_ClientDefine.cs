@@ -37,8 +37,10 @@ namespace GDS_ClientDefine
 		public int Param2;
 	}
 
+	// An option's value at the first grade (Base) and at the last (Max).
 	public class GDS_StarCardAbility : GDS_Row
 	{
+		public System.Collections.Generic.Dictionary<GDE_StarCardOption, int> Base, Max;
 	}
 
 	// Rows of one EvolveID are the card's evolve steps.
@@ -119,8 +121,10 @@ namespace GDS_ClientDefine
 		public int VoicePrice;
 	}
 
+	// An option's value at the first account level (Base) and at the last (Max).
 	public class GDS_CharacterAbility : GDS_Row
 	{
+		public System.Collections.Generic.Dictionary<GDE_Option, int> Base, Max;
 	}
 
 	public class GDS_CharacterAni : GDS_Row

@@ -49,6 +49,8 @@ namespace common.dto.web
     public class FRIEND_RECOMMEND
     {
         public long ACCOUNT_UID { get; set; }
+        public string NICKNAME { get; set; }
+        public GDE_UserGrade USER_GRADE_ID { get; set; }
         public int USE_CHARACTER_ID { get; set; }
         public DateTime LAST_LOGIN_DATE { get; set; }
     }
