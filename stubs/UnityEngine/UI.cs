@@ -290,8 +290,26 @@ namespace UnityEngine.UI
 		{
 		}
 
-		public RectTransform content { get; set; }
-		public RectTransform viewport { get; set; }
+		RectTransform m_content, m_viewport;
+
+		// On a missing prefab's object the content and viewport it would have named are blank children.
+		public RectTransform content
+		{
+			get { return m_content ?? (m_content = Part("Content")); }
+			set { m_content = value; }
+		}
+
+		public RectTransform viewport
+		{
+			get { return m_viewport ?? (m_viewport = Part("Viewport")); }
+			set { m_viewport = value; }
+		}
+
+		RectTransform Part(string name)
+		{
+			return gameObject != null && gameObject.m_placeholder ? transform.Find(name) as RectTransform : null;
+		}
+
 		public bool horizontal { get; set; } = true;
 		public bool vertical { get; set; } = true;
 		public float horizontalNormalizedPosition { get; set; }
