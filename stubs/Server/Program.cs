@@ -12,6 +12,10 @@ namespace StandIn.Server
 			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; quit.Set(); };
 
 			using var web = WebApi.Start(WebApi.PORT);
+			var certificate = TlsListener.MakeCertificate();
+			using var game = GameServer.Start(web.AccountOf, certificate);
+			web.Gate(GameServer.HOST, GameServer.MATCH_PORT);
+			using var community = Community.Start(web.AccountOf, game, certificate);
 
 			quit.Wait();
 		}
