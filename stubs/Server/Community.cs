@@ -569,8 +569,8 @@ namespace StandIn.Server
 					return;
 				party.matching = 0;
 				long stage_uid = m_game.MakeStage(game_info_id, new[] { m_known[party.organizer], m_known[party.member] });
-				Tell(party.organizer, new cm2c.ntf_succeed_party_match(GameServer.HOST, GameServer.GAME_PORT, stage_uid));
-				Tell(party.member, new cm2c.ntf_succeed_party_match(GameServer.HOST, GameServer.GAME_PORT, stage_uid));
+				Tell(party.organizer, new cm2c.ntf_succeed_party_match(GameServer.HOST, (ushort)m_game.game_port, stage_uid));
+				Tell(party.member, new cm2c.ntf_succeed_party_match(GameServer.HOST, (ushort)m_game.game_port, stage_uid));
 			});
 		}
 		#endregion

@@ -35,6 +35,8 @@ namespace StandIn.Server
 		private long m_last_stage_uid;
 		private long m_last_bot_uid = 900000000;
 
+		public int game_port { get; private set; }
+
 		/// <summary>
 		/// How long a player waits for others before the match is filled with computer players.
 		/// </summary>
@@ -70,6 +72,7 @@ namespace StandIn.Server
 		{
 			register.registration();
 			m_accounts = accounts;
+			this.game_port = game_port;
 			m_match = new TlsListener(match_port, certificate, m_lock, Greet, Match, Left);
 			m_game = new TlsListener(game_port, certificate, m_lock, Greet, Game, Left);
 			Console.WriteLine("match server: 127.0.0.1:{0}, game server: 127.0.0.1:{1}", match_port, game_port);
@@ -171,7 +174,7 @@ namespace StandIn.Server
 				m_waiting.Remove(waiting);
 			long stage_uid = NewStage(match[0].game_info_id, match.Select(w => w.connection.owner));
 			foreach (var waiting in match)
-				Send(waiting.connection, new common.protocol.m2c.ntf_succeed_match { result = (ushort)result_code.succeed, ip = HOST, port = GAME_PORT, stage_uid = stage_uid });
+				Send(waiting.connection, new common.protocol.m2c.ntf_succeed_match { result = (ushort)result_code.succeed, ip = HOST, port = game_port, stage_uid = stage_uid });
 		}
 
 		private void Left(Connection connection)
@@ -230,7 +233,7 @@ namespace StandIn.Server
 
 				account.POLY -= stage.info.ReqPoly;
 				account.STAGE_UID = stage.uid;
-				owner.stage_info = new common.dto.web.STAGE { STAGE_UID = stage.uid, IP = HOST, PORT = GAME_PORT, GAMEINFO_ID = game_info_id };
+				owner.stage_info = new common.dto.web.STAGE { STAGE_UID = stage.uid, IP = HOST, PORT = (ushort)game_port, GAMEINFO_ID = game_info_id };
 			}
 			while (stage.users.Count < STAGE_USERS)
 			{
