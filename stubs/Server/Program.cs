@@ -16,6 +16,7 @@ namespace StandIn.Server
 			using var game = GameServer.Start(web.AccountOf, certificate);
 			web.Gate(GameServer.HOST, GameServer.MATCH_PORT);
 			using var community = Community.Start(web.AccountOf, game, certificate);
+			using var patch = Patch.Start();
 
 			quit.Wait();
 		}
