@@ -1,18 +1,22 @@
-using RenneRa.Window;
 using UnityEngine;
+using Singleton.Component;
+using RenneRa.Window;
 
 /// <summary>
-/// A window known by its WindowID. The factory that makes it calls Setup once, which runs
-/// InitWindow (a window's own Awake may stand in the way of one here); OpenWindow and CloseWindow
-/// show and hide its object.
+/// Root of every window. A window is made hidden; OpenWindow and CloseWindow show and hide it, play
+/// its open animation and keep an escape window on the escape list while it is shown.
 /// </summary>
 public class WindowBase : MonoBehaviour
 {
-	public WindowID WndID { get; private set; }
-	public bool IsEscape { get; private set; }
-	public bool IsShown { get; private set; }
+	public WindowOpenAniType OpenAniType = WindowOpenAniType.NONE;
 
-	private bool _isSetup = false;
+	protected WindowAnimator Animator;
+
+	private bool IsEscape;
+
+	public WindowID WndID { get; private set; }
+
+	public bool IsShown { get; private set; }
 
 	public WindowBase(WindowID WndID, bool IsEscape)
 	{
@@ -20,29 +24,95 @@ public class WindowBase : MonoBehaviour
 		this.IsEscape = IsEscape;
 	}
 
-	public void Setup()
+	/// <summary>
+	/// Subclasses with an Awake of their own hide this one and call InitWindow themselves.
+	/// </summary>
+	private void Awake()
 	{
-		if (false == _isSetup)
-		{
-			_isSetup = true;
-			InitWindow();
-		}
+		InitWindow();
 	}
 
 	protected virtual void InitWindow()
 	{
+		switch (OpenAniType)
+		{
+		case WindowOpenAniType.DEFAULT:
+			Animator = gameObject.AddComponent<OpenWindowAnimator_Default>();
+			break;
+		case WindowOpenAniType.ALPHA_SIZE:
+			Animator = gameObject.AddComponent<OpenWindowAnimator_AlphaSize>();
+			break;
+		case WindowOpenAniType.CUSTOM:
+			Animator = GetComponent<WindowAnimator>();
+			break;
+		}
+
+		IsShown = false;
+		gameObject.SetActive(false);
 	}
 
-	// The open and close animations come with the window framework; these show and hide at once.
 	protected void OpenWindow(bool isAnimation)
 	{
 		IsShown = true;
 		gameObject.SetActive(true);
+
+		if (IsEscape)
+		{
+			SingletonComponent<WindowEscapeMgr>.Instance.AddEscapeWindow(WndID, OnEscape);
+		}
+
+		if (isAnimation && null != Animator)
+		{
+			Animator.PlayAniOpen(null);
+		}
 	}
 
 	protected void CloseWindow(bool isAnimation)
 	{
 		IsShown = false;
-		gameObject.SetActive(false);
+
+		if (IsEscape && SingletonComponent<WindowEscapeMgr>.IsValid())
+		{
+			SingletonComponent<WindowEscapeMgr>.Instance.RemoveEscapeWindow(WndID);
+		}
+
+		if (null != Animator)
+		{
+			Animator.PlayAniClose(OnCompleteCloseAni, !isAnimation);
+		}
+		else
+		{
+			gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// A window shown again before its close animation ended stays shown.
+	/// </summary>
+	private void OnCompleteCloseAni()
+	{
+		if (!IsShown)
+		{
+			gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// The back key hides through the window's own HideWindow, so its overrides run as for a button.
+	/// </summary>
+	private void OnEscape()
+	{
+		if (this is WindowOutGame)
+		{
+			((WindowOutGame)this).HideWindow(true);
+		}
+		else if (this is WindowInGame)
+		{
+			((WindowInGame)this).HideWindow(true);
+		}
+		else
+		{
+			CloseWindow(true);
+		}
 	}
 }

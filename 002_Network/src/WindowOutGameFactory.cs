@@ -7,8 +7,8 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Makes the lobby windows: each is registered under its WindowID with its class, made from the
-/// prefab of the class's name, set up, and kept hidden under the cache root until shown.
+/// Makes the lobby windows: each is registered under its WindowID with its class and made from the
+/// prefab of the class's name under the cache root, where its Awake sets it up hidden.
 /// </summary>
 public class WindowOutGameFactory
 {
@@ -63,8 +63,6 @@ public class WindowOutGameFactory
 
 		GameObject go = Object.Instantiate(prefab, null == _cacheRoot ? null : _cacheRoot.transform) as GameObject;
 		WindowBase wnd = go.GetComponent(type) as WindowBase;
-		wnd.Setup();
-		go.SetActive(false);
 
 		_windows[_id] = wnd;
 		_done(wnd);
