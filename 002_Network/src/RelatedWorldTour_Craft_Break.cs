@@ -1,0 +1,26 @@
+/// <summary>
+/// Breaking star cards into star dust: the craft window's page, showing the star dust held and what is left of this week's
+/// allowance.
+/// </summary>
+public class RelatedWorldTour_Craft_Break : SubWindowBase
+{
+	private UILinker Linker;
+
+	public override void OpenSubWindow()
+	{
+		base.OpenSubWindow();
+		TryUpdate();
+	}
+
+	public void TryUpdate()
+	{
+		if (null == Linker)
+		{
+			Linker = GetComponent<UILinker>();
+			Linker.LinkAllComponent();
+		}
+		ClientLobbyStatus status = LobbyManager.Get().LobbyStatus;
+		Helper_Linker.SetMoney(Linker, "StarDust_Money", status.GetAccountStarDust());
+		Helper_Linker.SetMoney(Linker, "WeeklyLimit_Money", status.GetWeeklyLimitDust());
+	}
+}

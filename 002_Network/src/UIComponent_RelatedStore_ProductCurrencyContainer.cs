@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/*
+ * 상점에서 보여질 재화 상품 컨테이너 입니다.
+ */
+public class UIComponent_RelatedStore_ProductCurrencyContainer : UIComponent_RelatedStore_ProductBase
+{
+	private readonly List<UIComponent_Product_Currency> _productList = new List<UIComponent_Product_Currency>();
+
+	public UIComponent_RelatedStore_ProductCurrencyContainer() : base(ShopGroupType.Currency)
+	{ }
+
+	protected UIComponent_RelatedStore_ProductCurrencyContainer(ShopGroupType _type) : base(_type)
+	{ }
+
+	/// <summary>
+	/// One tile a product of the container's category; tiles are reused and the extra ones hidden.
+	/// </summary>
+	public override void SetUIData()
+	{
+		List<GDS_ClientDefine.GDS_Shop> products = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.FindShop_CategoryList(subCategoryType);
+		int count = (null != products) ? products.Count : 0;
+		Transform holder = (null != layoutGroup) ? layoutGroup.transform : transform;
+
+		for (int i = 0; i < count; ++i)
+		{
+			if (_productList.Count <= i)
+				_productList.Add(UIComponent_Product_Currency.CreateComponent(holder));
+			_productList[i].SetUIData(products[i].ID);
+		}
+		for (int i = count; i < _productList.Count; ++i)
+			_productList[i].gameObject.SetActive(false);
+
+		Align(count);
+	}
+
+	public static UIComponent_RelatedStore_ProductCurrencyContainer CreateComponent(Transform parent)
+	{
+		return Create<UIComponent_RelatedStore_ProductCurrencyContainer>("UIComponent_RelatedStore_ProductCurrencyContainer", parent);
+	}
+
+	protected static T Create<T>(string _prefab_name, Transform _parent) where T : Component
+	{
+		GameObject srcObj = UIUtility.CreateComponent_OutGame(_prefab_name);
+		GameObject newObj = Object.Instantiate<GameObject>(srcObj);
+		newObj.transform.localScale = srcObj.transform.localScale;
+		newObj.transform.localPosition = Vector3.zero;
+		newObj.transform.SetParent(_parent, false);
+		newObj.SetActive(true);
+		return newObj.GetComponent<T>();
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Scroll list typed to voice purchase slots.
+/// </summary>
+public class UI_ScrollContent_VoiceList : ScrollContent<UIComponent_RelatedCharacter_VoicePurchaseWindow_VoiceSlot>
+{
+}

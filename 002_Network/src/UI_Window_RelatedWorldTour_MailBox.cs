@@ -1,0 +1,48 @@
+using RenneRa.Window;
+
+/// <summary>
+/// The mail box: the mails received, each with its gift and the time left to take it.
+/// </summary>
+public class UI_Window_RelatedWorldTour_MailBox : UI_Window_RelatedWorldTour
+{
+	public UI_ScrollContent_MailBoxList scrollContent = null;
+
+	public UI_Window_RelatedWorldTour_MailBox() : base(WindowID.RELATED_WORLDTOUR_MAIL_BOX) {}
+
+	public override void ShowWindow(bool isAnimation)
+	{
+		base.ShowWindow(isAnimation);
+		if (null != scrollContent)
+		{
+			scrollContent.eventUpdateItem = OnScrollUpdateListItem;
+			scrollContent.eventClearItem = OnScrollClearListItem;
+		}
+		TryListUpdate();
+	}
+
+	public override void HideWindow(bool isAnimation)
+	{
+		if (null != scrollContent)
+			scrollContent.Clear();
+		base.HideWindow(isAnimation);
+	}
+
+	public void TryListUpdate()
+	{
+		if (null != scrollContent)
+			scrollContent.TryListUpdate(AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.GetMailCount(), true);
+	}
+
+	private void OnScrollUpdateListItem(int _index, UIComponent_RelatedWorldTour_MailBoxSlot _slot)
+	{
+		common.dto.web.MAIL mail = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.FindMailData(_index);
+		if (null != mail)
+			_slot.Init(mail);
+	}
+
+	private void OnScrollClearListItem(int _index, UIComponent_RelatedWorldTour_MailBoxSlot _slot)
+	{
+		if (null != _slot)
+			_slot.Clear();
+	}
+}
