@@ -48,6 +48,6 @@ public class UIComponent_Character : UILinker
 
 	public static UIComponent_Character CreateComponent(Transform _parent)
 	{
-		return UIComponent_UseDeck.Attach<UIComponent_Character>(UIUtility.CreateComponent_OutGame("UIComponent_Character"), _parent);
+		return UIUtility.Attach<UIComponent_Character>(UIUtility.CreateComponent_OutGame("UIComponent_Character"), _parent, false);
 	}
 }

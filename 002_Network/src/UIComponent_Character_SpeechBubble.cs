@@ -32,6 +32,6 @@ public class UIComponent_Character_SpeechBubble : UILinker
 
 	public static UIComponent_Character_SpeechBubble CreateComponent(Transform _parent)
 	{
-		return UIComponent_UseDeck.Attach<UIComponent_Character_SpeechBubble>(UIUtility.CreateComponent_OutGame("UIComponent_Character_SpeechBubble"), _parent);
+		return UIUtility.Attach<UIComponent_Character_SpeechBubble>(UIUtility.CreateComponent_OutGame("UIComponent_Character_SpeechBubble"), _parent, false);
 	}
 }

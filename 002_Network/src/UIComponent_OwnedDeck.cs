@@ -32,13 +32,13 @@ public class UIComponent_OwnedDeck : UIComponent_DeckCard
 
 	public static UIComponent_OwnedDeck CreateComponent(Transform _parent)
 	{
-		return UIComponent_UseDeck.Attach<UIComponent_OwnedDeck>(UIUtility.CreateComponent_OutGame("UIComponent_OwnedDeck"), _parent);
+		return UIUtility.Attach<UIComponent_OwnedDeck>(UIUtility.CreateComponent_OutGame("UIComponent_OwnedDeck"), _parent, false);
 	}
 
 	public static IEnumerator CreateComponent_Async(Transform _parent, Action<UIComponent_OwnedDeck> _on_created)
 	{
 		GameObject prefab = null;
 		yield return UIUtility.CreateComponent_OutGame_Async("UIComponent_OwnedDeck", p => prefab = p);
-		_on_created(UIComponent_UseDeck.Attach<UIComponent_OwnedDeck>(prefab, _parent));
+		_on_created(UIUtility.Attach<UIComponent_OwnedDeck>(prefab, _parent, false));
 	}
 }

@@ -37,17 +37,6 @@ public class UIComponent_RelatedStore_ProductCurrencyContainer : UIComponent_Rel
 
 	public static UIComponent_RelatedStore_ProductCurrencyContainer CreateComponent(Transform parent)
 	{
-		return Create<UIComponent_RelatedStore_ProductCurrencyContainer>("UIComponent_RelatedStore_ProductCurrencyContainer", parent);
-	}
-
-	protected static T Create<T>(string _prefab_name, Transform _parent) where T : Component
-	{
-		GameObject srcObj = UIUtility.CreateComponent_OutGame(_prefab_name);
-		GameObject newObj = Object.Instantiate<GameObject>(srcObj);
-		newObj.transform.localScale = srcObj.transform.localScale;
-		newObj.transform.localPosition = Vector3.zero;
-		newObj.transform.SetParent(_parent, false);
-		newObj.SetActive(true);
-		return newObj.GetComponent<T>();
+		return UIUtility.Attach<UIComponent_RelatedStore_ProductCurrencyContainer>(UIUtility.CreateComponent_OutGame("UIComponent_RelatedStore_ProductCurrencyContainer"), parent, true);
 	}
 }

@@ -10,6 +10,6 @@ public class UIComponent_RelatedStore_ProductGachaContainer : UIComponent_Relate
 
 	public static new UIComponent_RelatedStore_ProductGachaContainer CreateComponent(Transform parent)
 	{
-		return Create<UIComponent_RelatedStore_ProductGachaContainer>("UIComponent_RelatedStore_ProductGachaContainer", parent);
+		return UIUtility.Attach<UIComponent_RelatedStore_ProductGachaContainer>(UIUtility.CreateComponent_OutGame("UIComponent_RelatedStore_ProductGachaContainer"), parent, true);
 	}
 }

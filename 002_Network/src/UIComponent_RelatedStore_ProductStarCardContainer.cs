@@ -38,12 +38,6 @@ public class UIComponent_RelatedStore_ProductStarCardContainer : UIComponent_Rel
 
 	public static UIComponent_RelatedStore_ProductStarCardContainer CreateComponent(Transform parent)
 	{
-		GameObject srcObj = UIUtility.CreateComponent_OutGame("UIComponent_RelatedStore_ProductStarCardContainer");
-		GameObject newObj = Object.Instantiate<GameObject>(srcObj);
-		newObj.transform.localScale = srcObj.transform.localScale;
-		newObj.transform.localPosition = Vector3.zero;
-		newObj.transform.SetParent(parent, false);
-		newObj.SetActive(true);
-		return newObj.GetComponent<UIComponent_RelatedStore_ProductStarCardContainer>();
+		return UIUtility.Attach<UIComponent_RelatedStore_ProductStarCardContainer>(UIUtility.CreateComponent_OutGame("UIComponent_RelatedStore_ProductStarCardContainer"), parent, true);
 	}
 }

@@ -59,6 +59,6 @@ public class UIComponent_RelatedWorldTour_CharacterDeploy : UILinker
 
 	public static UIComponent_RelatedWorldTour_CharacterDeploy CreateComponent(Transform _parent)
 	{
-		return UIComponent_UseDeck.Attach<UIComponent_RelatedWorldTour_CharacterDeploy>(UIUtility.CreateComponent_OutGame("UIComponent_RelatedWorldTour_CharacterDeploy"), _parent);
+		return UIUtility.Attach<UIComponent_RelatedWorldTour_CharacterDeploy>(UIUtility.CreateComponent_OutGame("UIComponent_RelatedWorldTour_CharacterDeploy"), _parent, false);
 	}
 }

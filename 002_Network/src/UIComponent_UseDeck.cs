@@ -42,16 +42,6 @@ public class UIComponent_UseDeck : UIComponent_DeckCard
 	{
 		GameObject prefab = null;
 		yield return UIUtility.CreateComponent_OutGame_Async("UIComponent_UseDeck", p => prefab = p);
-		_on_created(Attach<UIComponent_UseDeck>(prefab, _parent));
-	}
-
-	internal static T Attach<T>(GameObject _prefab, Transform _parent) where T : Component
-	{
-		GameObject inst = UnityEngine.Object.Instantiate(_prefab) as GameObject;
-		inst.transform.localScale = _prefab.transform.localScale;
-		inst.transform.localPosition = Vector3.zero;
-		inst.transform.SetParent(_parent, false);
-		inst.SetActive(false);
-		return inst.GetComponent<T>();
+		_on_created(UIUtility.Attach<UIComponent_UseDeck>(prefab, _parent, false));
 	}
 }

@@ -58,6 +58,20 @@ public class UIUtility
 		yield break;
 	}
 
+	/// <summary>
+	/// A copy of a component's prefab under _parent at the prefab's own scale; a hidden one waits for
+	/// its owner to fill it.
+	/// </summary>
+	internal static T Attach<T>(GameObject _prefab, Transform _parent, bool _active) where T : Component
+	{
+		GameObject inst = UnityEngine.Object.Instantiate(_prefab) as GameObject;
+		inst.transform.localScale = _prefab.transform.localScale;
+		inst.transform.localPosition = Vector3.zero;
+		inst.transform.SetParent(_parent, false);
+		inst.SetActive(_active);
+		return inst.GetComponent<T>();
+	}
+
 	private static GameObject LoadPrefab(string _path, string _name)
 	{
 		return SingletonData<ResourceMgr>.Instance.Load<GameObject>(ResourceMgr.ResType.USE_RESDIR_BEGIN, _path + _name);
