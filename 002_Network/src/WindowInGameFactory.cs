@@ -4,58 +4,59 @@ using UnityEngine;
 using RenneRa.Window;
 
 /// <summary>
-/// Makes the in-game windows, each from its class on a prefab of the class's name under the cache
-/// root, the first time it is asked for; a made window is kept under its id.
+/// Makes the in-game windows, each from the prefab of its window class's name (an id whose class is
+/// not built is not registered) under the cache root, the first time it is asked for; a made window
+/// is kept under its id.
 /// </summary>
 public class WindowInGameFactory
 {
-	private static readonly KeyValuePair<WindowID, Type>[] InGameWindows =
+	private static readonly KeyValuePair<WindowID, string>[] InGameWindows =
 	{
-		Pair(WindowID.GAMESTEP_READYGAME_SHOW_ALL_PLAYER, typeof(UI_Window_GameStep_ReadyGame_ShowAllPlayer)),
-		Pair(WindowID.GAMEOPERATION_MY_TURN, typeof(UI_Window_GameOperation_MyTurn)),
-		Pair(WindowID.HUD_BLOCK_TOOLTIP, typeof(UI_Window_HUD_BlockToolTip)),
-		Pair(WindowID.GAMEOPERATION_ENDGAME_WARNING, typeof(UI_Window_GameOperation_EndGameWarning)),
-		Pair(WindowID.GAMEOPERATION_EXCHANGE_OR_MOVE_CONCERTHALL, typeof(UI_Window_GameOperation_ExchangeConcertHall)),
-		Pair(WindowID.GAMEOPERATION_GET_SMCARD, typeof(UI_Window_GameOperation_GetSMCard)),
-		Pair(WindowID.GAMEOPERATION_GET_STARCARDS, typeof(UI_Window_GameOperation_GetStarCard)),
-		Pair(WindowID.GAMEOPERATION_HOST_CONCERTHALL, typeof(UI_Window_GameOperation_HostConcertHall)),
-		Pair(WindowID.GAMEOPERATION_MINIGAME, typeof(UI_Window_GameOperation_MiniGame)),
-		Pair(WindowID.GAMEOPERATION_MINIGAME_ROUND, typeof(UI_Window_GameOperation_MiniGame_Round)),
-		Pair(WindowID.GAMEOPERATION_MOVE_MONEY, typeof(UI_Window_GameOperation_MoveMoney_New)),
-		Pair(WindowID.GAMEOPERATION_SHOW_DICE_NUMBER, typeof(UI_Window_GameOperation_DisplayDiceNumber)),
-		Pair(WindowID.GAMEOPERATION_TAX_FREE_CHANCE, typeof(UI_Window_GameOperation_TaxFreeChance)),
-		Pair(WindowID.GAMEOPERATION_TRANSFER_CONCERTHALL_OR_RESORT, typeof(UI_Window_GameOperation_TransferConcertHall)),
-		Pair(WindowID.GAMEOPERATION_USE_ACTIVESKILL, typeof(UI_Window_GameOperation_UseActiveSkill)),
-		Pair(WindowID.GAMEOPERATION_USE_SMCARD, typeof(UI_Window_GameOperation_UseSMCard)),
-		Pair(WindowID.GAMESTEP_ENDGAME_SHOW_RESULT, typeof(UI_Window_GameStep_EndGame_ShowResult)),
-		Pair(WindowID.HUD_ACTIVE_SKILL_INFO, typeof(UI_Window_HUD_ActiveSkillInfo)),
-		Pair(WindowID.HUD_ALWAYS_ON, typeof(UI_Window_HUD_AlwaysOn)),
-		Pair(WindowID.HUD_BLOCKWARNING, typeof(UI_Window_HUD_BlockWarning)),
-		Pair(WindowID.HUD_DICE_STEP, typeof(UI_Window_HUD_DiceStep)),
-		Pair(WindowID.MENU_SYSTEM, typeof(UI_Window_Menu_System)),
-		Pair(WindowID.PLAYERACTION_BUILD_RESORT, typeof(UI_Window_PlayerAction_BuildResort)),
-		Pair(WindowID.PLAYERACTION_DISCARD_SMCARD, typeof(UI_Window_PlayerAction_DiscardSMCard)),
-		Pair(WindowID.PLAYERACTION_HOST_CONCERTHALL, typeof(UI_Window_PlayerAction_Host_ConcertHall)),
-		Pair(WindowID.PLAYERACTION_REVIVE_CONCERTHALL, typeof(UI_Window_PlayerAction_Revive_ConcertHall)),
-		Pair(WindowID.PLAYERACTION_SELECT_BLOCK, typeof(UI_Window_PlayerAction_SelectBlock)),
-		Pair(WindowID.PLAYERACTION_SELECT_ESCAPE_WAY, typeof(UI_Window_PlayerAction_SelectEscapeWay)),
-		Pair(WindowID.PLAYERACTION_SELECT_MINIGAME, typeof(UI_Window_PlayerAction_SelectMiniGame)),
-		Pair(WindowID.PLAYERACTION_SELECT_PLAYER, typeof(UI_Window_PlayerAction_SelectPlayer)),
-		Pair(WindowID.PLAYERACTION_TAKEOVER_CONCERTHALL, typeof(UI_Window_PlayerAction_TakeOver_ConcertHall)),
-		Pair(WindowID.PLAYERACTION_UPGRADE_CONCERTHALL, typeof(UI_Window_PlayerAction_Upgrade_ConcertHall)),
-		Pair(WindowID.PLAYERACTION_USE_SMCARD, typeof(UI_Window_PlayerAction_UseSMCard)),
-		Pair(WindowID.POPUP_WINDOW_INGAME_MISSION_COMPLETE, typeof(UI_PopupWindow_InGame_Mission_Complete)),
-		Pair(WindowID.POPUP_WINDOW_INGAME_MISSION_REWARD, typeof(UI_PopupWindow_InGame_Mission_Reward)),
-		Pair(WindowID.POPUP_WINDOW_INGAME_NOTICE, typeof(UI_PopupWindow_InGame_Notice)),
-		Pair(WindowID.POPUP_WINDOW_INGAME_WINRULE, typeof(UI_PopupWindow_InGame_WinRule)),
+		Pair(WindowID.GAMESTEP_READYGAME_SHOW_ALL_PLAYER, "UI_Window_GameStep_ReadyGame_ShowAllPlayer"),
+		Pair(WindowID.GAMEOPERATION_MY_TURN, "UI_Window_GameOperation_MyTurn"),
+		Pair(WindowID.HUD_BLOCK_TOOLTIP, "UI_Window_HUD_BlockToolTip"),
+		Pair(WindowID.GAMEOPERATION_ENDGAME_WARNING, "UI_Window_GameOperation_EndGameWarning"),
+		Pair(WindowID.GAMEOPERATION_EXCHANGE_OR_MOVE_CONCERTHALL, "UI_Window_GameOperation_ExchangeConcertHall"),
+		Pair(WindowID.GAMEOPERATION_GET_SMCARD, "UI_Window_GameOperation_GetSMCard"),
+		Pair(WindowID.GAMEOPERATION_GET_STARCARDS, "UI_Window_GameOperation_GetStarCard"),
+		Pair(WindowID.GAMEOPERATION_HOST_CONCERTHALL, "UI_Window_GameOperation_HostConcertHall"),
+		Pair(WindowID.GAMEOPERATION_MINIGAME, "UI_Window_GameOperation_MiniGame"),
+		Pair(WindowID.GAMEOPERATION_MINIGAME_ROUND, "UI_Window_GameOperation_MiniGame_Round"),
+		Pair(WindowID.GAMEOPERATION_MOVE_MONEY, "UI_Window_GameOperation_MoveMoney_New"),
+		Pair(WindowID.GAMEOPERATION_SHOW_DICE_NUMBER, "UI_Window_GameOperation_DisplayDiceNumber"),
+		Pair(WindowID.GAMEOPERATION_TAX_FREE_CHANCE, "UI_Window_GameOperation_TaxFreeChance"),
+		Pair(WindowID.GAMEOPERATION_TRANSFER_CONCERTHALL_OR_RESORT, "UI_Window_GameOperation_TransferConcertHall"),
+		Pair(WindowID.GAMEOPERATION_USE_ACTIVESKILL, "UI_Window_GameOperation_UseActiveSkill"),
+		Pair(WindowID.GAMEOPERATION_USE_SMCARD, "UI_Window_GameOperation_UseSMCard"),
+		Pair(WindowID.GAMESTEP_ENDGAME_SHOW_RESULT, "UI_Window_GameStep_EndGame_ShowResult"),
+		Pair(WindowID.HUD_ACTIVE_SKILL_INFO, "UI_Window_HUD_ActiveSkillInfo"),
+		Pair(WindowID.HUD_ALWAYS_ON, "UI_Window_HUD_AlwaysOn"),
+		Pair(WindowID.HUD_BLOCKWARNING, "UI_Window_HUD_BlockWarning"),
+		Pair(WindowID.HUD_DICE_STEP, "UI_Window_HUD_DiceStep"),
+		Pair(WindowID.MENU_SYSTEM, "UI_Window_Menu_System"),
+		Pair(WindowID.PLAYERACTION_BUILD_RESORT, "UI_Window_PlayerAction_BuildResort"),
+		Pair(WindowID.PLAYERACTION_DISCARD_SMCARD, "UI_Window_PlayerAction_DiscardSMCard"),
+		Pair(WindowID.PLAYERACTION_HOST_CONCERTHALL, "UI_Window_PlayerAction_Host_ConcertHall"),
+		Pair(WindowID.PLAYERACTION_REVIVE_CONCERTHALL, "UI_Window_PlayerAction_Revive_ConcertHall"),
+		Pair(WindowID.PLAYERACTION_SELECT_BLOCK, "UI_Window_PlayerAction_SelectBlock"),
+		Pair(WindowID.PLAYERACTION_SELECT_ESCAPE_WAY, "UI_Window_PlayerAction_SelectEscapeWay"),
+		Pair(WindowID.PLAYERACTION_SELECT_MINIGAME, "UI_Window_PlayerAction_SelectMiniGame"),
+		Pair(WindowID.PLAYERACTION_SELECT_PLAYER, "UI_Window_PlayerAction_SelectPlayer"),
+		Pair(WindowID.PLAYERACTION_TAKEOVER_CONCERTHALL, "UI_Window_PlayerAction_TakeOver_ConcertHall"),
+		Pair(WindowID.PLAYERACTION_UPGRADE_CONCERTHALL, "UI_Window_PlayerAction_Upgrade_ConcertHall"),
+		Pair(WindowID.PLAYERACTION_USE_SMCARD, "UI_Window_PlayerAction_UseSMCard"),
+		Pair(WindowID.POPUP_WINDOW_INGAME_MISSION_COMPLETE, "UI_PopupWindow_InGame_Mission_Complete"),
+		Pair(WindowID.POPUP_WINDOW_INGAME_MISSION_REWARD, "UI_PopupWindow_InGame_Mission_Reward"),
+		Pair(WindowID.POPUP_WINDOW_INGAME_NOTICE, "UI_PopupWindow_InGame_Notice"),
+		Pair(WindowID.POPUP_WINDOW_INGAME_WINRULE, "UI_PopupWindow_InGame_WinRule"),
 	};
 
 	private readonly Dictionary<WindowID, WindowBase> CreatedWindows = new Dictionary<WindowID, WindowBase>();
 	private GameObject CacheRoot;
 
-	private static KeyValuePair<WindowID, Type> Pair(WindowID _id, Type _type)
+	private static KeyValuePair<WindowID, string> Pair(WindowID _id, string _class_name)
 	{
-		return new KeyValuePair<WindowID, Type>(_id, _type);
+		return new KeyValuePair<WindowID, string>(_id, _class_name);
 	}
 
 	public void SetWindowCacheRoot(GameObject _root)
@@ -65,8 +66,9 @@ public class WindowInGameFactory
 
 	public void GetAllRegistedWindowID_Ingame(ref List<WindowID> _list)
 	{
-		foreach (KeyValuePair<WindowID, Type> w in InGameWindows)
-			_list.Add(w.Key);
+		foreach (KeyValuePair<WindowID, string> w in InGameWindows)
+			if (null != UIUtility.FindWindowClass(w.Value))
+				_list.Add(w.Key);
 	}
 
 	/// <summary>
@@ -78,13 +80,14 @@ public class WindowInGameFactory
 		if (CreatedWindows.TryGetValue(_id, out window))
 			return window;
 
-		foreach (KeyValuePair<WindowID, Type> w in InGameWindows)
+		foreach (KeyValuePair<WindowID, string> w in InGameWindows)
 		{
-			if (w.Key != _id)
+			Type type = UIUtility.FindWindowClass(w.Value);
+			if (w.Key != _id || null == type)
 				continue;
-			GameObject go = UnityEngine.Object.Instantiate(UIUtility.CreateWindow_Ingame(w.Value.Name), null == CacheRoot ? null : CacheRoot.transform);
-			go.name = w.Value.Name;
-			window = go.GetComponent(w.Value) as WindowBase;
+			GameObject go = UnityEngine.Object.Instantiate(UIUtility.CreateWindow_Ingame(w.Value), null == CacheRoot ? null : CacheRoot.transform);
+			go.name = w.Value;
+			window = go.GetComponent(type) as WindowBase;
 			CreatedWindows[_id] = window;
 			break;
 		}

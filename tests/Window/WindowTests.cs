@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using RenneRa.Window;
 using Singleton.Component;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Window
@@ -8,6 +10,38 @@ namespace Tests.Window
 	[Collection("Engine")]
 	public class WindowTests
 	{
+		class Host : MonoBehaviour
+		{
+		}
+
+		// The lobby's windows are made by id: the Community page from its class, not shown until asked,
+		// and made once; an id the factory has no window for comes back null.
+		[Fact]
+		public void Factory_makes_a_lobby_window_by_id_once_and_it_opens()
+		{
+			Engine.Reset();
+			var factory = new WindowOutGameFactory();
+			var swipe = new List<WindowID>();
+			factory.GetAllRegistedWindowID_Swipe(ref swipe);
+			Assert.Contains(WindowID.SWIPE_WINDOW_COMMUNITY, swipe);
+
+			var made = new List<WindowBase>();
+			Host host = new GameObject("host").AddComponent<Host>();
+			host.StartCoroutine(factory.CreateWindowAsync(WindowID.SWIPE_WINDOW_COMMUNITY, made.Add));
+			host.StartCoroutine(factory.CreateWindowAsync(WindowID.SWIPE_WINDOW_COMMUNITY, made.Add));
+			host.StartCoroutine(factory.CreateWindowAsync(WindowID.RELATED_WORLDTOUR_MATCHING_SCHEME, made.Add));
+			Engine.RunFrames(2);
+
+			var window = Assert.IsType<UI_Window_Swipe_Community>(made[0]);
+			Assert.Same(window, made[1]);
+			Assert.Null(made[2]);
+			Assert.Same(window, factory.GetWindow(WindowID.SWIPE_WINDOW_COMMUNITY));
+			Assert.False(window.IsShown);
+
+			window.ShowWindow(false);
+			Assert.True(window.IsShown && window.gameObject.activeSelf);
+		}
+
 		class ProbeWindow : WindowOutGame
 		{
 			public int Hides;
