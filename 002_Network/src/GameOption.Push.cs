@@ -39,4 +39,40 @@ public static partial class GameOption
 		PlayerPrefs.SetInt(KEY_PUSH_NIGHT, _night ? 1 : 0);
 		PlayerPrefs.Save();
 	}
+
+	/// <summary>
+	/// A new player starts from nothing saved on the device but the settings.
+	/// </summary>
+	public static void ClearPlayerPrefs()
+	{
+		Language lang = SelectedLanguage;
+		bool battery = IsBatterySaveMode, skill = IsShowSkillDirection, push = PushNotify, ad = PushAdNotify, night = PushNightNotify;
+		float bgm = BGMVolume, fx = FXSoundVolume;
+
+		PlayerPrefs.DeleteAll();
+
+		if (Language.None != lang)
+			SelectedLanguage = lang;
+		IsBatterySaveMode = battery;
+		IsShowSkillDirection = skill;
+		BGMVolume = bgm;
+		FXSoundVolume = fx;
+		LoadPushNotify(push);
+		LoadAdNightNotify(ad, night);
+	}
+
+	/// <summary>
+	/// After the account is withdrawn nothing of it stays on the device: everything saved goes and the game starts again.
+	/// </summary>
+	public static void Reset()
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.Save();
+		ReStart();
+	}
+
+	public static void ReStart()
+	{
+		LoadTaskMgr.Restart();
+	}
 }

@@ -9,13 +9,21 @@ using Singleton.Data;
 /// Runs load tasks (scene loads and waits) one after another on an object that survives scene
 /// loads.
 /// </summary>
-public class LoadTaskMgr : SingletonComponent<LoadTaskMgr>
+public partial class LoadTaskMgr : SingletonComponent<LoadTaskMgr>
 {
 	private readonly List<LoadTask> _tasks = new List<LoadTask>();
 	private IEnumerator _process = null;
 	private LoadPageType _pageType = LoadPageType.None;
 
+	public const string LOBBY_SCENE = "Lobby";
+	public const string GAME_SCENE = "RenneRa_Game";
+
 	public bool IsLoading { get { return null != _process; } }
+
+	/// <summary>
+	/// True until the player first leaves the lobby for a game; a restart makes a new manager.
+	/// </summary>
+	public bool isFirstLobby { get; private set; } = true;
 
 	/// <summary>
 	/// Loads the scene after the active one in build order (Logo goes on to the patch scene).

@@ -389,6 +389,12 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 		Show(WindowID.POPUP_WINDOW_GET_MAIL_LIST);
 	}
 
+	public void RelatedWorldTour_ShowMailBox_GetItemList(MAIL _mail)
+	{
+		Window<UI_PopUpWindow_MailBox_GetItemList>(WindowID.POPUP_WINDOW_GET_MAIL_LIST).Init(_mail);
+		Show(WindowID.POPUP_WINDOW_GET_MAIL_LIST);
+	}
+
 	/// <summary>
 	/// Opened by the player: the stamp of the day is shown without its animation.
 	/// </summary>

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 
 using Network.Web;
+using Network.Web.Client;
 
 public static class RemapLoginUtil
 {

@@ -29,7 +29,7 @@ public class SoundMgr : SingletonComponent<SoundMgr>
 		BGMSource.Stop();
 		BGMSource.clip = SingletonData<ResourceMgr>.Instance.Load<AudioClip>(ResourceMgr.ResType.USE_RESDIR_BEGIN, BGM_PATH + _name);
 		BGMSource.loop = _loop;
-		BGMSource.volume = _volume;
+		BGMSource.volume = _volume * GameOption.BGMVolume;
 		BGMSource.Play();
 	}
 
@@ -42,6 +42,7 @@ public class SoundMgr : SingletonComponent<SoundMgr>
 		AudioSource source = gameObject.AddComponent<AudioSource>();
 		source.clip = clip;
 		source.loop = _loop;
+		source.volume = GameOption.FXSoundVolume;
 		source.Play();
 
 		EffectSounds.Add(++LastSoundID, new EffectSound { Source = source, EndTime = _loop ? float.MaxValue : Time.time + clip.length });

@@ -16,6 +16,9 @@ namespace AppInfo
 		public const int STORE_VERSION_CODE_AOS = 2;
 		public const string STORE_VERSION_CODE_IOS = "4";
 
+		// The game's number at the sign-in service, as HSPMgr.HSPGameNo gives it to the SDK.
+		public const int game_no = 0;
+
 		private static string _versionPath;
 		private static string _curVersionCode = null;
 

@@ -383,7 +383,7 @@ namespace common.net.msg.web.response {
     [common.net.msg.message(common.net.msg.message_type.response)]
     public class purchase_cash : header {
         public ACCOUNT account_info;
-        public ACCOUNT_BUY_PRODUCT account_buy_product_info;
+        public Dictionary<int, ACCOUNT_BUY_PRODUCT> account_buy_product_info;
         public List<MAIL> mail_list;
     }
 
