@@ -30,6 +30,7 @@ public class PlaySound_Character
         SYSTEM_ARTIST_GAME_START,
         SYSTEM_ARTIST_GAME_WIN,
         SYSTEM_ARTIST_GAME_LOSE,
+        WIN_CHARACTER_VOICE = SYSTEM_ARTIST_GAME_WIN, LOSE_CHARACTER_VOICE = SYSTEM_ARTIST_GAME_LOSE,
     }
 
     static Dictionary<SystemVoiceType, List<string>> AllSystemVoiceDefs = new Dictionary<SystemVoiceType, List<string>>()

@@ -407,6 +407,23 @@ public class UIUtility
 		return shown.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + units[unit];
 	}
 	#endregion
+
+	#region in-game
+	public static string GetBlock_Name_LK(string _display_name)
+	{
+		return SingletonData<Localization>.Instance.GetLocalizeStr(_display_name);
+	}
+
+	public static string GetMiniGame_Result_SP(MiniGame_RockPaperScissor_Result _result)
+	{
+		return "Ingame_Img_MiniGame_" + _result;
+	}
+
+	public static string GetSMCard_Name_LK(string _skill_name)
+	{
+		return SingletonData<Localization>.Instance.GetLocalizeStr(_skill_name);
+	}
+	#endregion
 }
 
 namespace RenneRa.Util

@@ -151,6 +151,7 @@ namespace GDS_ClientDefine
 	public class GDS_Dice : GDS_Row
 	{
 		public string Name;
+		public string ArtistPrefix;
 		public string ModelName;
 		public string IconName;
 		public GDE_PriceType PriceType;
@@ -290,6 +291,8 @@ namespace GDS_ClientDefine
 		public GDE_UserGrade Grade;
 		public long ReqPoly;
 		public long StartMoney;
+		public bool Is_TeamPlay;
+		public int Studio_EscapePrice;
 	}
 
 	public class GDS_PlayerBuff : GDS_Row
@@ -315,6 +318,8 @@ namespace GDS_ClientDefine
 		public int MonopolyID;
 		public bool IsLeftType;
 		public int BlockBaseDepth;
+		// The base construct price: a concert hall's grades cost one, two and three times it.
+		public long BuildPrice;
 	}
 
 	// ID is the level; Exp_Max is the total experience that ends it.

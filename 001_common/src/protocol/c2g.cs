@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 using ProtoBuf;
 
 // client -> game server
@@ -44,6 +46,8 @@ namespace common.protocol.c2g
 	public class rep_player_action
 	{
 		public message_id msg_id { get { return message_id.rep_player_action; } }
+		[ProtoMember(1)] public int action_id;
+		[ProtoMember(2)] public List<long> user_selection_list = new List<long>();
 	}
 
 	[ProtoContract]

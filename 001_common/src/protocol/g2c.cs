@@ -21,11 +21,16 @@ namespace common.protocol.g2c
 		[ProtoMember(1)] public ushort result;
 	}
 
+	// On success it carries the game as ready_game and the board as start_game would.
 	[ProtoContract]
 	public class rep_reenter_stage
 	{
 		public message_id msg_id { get { return message_id.rep_reenter_stage; } }
 		[ProtoMember(1)] public ushort result;
+		[ProtoMember(2)] public int map_index;
+		[ProtoMember(3)] public bool is_team_game;
+		[ProtoMember(4)] public List<user_info> all_users = new List<user_info>();
+		[ProtoMember(5)] public game_status game_status;
 	}
 
 	[ProtoContract]
@@ -93,30 +98,38 @@ namespace common.protocol.g2c
 	public class rep_player_action_result
 	{
 		public message_id msg_id { get { return message_id.rep_player_action_result; } }
+		[ProtoMember(1)] public ushort result;
 	}
 
 	[ProtoContract]
 	public class ntf_player_action
 	{
 		public message_id msg_id { get { return message_id.ntf_player_action; } }
+		[ProtoMember(1)] public long user_id;
+		[ProtoMember(2)] public int action_id;
 	}
 
 	[ProtoContract]
 	public class ntf_player_action_result
 	{
 		public message_id msg_id { get { return message_id.ntf_player_action_result; } }
+		[ProtoMember(1)] public long user_id;
 	}
 
 	[ProtoContract]
 	public class ntf_auto_play
 	{
 		public message_id msg_id { get { return message_id.ntf_auto_play; } }
+		[ProtoMember(1)] public long user_id;
+		[ProtoMember(2)] public bool is_auto_play;
 	}
 
 	[ProtoContract]
 	public class ntf_emoticon
 	{
 		public message_id msg_id { get { return message_id.ntf_emoticon; } }
+		[ProtoMember(1)] public long user_id;
+		[ProtoMember(2)] public int emoticon_id;
 	}
 
 	[ProtoContract]
@@ -137,18 +150,21 @@ namespace common.protocol.g2c
 	public class ntf_verify_gamestatus
 	{
 		public message_id msg_id { get { return message_id.ntf_verify_gamestatus; } }
+		[ProtoMember(1)] public game_status game_status;
 	}
 
 	[ProtoContract]
 	public class ntf_system_message
 	{
 		public message_id msg_id { get { return message_id.ntf_system_message; } }
+		[ProtoMember(1)] public int system_message_id;
 	}
 
 	[ProtoContract]
 	public class ntf_system_message_cheat
 	{
 		public message_id msg_id { get { return message_id.ntf_system_message_cheat; } }
+		[ProtoMember(1)] public string msg;
 	}
 
 	[ProtoContract]
