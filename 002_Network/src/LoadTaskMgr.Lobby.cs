@@ -5,16 +5,22 @@ using UnityEngine;
 /// </summary>
 public partial class LoadTaskMgr
 {
+	public void MakeTask_InitLobby()
+	{
+		MakeTask_GotoLobby(isFirstLobby ? LoadPageType.None : LoadPageType.LoadPage_Normal);
+	}
+
 	/// <summary>
 	/// The first lobby loads on top of the patch scene, whose screen shows the lobby's start-up
-	/// until the player enters; later ones replace the game scene.
+	/// until the player enters; back from a game, the lobby replaces the game scene. Either way the
+	/// lobby's controller initializes before the tasks end.
 	/// </summary>
-	public void MakeTask_InitLobby()
+	public void MakeTask_GotoLobby(LoadPageType _page_type)
 	{
 		LoadTask_Scene_Async scene = new LoadTask_Scene_Async(isFirstLobby);
 		scene.AddSceneData(LOBBY_SCENE);
 
-		StartTasks(isFirstLobby ? LoadPageType.None : LoadPageType.LoadPage_Normal, scene, new LoadTask_WaitInLobby());
+		StartTasks(_page_type, scene, new LoadTask_WaitInLobby());
 	}
 
 	public void MakeTask_GotoGame(LoadPageType _page_type)
