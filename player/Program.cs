@@ -42,9 +42,16 @@ public static class Program
 		int i = Array.IndexOf(args, "--frames");
 		if (i >= 0 && (i + 1 >= args.Length || !int.TryParse(args[i + 1], out frames) || frames < 0))
 		{
-			Console.Error.WriteLine("usage: player [--frames N]");
+			Console.Error.WriteLine("usage: player [--frames N] [--agree-terms] [--guest]");
 			return 2;
 		}
+		// A first run stops at the patch window's terms box and login box; these answer them as its
+		// buttons do, in the settings the sign-in code reads.
+		if (Array.IndexOf(args, "--agree-terms") >= 0)
+			PlayerPrefs.SetInt("key_is_agree_terms", 1);
+		if (Array.IndexOf(args, "--guest") >= 0)
+			PlayerPrefs.SetString("LoginType", "GUEST");
+		PlayerPrefs.Save();
 		RegisterScenes();
 		Engine.LoadScene(0);
 		int run = Engine.RunFrames(frames);
