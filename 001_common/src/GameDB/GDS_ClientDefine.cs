@@ -37,8 +37,10 @@ namespace GDS_ClientDefine
 		public int Param2;
 	}
 
+	// An option's value at the first grade (Base) and at the last (Max).
 	public class GDS_StarCardAbility : GDS_Row
 	{
+		public System.Collections.Generic.Dictionary<GDE_StarCardOption, int> Base, Max;
 	}
 
 	// Rows of one EvolveID are the card's evolve steps.
@@ -119,8 +121,10 @@ namespace GDS_ClientDefine
 		public int VoicePrice;
 	}
 
+	// An option's value at the first account level (Base) and at the last (Max).
 	public class GDS_CharacterAbility : GDS_Row
 	{
+		public System.Collections.Generic.Dictionary<GDE_Option, int> Base, Max;
 	}
 
 	public class GDS_CharacterAni : GDS_Row
@@ -147,6 +151,7 @@ namespace GDS_ClientDefine
 	public class GDS_Dice : GDS_Row
 	{
 		public string Name;
+		public string ArtistPrefix;
 		public string ModelName;
 		public string IconName;
 		public GDE_PriceType PriceType;
@@ -286,6 +291,8 @@ namespace GDS_ClientDefine
 		public GDE_UserGrade Grade;
 		public long ReqPoly;
 		public long StartMoney;
+		public bool Is_TeamPlay;
+		public int Studio_EscapePrice;
 	}
 
 	public class GDS_PlayerBuff : GDS_Row
@@ -311,6 +318,8 @@ namespace GDS_ClientDefine
 		public int MonopolyID;
 		public bool IsLeftType;
 		public int BlockBaseDepth;
+		// The base construct price: a concert hall's grades cost one, two and three times it.
+		public long BuildPrice;
 	}
 
 	// ID is the level; Exp_Max is the total experience that ends it.
