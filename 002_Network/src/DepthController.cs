@@ -41,4 +41,35 @@ public class ColorDownController
 		TargetRenderers.Clear();
 		TargetRenderers.AddRange(_renderers);
 	}
+
+	// Each renderer keeps the colour it had, to get back when the board lights up again.
+	private readonly Dictionary<Renderer, Color> _saved = new Dictionary<Renderer, Color>();
+
+	public void SetColorDown()
+	{
+		foreach (Renderer r in TargetRenderers)
+			if (!_saved.ContainsKey(r))
+			{
+				SpriteRenderer sr = r as SpriteRenderer;
+				_saved[r] = (null != sr) ? sr.color : r.material.color;
+				SetColor(r, new Color(0.33f, 0.33f, 0.33f, 1f));
+			}
+	}
+
+	public void ReleaseColorDown()
+	{
+		foreach (KeyValuePair<Renderer, Color> pair in _saved)
+			if (null != pair.Key)
+				SetColor(pair.Key, pair.Value);
+		_saved.Clear();
+	}
+
+	private static void SetColor(Renderer _r, Color _c)
+	{
+		SpriteRenderer sr = _r as SpriteRenderer;
+		if (null != sr)
+			sr.color = _c;
+		else
+			_r.material.color = _c;
+	}
 }

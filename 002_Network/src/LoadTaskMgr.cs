@@ -39,16 +39,6 @@ public partial class LoadTaskMgr : SingletonComponent<LoadTaskMgr>
 		Instance.StartTasks(_page_type, task);
 	}
 
-	/// <summary>
-	/// Back from a game to the lobby scene.
-	/// </summary>
-	public void MakeTask_GotoLobby(LoadPageType _page_type)
-	{
-		LoadTask_Scene task = new LoadTask_Scene();
-		task.AddSceneData("Lobby");
-		StartTasks(_page_type, task);
-	}
-
 	public static void DoQuit()
 	{
 		Debug.Log("LoadTaskMgr::DoQuit()");

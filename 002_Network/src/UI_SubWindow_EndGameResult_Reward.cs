@@ -5,6 +5,7 @@ using protocol;
 using common;
 using common.logic.game;
 using common.protocol.g2c;
+using g2c = common.protocol.g2c;
 using common.dto.game;
 using common.progress;
 using common.progressuifx;

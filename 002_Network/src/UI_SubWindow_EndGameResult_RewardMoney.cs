@@ -7,6 +7,7 @@ using common.progress;
 using common.progressuifx;
 using common.util;
 using common.protocol.g2c;
+using g2c = common.protocol.g2c;
 using common.dto.game;
 using Singleton.Component;
 using Singleton.Sound;

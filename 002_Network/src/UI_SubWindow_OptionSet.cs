@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Singleton.Component;
+using RenneRa.Window;
 
 /// <summary>
 /// Sound options with two sliders. Values are written to GameOption only when SaveOption is called,

@@ -43,7 +43,7 @@ public class UI_Window_GameOperation_DisplayDiceNumber : UI_Window_GameOperation
         bool isEven		= false;
         bool useExpertCard = false;
         int Index		= 0;
-        common.logic.game.GameOperationParam.ParseParam_ROLLING_DICE( Params, out WhoID, out DiceCount, out DiceNumber, out isEven, out useExpertCard, out Index );
+        common.logic.game.GameOperationParam.ParseParam_ROLLING_DICE( Params, ref WhoID, ref DiceCount, ref DiceNumber, ref isEven, ref useExpertCard, ref Index );
         
         DiceResultAnimator.StartAnim( WhoID, DiceCount, DiceNumber, isEven, useExpertCard, OnCompleteAniDone );
     }    

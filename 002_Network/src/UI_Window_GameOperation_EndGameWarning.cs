@@ -69,14 +69,14 @@ public class UI_Window_GameOperation_EndGameWarning : UI_Window_GameOperation {
         TargetBlocks.Clear();
         
         if (OptID == GameOperationID.ENDGAME_WARNING_DOME_6) {
-            GameOperationParam.ParseParam_ENDGAME_WARNING_DOME_6(Params, out WhoID);
+            GameOperationParam.ParseParam_ENDGAME_WARNING_DOME_6(Params, ref WhoID);
         } else if (OptID == GameOperationID.ENDGAME_WARNING_MONOPOLY_3) {
-            GameOperationParam.ParseParam_ENDGAME_WARNING_MONOPOLY_3(Params, out WhoID, out TargetBlocks);
+            GameOperationParam.ParseParam_ENDGAME_WARNING_MONOPOLY_3(Params, ref WhoID, ref TargetBlocks);
             
         } else if (OptID == GameOperationID.ENDGAME_WARNING_RESORT) {
             // The resort warning carries exactly one block index.
-            int BlockIdx;
-            GameOperationParam.ParseParam_ENDGAME_WARNING_RESORT(Params, out WhoID, out BlockIdx);
+            int BlockIdx = 0;
+            GameOperationParam.ParseParam_ENDGAME_WARNING_RESORT(Params, ref WhoID, ref BlockIdx);
             TargetBlocks.Add(BlockIdx);
         }
     }

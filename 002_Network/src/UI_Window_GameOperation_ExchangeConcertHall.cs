@@ -55,10 +55,10 @@ public class UI_Window_GameOperation_ExchangeConcertHall : UI_Window_GameOperati
     protected void ParseParam(List<long> Params) { 
         // For any other OptID the block IDs keep their previous values.
         if (OptID == GameOperationID.MOVE_CONCERTHALL) {
-            GameOperationParam.ParseParam_MOVE_CONCERTHALL(Params, out WhoID, out SrcBlockID, out DestBlockID);
+            GameOperationParam.ParseParam_MOVE_CONCERTHALL(Params, ref WhoID, ref SrcBlockID, ref DestBlockID);
             
         } else if (OptID == GameOperationID.EXCHANGE_CONCERTHALL) {
-            GameOperationParam.ParseParam_EXCHANGE_CONCERTHALL(Params, out WhoID, out SrcBlockID, out DestBlockID);
+            GameOperationParam.ParseParam_EXCHANGE_CONCERTHALL(Params, ref WhoID, ref SrcBlockID, ref DestBlockID);
         }
     }
     

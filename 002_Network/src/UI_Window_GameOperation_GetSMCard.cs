@@ -43,9 +43,9 @@ public class UI_Window_GameOperation_GetSMCard : UI_Window_GameOperation {
     }
     protected void ParseParam(List<long> Params) { 
         // get param
-        long WhoID;
-        int ReceivedCardDBID;
-        common.logic.game.GameOperationParam.ParseParam_GET_SMCARD( Params, out WhoID, out ReceivedCardDBID );
+        long WhoID = 0;
+        int ReceivedCardDBID = 0;
+        common.logic.game.GameOperationParam.ParseParam_GET_SMCARD( Params, ref WhoID, ref ReceivedCardDBID );
         
         // SMCard타입에 따라 애니메이터 표시를 다르게한다.
         CardAnimator.SetCardInfo( WhoID, ReceivedCardDBID );        

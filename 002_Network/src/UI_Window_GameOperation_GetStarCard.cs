@@ -49,8 +49,8 @@ public class UI_Window_GameOperation_GetStarCard : UI_Window_GameOperation {
     protected void ParseParam(List<long> Params) { 
         // get param
         GetStarCardInstanceLists.Clear();
-        long WhoID;
-        common.logic.game.GameOperationParam.ParseParam_GET_STARTCARD( Params, out WhoID, out GetStarCardInstanceLists );
+        long WhoID = 0;
+        common.logic.game.GameOperationParam.ParseParam_GET_STARTCARD( Params, ref WhoID, ref GetStarCardInstanceLists );
         
         for (int i=0; i<GetStarCardInstanceLists.Count; i++) {            
             // 카드 셀을 세팅

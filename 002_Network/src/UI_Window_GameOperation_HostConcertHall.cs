@@ -77,10 +77,10 @@ public class UI_Window_GameOperation_HostConcertHall : UI_Window_GameOperation {
         // Both operations carry the same fields. For any other OptID, WhoID and StarCardInstID
         // stay 0.
         if (OptID == GameOperationID.HOST_CONCERTHALL) {
-            GameOperationParam.ParseParam_HOST_CONCERTHALL(Params, out WhoID, out Index, out StarCardInstID, out HallGrade);
+            GameOperationParam.ParseParam_HOST_CONCERTHALL(Params, ref WhoID, ref Index, ref StarCardInstID, ref HallGrade);
             
         } else if (OptID == GameOperationID.TAKEOVER_CONCERTHALL) {
-            GameOperationParam.ParseParam_TAKEOVER_CONCERTHALL(Params, out WhoID, out Index, out StarCardInstID, out HallGrade);
+            GameOperationParam.ParseParam_TAKEOVER_CONCERTHALL(Params, ref WhoID, ref Index, ref StarCardInstID, ref HallGrade);
             
         }
         

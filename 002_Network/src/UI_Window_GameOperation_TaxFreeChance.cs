@@ -54,7 +54,7 @@ public class UI_Window_GameOperation_TaxFreeChance : UI_Window_GameOperation
         {
             // Who and IsSuccess are stored in fields because StateComplete_OnEnter and
             // GetArtistPrefix read them later.
-            common.logic.game.GameOperationParam.ParseParam_CLOSE_TAX_FREE_CHANCE(Params, out Who, out IsSuccess);
+            common.logic.game.GameOperationParam.ParseParam_CLOSE_TAX_FREE_CHANCE(Params, ref Who, ref IsSuccess);
 
             if (IsSuccess == true)
             {

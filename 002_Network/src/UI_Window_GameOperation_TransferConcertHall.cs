@@ -62,11 +62,11 @@ public class UI_Window_GameOperation_TransferConcertHall : UI_Window_GameOperati
     {
         if (OptID == GameOperationID.TRANSFER_CONCERT_HALL)
         {
-            common.logic.game.GameOperationParam.ParseParam_TRANSFER_CONCERTHALL(Params, out Who, out WhoTo, out BlockID);
+            common.logic.game.GameOperationParam.ParseParam_TRANSFER_CONCERTHALL(Params, ref Who, ref WhoTo, ref BlockID);
         }
         else if (OptID == GameOperationID.TRANSFER_RESORT)
         {
-            common.logic.game.GameOperationParam.ParseParam_TRANSFER_RESORT(Params, out Who, out WhoTo, out BlockID);
+            common.logic.game.GameOperationParam.ParseParam_TRANSFER_RESORT(Params, ref Who, ref WhoTo, ref BlockID);
         }
         else
         {

@@ -65,7 +65,7 @@ public class UI_Window_GameOperation_UseActiveSkill : UI_Window_GameOperation
         // values.
         if (OptID == GameOperationID.USE_ACTIVE_SKILL)
         {
-            common.logic.game.GameOperationParam.ParseParam_USE_ACTIVE_SKILL(Params, out Who, out DoingStarcardDBID, out StarcardInstID);
+            common.logic.game.GameOperationParam.ParseParam_USE_ACTIVE_SKILL(Params, ref Who, ref DoingStarcardDBID, ref StarcardInstID);
         }
         
         // The card is set up while hidden and is only shown when the activation animation starts.

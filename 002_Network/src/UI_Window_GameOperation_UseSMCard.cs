@@ -58,7 +58,7 @@ public class UI_Window_GameOperation_UseSMCard : UI_Window_GameOperation
         int SMCardDBID = 0;
 
         // The OptID is not checked; every operation sent to this window is parsed as USE_SMCARD.
-        common.logic.game.GameOperationParam.ParseParam_USE_SMCARD(Params, out Who, out SMCardDBID);
+        common.logic.game.GameOperationParam.ParseParam_USE_SMCARD(Params, ref Who, ref SMCardDBID);
 
         CompSMCard.SetSMCard(SMCardDBID);
         CompSMCard.gameObject.SetActive(true);

@@ -3,7 +3,7 @@ using Util.Animation;
 using RenneRa;
 using Point;
 using Singleton.Component;
-using Base.Global;
+using RenneRa.Window;
 using common.logic.game;
 
 /// <summary>

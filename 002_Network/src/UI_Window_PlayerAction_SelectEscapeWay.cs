@@ -1,6 +1,6 @@
 using RenneRa;
 using Singleton.Component;
-using Base.Global;
+using RenneRa.Window;
 using common.logic.game;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using RenneRa;
 using Singleton;
-using Base.Global;
+using RenneRa.Window;
 using Singleton.Data;
 using common.logic.game;
 
