@@ -54,7 +54,13 @@ public static class Program
 		PlayerPrefs.Save();
 		RegisterScenes();
 		Engine.LoadScene(0);
-		int run = Engine.RunFrames(frames);
+		// Frames run at the game's pace, so the servers' answers arrive within the frames that wait on them.
+		int run = 0;
+		for (; run < frames && !Engine.QuitRequested; run++)
+		{
+			Engine.Step();
+			System.Threading.Thread.Sleep((int)(Engine.FrameTime * 1000));
+		}
 		Console.WriteLine("[player] " + run + " frames run, " + (Engine.QuitRequested ? "the program quit" : "frame limit reached"));
 		return 0;
 	}
