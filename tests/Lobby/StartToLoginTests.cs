@@ -49,7 +49,9 @@ namespace Tests.Lobby
 		{
 			List<string> log = RunUntil("LobbyController::IEnumInitialize() End.");
 
-			Assert.Equal("Lobby", Engine.LoadedSceneName);
+			// The first lobby loads on top of the patch scene, whose screen covers the lobby's start-up.
+			Assert.Equal("Patch", Engine.LoadedSceneName);
+			Assert.NotNull(GameObject.Find("LobbyController"));
 			Assert.Contains(log, l => l.Contains("LobbyUI::InitializeLobbyUI() login window shown."));
 		}
 	}
