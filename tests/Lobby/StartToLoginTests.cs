@@ -12,8 +12,6 @@ namespace Tests.Lobby
 	[Collection("Engine")]
 	public class StartToLoginTests
 	{
-		const string Skip = "HSPMgr, LobbyController and the lobby's windows are out of the build until the lobby's cycle of classes builds";
-
 		// A returning guest: terms agreed and GUEST saved, as the patch window's buttons leave them (the test's own call).
 		static List<string> RunUntil(string logged)
 		{
@@ -35,7 +33,7 @@ namespace Tests.Lobby
 			return log;
 		}
 
-		[Fact(Skip = Skip)]
+		[Fact]
 		public void Patch_signs_in_the_saved_guest()
 		{
 			List<string> log = RunUntil("[HSP] login GUEST: member");
@@ -44,7 +42,7 @@ namespace Tests.Lobby
 			Assert.Equal("Patch", Engine.LoadedSceneName);
 		}
 
-		[Fact(Skip = Skip)]
+		[Fact]
 		public void Lobby_scene_shows_the_login_window()
 		{
 			List<string> log = RunUntil("LobbyController::IEnumInitialize() End.");

@@ -7,7 +7,7 @@ namespace Tests.Start
 	public class StartTests
 	{
 		// The start job: the player's scenes run from Logo until the patch scene's controller is up.
-		[Fact(Skip = "Logo.cs and PatchController.cs are out of the build until HSPMgr, LobbyManager, GameUI and PatchProcessor build")]
+		[Fact]
 		public void Player_goes_from_Logo_to_the_patch_scene()
 		{
 			Engine.Reset();
