@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using StandIn;
@@ -10,10 +9,8 @@ namespace Tests.DevTools
 	[Collection("Engine")]
 	public class StarcardShotTests
 	{
-		const string Skip = "TakeAllStarcardToScreenShot and the star card components are out of the build until the client's cycle of classes builds";
-
 		// The screenshot tool shows each star card of the chosen kind in turn and captures it, one a second.
-		[Fact(Skip = Skip)]
+		[Fact]
 		public void Screenshot_tool_goes_through_the_star_cards()
 		{
 			Engine.Reset();
@@ -25,7 +22,7 @@ namespace Tests.DevTools
 				var go = new GameObject("ScreenShot");
 				go.SetActive(false);
 				new GameObject("Holder").transform.SetParent(go.transform);
-				dynamic tool = go.AddComponent(Type.GetType("TakeAllStarcardToScreenShot, Network", true));
+				var tool = go.AddComponent<TakeAllStarcardToScreenShot>();
 				tool.CardType = GDE_StarCardType.BLACK;
 				go.SetActive(true);
 				var ids = new List<int>();
