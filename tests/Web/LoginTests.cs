@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using common.net.msg.web;
+using Network.Web;
+using Network.Web.Client;
+using Singleton.Component;
+using StandIn;
+using StandIn.Server;
+using UnityEngine;
+using Xunit;
+using request = common.net.msg.web.request;
+
+namespace Tests.Web
+{
+	// The web jobs from the lobby's login window on, against the servers' stand-in on 127.0.0.1.
+	[Collection("Engine")]
+	public class LoginTests
+	{
+		// Runs frames until done, at most 20 seconds: the answers come over real sockets.
+		static bool RunUntil(Func<bool> done)
+		{
+			var watch = Stopwatch.StartNew();
+			while (!done() && watch.Elapsed.TotalSeconds < 20)
+				Engine.Step();
+			return done();
+		}
+
+		// The start as a returning guest (the patch window's boxes answered, the test's own call) up to the login window.
+		static UI_Window_Main_Login ToLoginWindow()
+		{
+			Engine.Reset();
+			PlayerPrefs.DeleteAll();
+			PlayerPrefs.SetInt("key_is_agree_terms", 1);
+			PlayerPrefs.SetString("LoginType", "GUEST");
+			var log = new List<string>();
+			Application.logMessageReceived += (text, stack, type) => log.Add(text);
+			Program.RegisterScenes();
+			Engine.LoadScene(0);
+			Assert.True(RunUntil(() => log.Contains("LobbyController::IEnumInitialize() End.")));
+			// The wait indicator's prefab is missing; until a blank prefab carries its behaviour, it is placed here.
+			if (null == UINetwork_WaitServerResponse.Get())
+				Engine.AddRootObject(typeof(UINetwork_WaitServerResponse));
+			return AbstractGlobalInstance<WindowOutGameManager>.Get().GetWindow(RenneRa.Window.WindowID.MAIN_WINDOW_LOGIN) as UI_Window_Main_Login;
+		}
+
+		static bool Busy => HttpProtocolManager.GetInstance().IsWaitingResponse;
+
+		[Fact]
+		public void Login_takes_the_account_and_the_session()
+		{
+			using (Patch.Start())
+			using (var web = WebApi.Start(WebApi.PORT))
+			{
+				ToLoginWindow().OnBtnClick_Login();
+				Assert.True(RunUntil(() => web.owned.account_info.LAST_LOGIN_DATE != default(DateTime) && !Busy));
+
+				Assert.Equal(web.owned.account_info.ACCOUNT_UID, SceneSharedData.Instance.MyID);
+				Assert.Equal(web.owned.character_list[0].CHARACTER_UID, LobbyManager.Get().LobbyStatus.GetInUseCharacter().CHARACTER_UID);
+				Assert.Equal(SceneSharedData.Instance.DeviceID, web.owned.account_info.DEVICE_ID);
+				Assert.True(SingletonComponent<WebHandler>.Instance.IsAliveSession());
+
+				// The session cookie now admits a signed-in call.
+				var codes = new List<result>();
+				HttpProtocolManager.GetInstance().Request(new request.shop_get_list(), r => codes.Add(r.result_code), (code, r) => codes.Add(code));
+				Assert.True(RunUntil(() => codes.Count > 0));
+				Assert.Equal(new[] { result.success }, codes);
+			}
+		}
+
+		// Without a session the server answers an error result: it reaches the caller's error handler,
+		// or, when the caller gave none, the box that restarts the game.
+		[Fact]
+		public void An_error_result_takes_the_error_path()
+		{
+			using (Patch.Start())
+			using (WebApi.Start(WebApi.PORT))
+			{
+				ToLoginWindow();
+				var errors = new List<result>();
+				bool succeeded = false;
+
+				HttpProtocolManager.GetInstance().Request(new request.shop_get_list(), r => succeeded = true, (code, r) => errors.Add(code));
+				Assert.True(RunUntil(() => errors.Count > 0));
+				Assert.Equal(new[] { result.invalid_session_id }, errors);
+
+				HttpProtocolManager.GetInstance().Request(new request.shop_get_list(), r => succeeded = true);
+				Assert.True(RunUntil(() =>
+				{
+					var box = UnityEngine.Object.FindObjectOfType<UICommon_Popup>();
+					return box != null && box.gameObject.activeSelf && box.txtDesc.text.Contains("HttpProtocolShopGetList");
+				}));
+				Assert.False(succeeded);
+			}
+		}
+	}
+}
