@@ -65,6 +65,7 @@ namespace StandIn.Server
 			public Dictionary<long, int> cards = new Dictionary<long, int>();
 			public List<long> order = new List<long>();
 			public int turn;
+			public game_status status = new game_status();
 			public Dictionary<long, game_status_player> players = new Dictionary<long, game_status_player>();
 		}
 
@@ -294,7 +295,14 @@ namespace StandIn.Server
 			case common.protocol.c2g.req_reenter_stage q:
 				m_stages.TryGetValue(q.stage_uid, out stage);
 				var reentered = StageResult(stage, me);
-				Send(connection, new common.protocol.g2c.rep_reenter_stage { result = (ushort)reentered });
+				var again = new common.protocol.g2c.rep_reenter_stage { result = (ushort)reentered };
+				if (reentered == result_code.succeed)
+				{
+					again.map_index = stage.info.ID;
+					again.all_users.AddRange(stage.users.export_to_protocol());
+					again.game_status = stage.status.export_to_protocol();
+				}
+				Send(connection, again);
 				if (reentered == result_code.succeed)
 				{
 					Enter(stage, me, connection);
@@ -303,10 +311,10 @@ namespace StandIn.Server
 				}
 				break;
 
-			case common.protocol.c2g.rep_player_action _:
+			case common.protocol.c2g.rep_player_action q:
 				stage = Playing(me);
-				if (stage != null && stage.pending.Contains(me))
-					Acted(stage, me);
+				if (stage != null && stage.pending.Contains(me) && q.action_id == stage.action_id)
+					Acted(stage, me, q.user_selection_list);
 				break;
 
 			case common.protocol.c2g.req_auto_play q:
@@ -314,9 +322,9 @@ namespace StandIn.Server
 				if (stage == null)
 					break;
 				stage.users.Find(u => u.account_uid == me).is_auto_play = q.bAuto;
-				Broadcast(stage, new common.protocol.g2c.ntf_auto_play());
+				Broadcast(stage, new common.protocol.g2c.ntf_auto_play { user_id = me, is_auto_play = q.bAuto });
 				if (q.bAuto && stage.pending.Contains(me))
-					Acted(stage, me);
+					Acted(stage, me, null);
 				break;
 
 			case common.protocol.c2g.req_exit_game _:
@@ -327,7 +335,7 @@ namespace StandIn.Server
 				stage.joined.Remove(me);
 				stage.users.Find(u => u.account_uid == me).is_auto_play = true;
 				if (stage.pending.Contains(me))
-					Acted(stage, me);
+					Acted(stage, me, null);
 				break;
 
 			default:
@@ -383,6 +391,9 @@ namespace StandIn.Server
 			var users = who.ToList();
 			stage.pending.UnionWith(users);
 			foreach (long uid in users)
+			{
+				foreach (var other in stage.joined.Where(p => p.Key != uid))
+					Send(other.Value, new common.protocol.g2c.ntf_player_action { user_id = uid, action_id = stage.action_id });
 				if (stage.owners.ContainsKey(uid) && !stage.users.Find(u => u.account_uid == uid).is_auto_play)
 				{
 					Connection connection;
@@ -390,12 +401,13 @@ namespace StandIn.Server
 					Send(connection, Ask(stage));
 				}
 				else
-					Acted(stage, uid);
+					Acted(stage, uid, null);
+			}
 			Later(ACTION_TIME, () =>
 			{
 				foreach (long uid in stage.pending.ToList())
 					if (stage.asked == asked && stage.pending.Contains(uid))
-						Acted(stage, uid);
+						Acted(stage, uid, null);
 			});
 		}
 
@@ -406,25 +418,39 @@ namespace StandIn.Server
 			return ask;
 		}
 
-		private void Acted(Stage stage, long uid)
+		/// <summary>
+		/// The player's answer (UserSelectionParam), or none when the server acts for him: the order card he took, or
+		/// the total his dice gauge stopped at.
+		/// </summary>
+		private void Acted(Stage stage, long uid, List<long> selection)
 		{
 			stage.pending.Remove(uid);
 			Connection actor;
-			if (stage.joined.TryGetValue(uid, out actor))
-				Send(actor, new common.protocol.g2c.rep_player_action_result());
+			if (stage.joined.TryGetValue(uid, out actor) && selection != null)
+				Send(actor, new common.protocol.g2c.rep_player_action_result { result = (ushort)result_code.succeed });
 			foreach (var other in stage.joined.Where(p => p.Key != uid))
-				Send(other.Value, new common.protocol.g2c.ntf_player_action());
+				Send(other.Value, new common.protocol.g2c.ntf_player_action_result { user_id = uid });
 
+			int chosen = 0, skill_block = 0;
+			long who = 0;
 			if ((PlayerActionID)stage.action_id == PlayerActionID.PLAYORDER_CARD_SELECT)
-				SelectCard(stage, uid);
+			{
+				if (selection != null && selection.Count >= 2)
+					UserSelectionParam.ParseParam_SelectOrderCard(selection, ref who, ref chosen);
+				SelectCard(stage, uid, chosen);
+			}
 			else
-				Roll(stage, uid);
+			{
+				if (selection != null && selection.Count >= 2)
+					UserSelectionParam.ParseParam_DiceResult(selection, ref chosen, ref skill_block);
+				Roll(stage, uid, chosen);
+			}
 		}
 
-		private void SelectCard(Stage stage, long uid)
+		private void SelectCard(Stage stage, long uid, int chosen)
 		{
 			var free = Enumerable.Range(1, stage.users.Count).Except(stage.cards.Values).ToList();
-			stage.cards[uid] = free[m_random.Next(free.Count)];
+			stage.cards[uid] = free.Contains(chosen) ? chosen : free[m_random.Next(free.Count)];
 			Broadcast(stage, new common.protocol.g2c.ntf_select_player_turn_order { user = uid, card_no = stage.cards[uid] });
 			if (stage.cards.Count < stage.users.Count)
 				return;
@@ -435,16 +461,15 @@ namespace StandIn.Server
 			Broadcast(stage, result);
 
 			int start = GameDB.instance.DB_Block.DataList.Values.First(b => b.BlockType == GDE_BlockType.START_POS).ID;
-			var status = new game_status();
-			foreach (var user in stage.users)
+			foreach (long user in stage.order)
 			{
-				var player = new game_status_player { user_id = user.account_uid, team_color = user.team_color, money = stage.info.StartMoney, money_total = stage.info.StartMoney, current_block_id = start };
-				stage.players[user.account_uid] = player;
-				status.players.Add(player);
+				var player = new game_status_player { user_id = user, team_color = stage.users.Find(u => u.account_uid == user).team_color, money = stage.info.StartMoney, money_total = stage.info.StartMoney, current_block_id = start };
+				stage.players[user] = player;
+				stage.status.players.Add(player);
 			}
 			foreach (int block in GameDB.instance.DB_Block.DataList.Keys.OrderBy(k => k))
-				status.blocks.Add(new game_status_block { id = block });
-			Broadcast(stage, new common.protocol.g2c.ntf_start_game { game_start_time_utc = DateTime.UtcNow.Ticks, game_status = status.export_to_protocol() });
+				stage.status.blocks.Add(new game_status_block { id = block });
+			Broadcast(stage, new common.protocol.g2c.ntf_start_game { game_start_time_utc = DateTime.UtcNow.Ticks, game_status = stage.status.export_to_protocol() });
 			NextTurn(stage);
 		}
 
@@ -467,13 +492,31 @@ namespace StandIn.Server
 			Request(stage, PlayerActionID.ROLLING_DICE, PlayerActionParam.MakeParam_ROLLING_DICE(new List<int>(), new List<BlockWarningInfo>()), new[] { who });
 		}
 
-		private void Roll(Stage stage, long who)
+		/// <summary>
+		/// The dice show the total the player aimed at (2 to 12), or a random throw; the piece goes round the board in
+		/// block order, and passing or landing on the start square completes a world tour, which pays a tenth of the
+		/// start money.
+		/// </summary>
+		private void Roll(Stage stage, long who, int total)
 		{
+			if (total < 2 || total > 12)
+				total = m_random.Next(1, 7) + m_random.Next(1, 7);
+			int dice1 = m_random.Next(Math.Max(1, total - 6), Math.Min(6, total - 1) + 1);
+			Operation(stage, GameOperationID.ROLLING_DICE, GameOperationParam.MakeParam_ROLLING_DICE(who, dice1, total - dice1, false, false, 1));
+
 			var blocks = GameDB.instance.DB_Block.DataList.Keys.OrderBy(k => k).ToList();
 			var player = stage.players[who];
-			int steps = m_random.Next(1, 7) + m_random.Next(1, 7);
-			player.current_block_id = blocks[(blocks.IndexOf(player.current_block_id) + steps) % blocks.Count];
+			int from = blocks.IndexOf(player.current_block_id);
+			player.current_block_id = blocks[(from + total) % blocks.Count];
 			Operation(stage, GameOperationID.MOVEPLAYER, GameOperationParam.MakeParam_MOVEPLAYER(WhyMove.ROLLING_DICE, who, player.current_block_id, new List<MovePassEvent>()));
+			if (from + total >= blocks.Count)
+			{
+				Operation(stage, GameOperationID.SET_WORLD_TOUR_COUNT, GameOperationParam.MakeParam_SET_WORLD_TOUR_COUNT(who, ++player.world_tour_count));
+				long bonus = stage.info.StartMoney / 10;
+				player.money += bonus;
+				player.money_total += bonus;
+				Operation(stage, GameOperationID.GIVE_MONEY, GameOperationParam.MakeParam_GIVE_MONEY(WhatMoney.INCENTIVE, new List<TakeGiveMoneyInfo> { new TakeGiveMoneyInfo(who, bonus, player.money, player.money_total) }));
+			}
 			stage.turn++;
 			NextTurn(stage);
 		}
