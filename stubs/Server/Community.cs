@@ -122,13 +122,13 @@ namespace StandIn.Server
 			switch (message)
 			{
 			case c2cm.req_enter_channel q:
-				if (q.chat_group_type != chat_group_type.id.normal)
+				if (q.chat_group_type != chat_group_type.id.normal && q.chat_group_type != chat_group_type.id.club)
 				{
 					Send(connection, new cm2c.rep_enter_channel { result = result_code.fail, chat_group_type = q.chat_group_type, channel_uid = -1 });
 					break;
 				}
-				Join(my_uid, Room(q.channel_uid) ? q.channel_uid : Room());
-				Send(connection, new cm2c.rep_enter_channel { chat_group_type = chat_group_type.id.normal, channel_uid = m_channel_of[my_uid] });
+				if (q.channel_uid != Channel(my_uid))
+					Entered(connection, my_uid, Room(q.channel_uid) ? q.channel_uid : Room());
 				break;
 
 			case c2cm.req_move_channel q:
@@ -137,10 +137,10 @@ namespace StandIn.Server
 					moved.result = result_code.failed_to_move_channel_invalid_channel_id;
 				else if (q.channel_uid != Channel(my_uid) && !Room(q.channel_uid))
 					moved.result = result_code.failed_to_move_channel_not_enough_space;
-				else
-					Join(my_uid, q.channel_uid);
-				moved.channel_uid = Channel(my_uid);
+				moved.channel_uid = moved.result == result_code.succeed ? q.channel_uid : Channel(my_uid);
 				Send(connection, moved);
+				if (moved.result == result_code.succeed)
+					Entered(connection, my_uid, q.channel_uid, chat_group_type.id.club);
 				break;
 
 			case c2cm.req_send_message q:
@@ -313,8 +313,7 @@ namespace StandIn.Server
 			Send(connection, new cm2c.rep_authentication());
 
 			// The client asks for no channel: the server puts it in one.
-			Join(uid, Room());
-			Send(connection, new cm2c.rep_enter_channel { chat_group_type = chat_group_type.id.normal, channel_uid = m_channel_of[uid] });
+			Entered(connection, uid, Room());
 		}
 
 		private void Closed(Connection connection)
@@ -359,9 +358,15 @@ namespace StandIn.Server
 			return CHANNELS;
 		}
 
-		private void Join(long uid, int channel)
+		/// <summary>
+		/// One channel holds both of a player's chat groups: the normal one and the club one, which the chat window
+		/// sends through.
+		/// </summary>
+		private void Entered(Connection connection, long uid, int channel, params chat_group_type.id[] groups)
 		{
 			m_channel_of[uid] = channel;
+			foreach (var group in groups.Length == 0 ? new[] { chat_group_type.id.normal, chat_group_type.id.club } : groups)
+				Send(connection, new cm2c.rep_enter_channel { chat_group_type = group, channel_uid = channel });
 		}
 
 		/// <summary>
@@ -378,7 +383,7 @@ namespace StandIn.Server
 				line.message_str = new make_chat_msg_impl().make_all_send_msg(q.chat_data_type, line.nickname, q.object_id);
 				to = m_online.Keys;
 			}
-			else if (q.chat_data_type == chat_data_type.id.normal_chat && q.channel_uid == Channel(uid) && !string.IsNullOrWhiteSpace(q.message_str))
+			else if ((q.chat_data_type == chat_data_type.id.normal_chat || q.chat_data_type == chat_data_type.id.guild_chat) && q.channel_uid == Channel(uid) && !string.IsNullOrWhiteSpace(q.message_str))
 				to = m_channel_of.Where(p => p.Value == q.channel_uid).Select(p => p.Key);
 			else
 				to = Enumerable.Empty<long>();

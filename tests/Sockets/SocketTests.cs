@@ -1,0 +1,109 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Network.Game;
+using Network.Web;
+using StandIn;
+using StandIn.Server;
+using Xunit;
+
+namespace Tests.Sockets
+{
+	// The servers' stand-in in this process: web API, match and game servers, community server.
+	sealed class Servers : IDisposable
+	{
+		public readonly WebApi web;
+		public readonly GameServer game;
+		public readonly Community community;
+
+		public Servers()
+		{
+			Engine.Reset();
+			web = WebApi.Start(WebApi.PORT);
+			var certificate = TlsListener.MakeCertificate();
+			game = GameServer.Start(web.AccountOf, certificate);
+			web.Gate(GameServer.HOST, GameServer.MATCH_PORT);
+			community = Community.Start(web.AccountOf, game, certificate);
+
+			// The server list the patch step loads (ServerConfig.json of the patch resources), its server chosen.
+			ServerConfig.Load(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Patch", "Bundle", "Marble", "Real", "ServerConfig.json")));
+			ServerConfig.curGameServerType = GameServerType.Global;
+		}
+
+		// Frames at the game's pace until done or the time is up.
+		public static bool Until(Func<bool> done, double seconds = 10)
+		{
+			var watch = Stopwatch.StartNew();
+			while (!done() && watch.Elapsed.TotalSeconds < seconds)
+			{
+				Engine.Step();
+				Thread.Sleep(5);
+			}
+			return done();
+		}
+
+		public void SignIn()
+		{
+			bool signed = false;
+			Messenger.Login(string.Empty, string.Empty, (code, resp) => signed = code == common.net.msg.web.result.success);
+			Assert.True(Until(() => signed));
+		}
+
+		public void Dispose()
+		{
+			if (CommunityHandler.IsValid())
+				CommunityHandler.Instance.close();
+			if (GameHandler.IsValid())
+				GameHandler.Instance.close();
+			community.Dispose();
+			game.Dispose();
+			web.Dispose();
+		}
+	}
+
+	[Collection("Engine")]
+	public class CommunityTests
+	{
+		// Signed in on the web, the community handler connects to the chat server of the server list, answers its
+		// call to authenticate with the web session, and is put in a chat channel.
+		[Fact]
+		public void Community_connects_authenticates_and_enters_a_channel()
+		{
+			using (var servers = new Servers())
+			{
+				servers.SignIn();
+				CommunityHandler.Instance.Initialize();
+
+				Assert.True(Servers.Until(() => ChatDataMgr.IsEnterdChannel()));
+				Assert.True(CommunityHandler.Instance.connected);
+				Assert.Equal(1, ChatDataMgr.normalChannelID);
+			}
+		}
+
+		// What the chat window sends comes back to the sender's channel, the sender in it; an empty line is not sent.
+		[Fact]
+		public void A_line_sent_to_the_channel_comes_back_to_it()
+		{
+			using (var servers = new Servers())
+			{
+				servers.web.owned.account_info.NICKNAME = "Player1";
+				servers.SignIn();
+				CommunityHandler.Instance.Initialize();
+				Assert.True(Servers.Until(() => ChatDataMgr.IsEnterdChannel()));
+				int before = ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Count;
+
+				ChatDataMgr.Instance.Send_Guild(string.Empty);
+				ChatDataMgr.Instance.Send_Guild("hello");
+
+				Assert.True(Servers.Until(() => ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Count > before));
+				var line = ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Last();
+				Assert.Equal(common.net.msg.game.chat_data_type.id.GUILD, line.chatType);
+				Assert.Equal("Player1", line.elementList.OfType<ChatElement_User>().Single().nickName);
+				Assert.Equal("hello", line.elementList.OfType<ChatElement_String>().Single().message);
+				Assert.Equal(before + 1, ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Count);
+			}
+		}
+	}
+}
