@@ -72,7 +72,10 @@ public class WindowInGameFactory
 		{ WindowID.MENU_SYSTEM, typeof(UI_Window_Menu_System) },
 		{ WindowID.MENU_EMOTICON, typeof(UI_Window_Menu_Emoticon) },
 
+		{ WindowID.POPUP_WINDOW_INGAME_MISSION_COMPLETE, typeof(UI_PopupWindow_InGame_Mission_Complete) },
+		{ WindowID.POPUP_WINDOW_INGAME_MISSION_REWARD, typeof(UI_PopupWindow_InGame_Mission_Reward) },
 		{ WindowID.POPUP_WINDOW_INGAME_WINRULE, typeof(UI_PopupWindow_InGame_WinRule) },
+		{ WindowID.POPUP_WINDOW_INGAME_NOTICE, typeof(UI_PopupWindow_InGame_Notice) },
 	};
 
 	Dictionary<WindowID, WindowBase> Windows = new Dictionary<WindowID, WindowBase>();
