@@ -76,6 +76,8 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	/// </summary>
 	public void InitializeLobbyUI()
 	{
+		// The store's data reaches the main window's asset marks from the login's shop list on.
+		_Controller = Window<UI_Window_Main_Controller>(WindowID.MAIN_WINDOW_CONTROLLER);
 		UI_Window_Main_Login login = Window<UI_Window_Main_Login>(WindowID.MAIN_WINDOW_LOGIN);
 		login.SetWindowData();
 		Show(WindowID.MAIN_WINDOW_LOGIN);

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -160,6 +161,10 @@ namespace UnityEngine
 			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
 				var prefab = new GameObject(name, true) { m_placeholder = true };
+				// A prefab named for a behaviour class carried that behaviour.
+				Type carried = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+				if (carried != null)
+					prefab.AddComponent(carried);
 				return typeof(Component).IsAssignableFrom(type) ? (Object)prefab.GetComponent(type) : prefab;
 			}
 			if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null)
