@@ -351,6 +351,48 @@ namespace StandIn.Server
 				return result.success;
 			});
 
+			On<request.buy_gold, response.buy_gold>((q, a) => Buy(q.product_id, 1, GDE_GoodsType.GOLD, row => Account.GOLD += (row.GoodsValue + row.GoodsBonusValue), out a.account_buy_product_info));
+			On<request.buy_dia, response.buy_dia>((q, a) => Buy(q.product_id, 1, GDE_GoodsType.DIA, row => Account.FREE_DIA += row.GoodsValue + row.GoodsBonusValue, out a.account_buy_product_info));
+			On<request.buy_random_starcard, response.buy_random_starcard>((q, a) =>
+			{
+				int count = Math.Max(1, q.buy_count);
+				var bought = Buy(q.product_id, count, GDE_GoodsType.STARCARD, row => a.starcard_info = owned.AddStarCard(row.GoodsValue, count), out a.account_buy_product_info);
+				a.delta_stack_count = count;
+				return bought;
+			});
+			On<request.starcard_upgrade, response.starcard_upgrade>((q, a) =>
+			{
+				a.starcard_info = owned.starcard_list.Find(c => c.STARCARD_UID == q.starcard_uid && c.DESTROY == 0);
+				var card = a.starcard_info == null ? null : GameDB.instance.FindStarCard(a.starcard_info.STARCARD_ID);
+				if (card == null)
+					return result.failed_to_starcard_upgrade_not_exists_starcard_uid;
+				var step = GameDB.instance.FindStarCardUpgrade(card.UpgradeID, (GDE_StarCardGrade)a.starcard_info.GRADE);
+				if (step == null)
+					return result.failed_to_starcard_upgrade_max_grade;
+				if (a.starcard_info.STACK_COUNT < step.UpgradeStack)
+					return result.failed_to_starcard_upgrade_not_enough_stack_count;
+				var paid = Pay(GDE_PriceType.GOLD, step.UpgradeGold, GDE_PriceType.GOLD, result.failed_to_starcard_upgrade_not_enough_gold, result.failed_to_starcard_upgrade_not_enough_gold, result.failed_to_starcard_upgrade_not_enough_gold);
+				if (paid != result.success)
+					return paid;
+				a.starcard_info.STACK_COUNT -= step.UpgradeStack;
+				a.starcard_info.GRADE++;
+				return result.success;
+			});
+			On<request.collection_reward, response.collection_reward>((q, a) =>
+			{
+				var waiting = owned.starcard_list.check_collection_reward_list(owned.collection_reward_list).Find(p => p.Key == q.m_collection_id);
+				var reward = GameDB.instance.FindCollection(q.m_collection_id);
+				if (reward == null || !waiting.Value)
+					return owned.collection_reward_list.Exists(r => r.COLLECTION_ID == q.m_collection_id) ? result.failed_to_collection_reward_have_received : result.failed_to_collection_reward_not_match_cards;
+				if (reward.RewardType == GDE_RewardType.GOLD)
+					Account.GOLD += reward.RewardValue;
+				else if (reward.RewardType == GDE_RewardType.DIA)
+					Account.FREE_DIA += reward.RewardValue;
+				a.collection_reward_info = new COLLECTION_REWARD { COLLECTION_ID = q.m_collection_id };
+				owned.collection_reward_list.Add(a.collection_reward_info);
+				return result.success;
+			});
+
 			On<request.exchange_wallet, response.exchange_wallet>((q, a) =>
 			{
 				// DiaExchangeGold is the gold one dia buys; a part of a dia costs a whole one.
@@ -397,6 +439,31 @@ namespace StandIn.Server
 				return checked_name;
 			Account.NICKNAME = q.nickname;
 			a.nickname = q.nickname;
+			return result.success;
+		}
+
+		/// <summary>
+		/// A store purchase: the product must sell goods of the kind the call names, within its
+		/// account limit; the price is paid per piece and the purchase counted.
+		/// </summary>
+		private result Buy(int product_id, int count, GDE_GoodsType goods, Action<GDS_Shop> give, out ACCOUNT_BUY_PRODUCT bought)
+		{
+			bought = owned.account_buy_product_list.Find(p => p.PRODUCT_ID == product_id);
+			var row = GameDB.instance.FindShop(product_id);
+			if (row == null || row.Disable || row.GoodsType != goods)
+				return result.failed_to_buy_product_invalid_product_id;
+			if (row.AccountLimit > 0 && (bought == null ? 0 : bought.BUY_COUNT) + count > row.AccountLimit)
+				return result.failed_to_buy_product_invalid_product_id;
+			var paid = Pay(row.PriceType, (long)row.Price * count, row.PriceType, result.failed_to_buy_product_not_enough_gold, result.failed_to_buy_product_not_enough_dia, result.failed_to_buy_product_not_enough_gold);
+			if (paid != result.success)
+				return paid;
+			if (bought == null)
+			{
+				bought = new ACCOUNT_BUY_PRODUCT { PRODUCT_ID = product_id, FIRST_BUY_DATE = DateTime.Now };
+				owned.account_buy_product_list.Add(bought);
+			}
+			bought.BUY_COUNT += count;
+			give(row);
 			return result.success;
 		}
 
@@ -522,10 +589,16 @@ namespace StandIn.Server
 			return ++m_last_uid;
 		}
 
-		public STARCARD AddStarCard(int starcard_id)
+		// A card already owned gains the stack instead of a second copy.
+		public STARCARD AddStarCard(int starcard_id, int stack = 1)
 		{
-			var card = new STARCARD { STARCARD_UID = NextUid(), STARCARD_ID = starcard_id, GRADE = (byte)GDE_StarCardGrade.Grade_1, STACK_COUNT = 1 };
-			starcard_list.Add(card);
+			var card = starcard_list.Find(c => c.STARCARD_ID == starcard_id && c.DESTROY == 0);
+			if (card == null)
+			{
+				card = new STARCARD { STARCARD_UID = NextUid(), STARCARD_ID = starcard_id, GRADE = (byte)GDE_StarCardGrade.Grade_1 };
+				starcard_list.Add(card);
+			}
+			card.STACK_COUNT += stack;
 			return card;
 		}
 
