@@ -56,6 +56,7 @@ namespace StandIn.Server
 			m_names = new name_inspector(curse, words);
 
 			Handlers();
+			Lobby();
 		}
 
 		public void Dispose()
@@ -351,12 +352,12 @@ namespace StandIn.Server
 				return result.success;
 			});
 
-			On<request.buy_gold, response.buy_gold>((q, a) => Buy(q.product_id, 1, GDE_GoodsType.GOLD, row => Account.GOLD += (row.GoodsValue + row.GoodsBonusValue), out a.account_buy_product_info));
-			On<request.buy_dia, response.buy_dia>((q, a) => Buy(q.product_id, 1, GDE_GoodsType.DIA, row => Account.FREE_DIA += row.GoodsValue + row.GoodsBonusValue, out a.account_buy_product_info));
+			On<request.buy_gold, response.buy_gold>((q, a) => Buy(q.product_id, 1, GDE_ShopSubCategoryType.GOLD, row => Account.GOLD += (row.GoodsValue + row.GoodsBonusValue), out a.account_buy_product_info));
+			On<request.buy_dia, response.buy_dia>((q, a) => Buy(q.product_id, 1, GDE_ShopSubCategoryType.DIA, row => Account.FREE_DIA += row.GoodsValue + row.GoodsBonusValue, out a.account_buy_product_info));
 			On<request.buy_random_starcard, response.buy_random_starcard>((q, a) =>
 			{
 				int count = Math.Max(1, q.buy_count);
-				var bought = Buy(q.product_id, count, GDE_GoodsType.STARCARD, row => a.starcard_info = owned.AddStarCard(row.GoodsValue, count), out a.account_buy_product_info);
+				var bought = Buy(q.product_id, count, GDE_ShopSubCategoryType.STAR, row => a.starcard_info = owned.AddStarCard(row.GoodsValue, count), out a.account_buy_product_info);
 				a.delta_stack_count = count;
 				return bought;
 			});
@@ -443,18 +444,21 @@ namespace StandIn.Server
 		}
 
 		/// <summary>
-		/// A store purchase: the product must sell goods of the kind the call names, within its
+		/// A store purchase: the product must be of the store page the call names, within its
 		/// account limit; the price is paid per piece and the purchase counted.
 		/// </summary>
-		private result Buy(int product_id, int count, GDE_GoodsType goods, Action<GDS_Shop> give, out ACCOUNT_BUY_PRODUCT bought)
+		private result Buy(int product_id, int count, GDE_ShopSubCategoryType page, Action<GDS_Shop> give, out ACCOUNT_BUY_PRODUCT bought)
 		{
 			bought = owned.account_buy_product_list.Find(p => p.PRODUCT_ID == product_id);
 			var row = GameDB.instance.FindShop(product_id);
-			if (row == null || row.Disable || row.GoodsType != goods)
+			int before = bought == null ? 0 : bought.BUY_COUNT;
+			if (row == null || row.Disable || row.SubCategoryType != page)
 				return result.failed_to_buy_product_invalid_product_id;
-			if (row.AccountLimit > 0 && (bought == null ? 0 : bought.BUY_COUNT) + count > row.AccountLimit)
+			if (row.AccountLimit > 0 && before + count > row.AccountLimit)
 				return result.failed_to_buy_product_invalid_product_id;
-			var paid = Pay(row.PriceType, (long)row.Price * count, row.PriceType, result.failed_to_buy_product_not_enough_gold, result.failed_to_buy_product_not_enough_dia, result.failed_to_buy_product_not_enough_gold);
+			if (page == GDE_ShopSubCategoryType.STAR && before + count > StarLimit(row))
+				return result.failed_to_buy_product_invalid_product_id;
+			var paid = Pay(row.PriceType, PriceOf(row, before, count), row.PriceType, result.failed_to_buy_product_not_enough_gold, result.failed_to_buy_product_not_enough_dia, result.failed_to_buy_product_not_enough_gold);
 			if (paid != result.success)
 				return paid;
 			if (bought == null)

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using common.dto.web;
+using Network.Web.Client;
 using RenneRa.Window;
 using StandIn;
 using StandIn.Server;
@@ -22,24 +25,49 @@ namespace Tests.LobbyJobs
 			PlayerPrefs.SetInt("key_is_agree_terms", 1);
 			PlayerPrefs.SetString("LoginType", "GUEST");
 			PlayerPrefs.SetInt("First_Time_Play", 1);
-			Application.logMessageReceived += (text, stack, type) => Log.Add(text);
+			Application.logMessageReceived += (text, stack, type) => Log.Add(type == LogType.Exception ? "[Exception] " + text + stack : text);
 			m_patch = Patch.Start();
 			Web = WebApi.Start(WebApi.PORT);
-			Web.owned.account_info.NICKNAME = "tester";
+			Account.NICKNAME = "tester";
 			Program.RegisterScenes();
 			Engine.LoadScene(0);
 			Until(() => Log.Exists(l => l.Contains("LobbyController::IEnumInitialize() End.")));
-			((UI_Window_Main_Login)WindowOutGameManager.Get().GetWindow(WindowID.BEGIN_OUTGAME_MAIN_WINDOW)).OnBtnClick_Login();
-			Until(() => Web.owned.account_info.LAST_LOGIN_DATE != default && !Busy);
+			Do(() => Window<UI_Window_Main_Login>(WindowID.BEGIN_OUTGAME_MAIN_WINDOW).OnBtnClick_Login());
 			// The login asks for the shop list without entering; the tutorial's windows enter with it.
 			if (!LobbyManager.Get().IsEntryLobby)
-				Status.OnRequest_ShopProductList(true);
-			Until(() => LobbyManager.Get().IsEntryLobby && !Busy);
+				Do(() => Status.OnRequest_ShopProductList(true));
 		}
 
-		public static bool Busy => Network.Web.Client.HttpProtocolManager.GetInstance().IsWaitingResponse;
-
 		public ClientLobbyStatus Status => LobbyManager.Get().LobbyStatus;
+		public ACCOUNT Account => Web.owned.account_info;
+		public int Sent => Log.Count(l => l.StartsWith("--net : send"));
+
+		// The exceptions logged since the last call (the engine logs a callback's exception and goes on).
+		public List<string> Exceptions()
+		{
+			var found = Log.Skip(m_checked).Where(l => l.StartsWith("[Exception]")).ToList();
+			m_checked = Log.Count;
+			return found;
+		}
+		int m_checked;
+
+		public static T Window<T>(WindowID id) where T : WindowBase
+		{
+			return (T)WindowOutGameManager.Get().GetWindow(id);
+		}
+
+		public static bool Shown(WindowID id)
+		{
+			return WindowOutGameManager.Get().IsShownWindowLobby(id);
+		}
+
+		// Runs a handler, then frames until the web client has sent and handled all it queued.
+		public void Do(Action handler)
+		{
+			handler();
+			int idle = 0;
+			Until(() => (idle = HttpProtocolManager.GetInstance().IsWaitingResponse ? 0 : idle + 1) > 5);
+		}
 
 		// Runs frames until the condition holds (the web answers arrive on the client's own thread between frames).
 		public bool Until(Func<bool> done, double seconds = 20)

@@ -1,0 +1,260 @@
+// Stands in for the web API's lobby side: the store, gift boxes, paid deliveries, and the rewards they give, by the game data's rows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using common;
+using common.dto.web;
+using common.net.msg.web;
+using GDS_ClientDefine;
+using request = common.net.msg.web.request;
+using response = common.net.msg.web.response;
+
+namespace StandIn.Server
+{
+	public partial class WebApi
+	{
+		private readonly Random m_random = new Random();
+
+		private void Lobby()
+		{
+			On<request.buy_gacha, response.buy_gacha>((q, a) =>
+			{
+				var bought = Buy(q.product_id, 1, GDE_ShopSubCategoryType.GASA, row => a.open_product_id = row.GoodsValue, out a.account_buy_product_info);
+				return bought == result.success ? Open(a.open_product_id, out a.delta_gold, out a.delta_starcard_list, out a.starcard_list) : bought;
+			});
+			On<request.buy_package, response.buy_package>((q, a) =>
+			{
+				// A package gives its star card and, as its bonus, gold.
+				a.starcard_list = new List<STARCARD>();
+				return Buy(q.product_id, 1, GDE_ShopSubCategoryType.NONE, row =>
+				{
+					a.starcard_list.Add(owned.AddStarCard(row.GoodsValue));
+					Account.GOLD += row.GoodsBonusValue;
+				}, out a.account_buy_product_info);
+			});
+			On<request.purchase_cash, response.purchase_cash>((q, a) =>
+			{
+				// Only what the store's receipt names is delivered, once per transaction.
+				var info = q.purchase_info;
+				if (info == null || string.IsNullOrEmpty(info.receipt) || m_transactions.Contains(info.transaction_id))
+					return result.invalid_parameter;
+				var paid = info.receipt.Split(',');
+				var rows = info.item_infos.Select(i => GameDB.instance.FindShop((int)i.item_id)).ToList();
+				if (rows.Exists(row => row == null || row.PriceType != GDE_PriceType.REAL || !paid.Contains(row.BillingCode)))
+					return result.failed_to_buy_product_invalid_product_id;
+				m_transactions.Add(info.transaction_id);
+				a.account_buy_product_info = new Dictionary<int, ACCOUNT_BUY_PRODUCT>();
+				a.mail_list = new List<MAIL>();
+				for (int i = 0; i < rows.Count; i++)
+				{
+					var row = rows[i];
+					int quantity = Math.Max(1, info.item_infos[i].item_quantity);
+					var bought = Counted(row.ID, quantity);
+					a.account_buy_product_info[row.ID] = bought;
+					// A lobby event (no store page) arrives by mail; store goods go to the wallet as paid dia.
+					if (row.SubCategoryType == GDE_ShopSubCategoryType.NONE)
+						a.mail_list.Add(Mail(GDE_RewardType.DIA, (row.GoodsValue + row.GoodsBonusValue) * quantity, 0, row.InName));
+					else
+						Account.CASH_DIA += (row.GoodsValue + row.GoodsBonusValue) * quantity;
+				}
+				return result.success;
+			});
+
+			On<request.gift_box_open, response.gift_box_open>((q, a) =>
+			{
+				var grade = GameDB.instance.FindUserGrade(Account.USER_GRADE_ID);
+				var now = DateTime.Now;
+				if (grade != null && q.product_id == grade.WinGiftID && Account.DAILY_WIN_COUNT >= GameDB.instance.FindConstance("WinGiftBox_WinCount") && Account.PREMIUM_BOX_REWARDED == 0)
+				{
+					Account.PREMIUM_BOX_REWARDED = 1;
+					Account.LAST_OPEN_PREMIUM_BOX_DATE = now;
+				}
+				else if (grade != null && q.product_id == grade.FreeGiftID && Account.LAST_OPEN_FREE_BOX_DATE.AddSeconds(GameDB.instance.FindConstance("FreeGiftBox_Timer")) < now)
+					Account.LAST_OPEN_FREE_BOX_DATE = now;
+				else if (q.product_id == GameDB.instance.FindConstance("UnityADS_FreeBox") && Account.LAST_OPEN_BONUS_BOX_DATE.AddSeconds(GameDB.instance.FindConstance("UnityADS_FreeBox_Timer")) < now)
+					Account.LAST_OPEN_BONUS_BOX_DATE = now;
+				else
+					return result.invalid_parameter;
+				a.open_product_id = q.product_id;
+				return Open(q.product_id, out a.delta_gold, out a.delta_starcard_list, out a.starcard_list);
+			});
+			On<request.bonus_box_open, response.bonus_box_open>((q, a) =>
+			{
+				// The gold a watched ad gives, a few times a day after a wait.
+				var now = DateTime.Now;
+				if (Account.LAST_OPEN_BONUS_BOX_DATE.Date != now.Date)
+					Account.BONUS_BOX_REWARD_COUNT = 0;
+				if (Account.BONUS_BOX_REWARD_COUNT >= GameDB.instance.FindConstance("UnityADS_FreeGold_Count")
+					|| Account.LAST_OPEN_BONUS_BOX_DATE.AddSeconds(GameDB.instance.FindConstance("UnityADS_FreeGold_Timer")) >= now)
+					return result.invalid_parameter;
+				Account.BONUS_BOX_REWARD_COUNT++;
+				Account.LAST_OPEN_BONUS_BOX_DATE = now;
+				Account.GOLD += GameDB.instance.FindShop(ADS_GOLD_PRODUCT).GoodsValue;
+				return result.success;
+			});
+
+			On<request.mission_completion, response.mission_completion>((q, a) =>
+			{
+				a.mission_datas = new common.dto.mission.data { items = Missions(), stats = owned.mission_stats };
+				return result.success;
+			});
+			On<request.mission_reveive_reward, response.mission_reveive_reward>((q, a) =>
+			{
+				var row = GameDB.instance.GetMissionByID(q.mission_id);
+				a.mission_item = Missions().Find(m => m.mission_id == q.mission_id);
+				if (row == null || a.mission_item == null || !a.mission_item.completed || a.mission_item.rewarded)
+					return result.invalid_parameter;
+				Give(row.ClearRewardType, row.ClearReward, 0);
+				a.mission_item.rewarded = true;
+				// A repeating mission starts over from what its stat holds beyond the count.
+				if (row.RepeatType == GDE_MissionRepeatType.MISSIONREPEATTYPE_ETERNITY)
+				{
+					Stat(row.StatEnum).stat_value -= row.Count;
+					a.mission_item = new common.dto.mission.item { mission_id = row.ID, completed = false, rewarded = true };
+				}
+				else
+					owned.mission_items.Find(m => m.mission_id == row.ID).rewarded = true;
+				a.mission_stats = owned.mission_stats;
+				return result.success;
+			});
+		}
+
+		/// <summary>
+		/// The missions whose stat has reached their count (and whose required mission was rewarded),
+		/// each once; the collector stat is the number of star cards owned.
+		/// </summary>
+		private List<common.dto.mission.item> Missions()
+		{
+			Stat(GDE_Mission_Stat.STAT_COLLECTOR).stat_value = owned.starcard_list.Count(c => c.DESTROY == 0);
+			var done = new List<common.dto.mission.item>();
+			foreach (var row in GameDB.instance.DB_Mission.DataList.Values)
+			{
+				var state = owned.mission_items.Find(m => m.mission_id == row.ID);
+				bool open = row.Appear_ReqMissionID == 0 || owned.mission_items.Exists(m => m.mission_id == row.Appear_ReqMissionID && m.rewarded);
+				if (state.rewarded || (open && Stat(row.StatEnum).stat_value >= row.Count))
+					done.Add(new common.dto.mission.item { mission_id = row.ID, completed = true, rewarded = state.rewarded });
+			}
+			return done;
+		}
+
+		private common.dto.mission.stat Stat(GDE_Mission_Stat stat)
+		{
+			var found = owned.mission_stats.Find(s => s.stat_enum == stat);
+			if (found == null)
+				owned.mission_stats.Add(found = new common.dto.mission.stat { stat_enum = stat });
+			return found;
+		}
+
+		/// <summary>
+		/// A reward of the game data's kinds: currencies to the wallet, owned things to their lists
+		/// (a character, dice or card back already owned is not given twice).
+		/// </summary>
+		private void Give(GDE_RewardType type, int value_1, int value_2)
+		{
+			switch (type)
+			{
+			case GDE_RewardType.GOLD:
+				Account.GOLD += value_1;
+				break;
+			case GDE_RewardType.DIA:
+				Account.FREE_DIA += value_1;
+				break;
+			case GDE_RewardType.POLY:
+				Account.POLY += value_1;
+				break;
+			case GDE_RewardType.UID_STARCARD:
+				owned.AddStarCard(value_1, Math.Max(1, value_2));
+				break;
+			case GDE_RewardType.UID_CHARACTER:
+				if (!owned.character_list.Exists(c => c.CHARACTER_ID == value_1))
+					owned.character_list.Add(new CHARACTER { CHARACTER_UID = owned.NextUid(), CHARACTER_ID = value_1 });
+				break;
+			case GDE_RewardType.UID_DICE:
+				if (!owned.dice_list.Exists(d => d.DICE_ID == value_1))
+					owned.dice_list.Add(new DICE { DICE_UID = owned.NextUid(), DICE_ID = value_1, LEV = 1 });
+				break;
+			case GDE_RewardType.UID_STARCARD_BACK:
+				if (!owned.starcard_back_list.Exists(b => b.STARCARD_BACK_ID == value_1))
+					owned.starcard_back_list.Add(new STARCARD_BACK { STARCARD_BACK_UID = owned.NextUid(), STARCARD_BACK_ID = value_1 });
+				break;
+			case GDE_RewardType.UID_EQUIP:
+				owned.item_list.Add(new CHARACTER_ITEM { ITEM_UID = owned.NextUid(), ITEM_ID = value_1, GRADE = (byte)Math.Max(1, value_2) });
+				break;
+			}
+		}
+
+		// The shop row of the gold a watched ad gives (the client shows its icon).
+		private const int ADS_GOLD_PRODUCT = 60001;
+		private readonly HashSet<long> m_transactions = new HashSet<long>();
+
+		private ACCOUNT_BUY_PRODUCT Counted(int product_id, int count)
+		{
+			var bought = owned.account_buy_product_list.Find(p => p.PRODUCT_ID == product_id);
+			if (bought == null)
+			{
+				bought = new ACCOUNT_BUY_PRODUCT { PRODUCT_ID = product_id, FIRST_BUY_DATE = DateTime.Now };
+				owned.account_buy_product_list.Add(bought);
+			}
+			bought.BUY_COUNT += count;
+			return bought;
+		}
+
+		/// <summary>
+		/// Random star cards cost more with each one bought since the list's reset; other goods cost
+		/// their price each.
+		/// </summary>
+		private static long PriceOf(GDS_Shop row, int before, int count)
+		{
+			if (row.SubCategoryType != GDE_ShopSubCategoryType.STAR)
+				return (long)row.Price * count;
+			var card = GameDB.instance.FindStarCard(row.GoodsValue);
+			long each = card != null && card.CardType == GDE_StarCardType.RCARD ? GameDB.instance.FindConstance("RandomCardShop_Rcard_Price") : row.Price;
+			return Enumerable.Range(before + 1, count).Sum(n => n * each);
+		}
+
+		// How many of a random star card the list sells until its reset.
+		private static int StarLimit(GDS_Shop row)
+		{
+			var card = GameDB.instance.FindStarCard(row.GoodsValue);
+			return GameDB.instance.FindConstance(card != null && card.CardType == GDE_StarCardType.RCARD ? "RandomCardShop_Rcard_Count" : "RandomCardShop_Limit");
+		}
+
+		/// <summary>
+		/// Opens a gacha box: one draw from its random list by weight, gold within the box's range
+		/// or a star card (not a tutorial one) with the box's stack.
+		/// </summary>
+		private result Open(int gacha_id, out long delta_gold, out List<KeyValuePair<int, int>> delta_cards, out List<STARCARD> cards)
+		{
+			delta_gold = 0;
+			delta_cards = new List<KeyValuePair<int, int>>();
+			cards = new List<STARCARD>();
+			var box = GameDB.instance.FindGachaInfo(gacha_id);
+			var draws = box == null ? new List<GDS_GachaRandomList>() : GameDB.instance.FindGachaRandomList(box.RandomListID);
+			if (draws.Count == 0)
+				return result.invalid_parameter;
+			int roll = m_random.Next(draws.Sum(d => d.Prob));
+			var draw = draws.First(d => (roll -= d.Prob) < 0);
+			if (draw.GoodsType == GDE_GoodsType.STARCARD)
+			{
+				var pool = GameDB.instance.DB_StarCard.DataList.Values.Where(c => !c.Tutorial).ToList();
+				var card = pool[m_random.Next(pool.Count)];
+				int stack = Math.Max(1, box.StarCard_Stack);
+				cards.Add(owned.AddStarCard(card.ID, stack));
+				delta_cards.Add(new KeyValuePair<int, int>(card.ID, stack));
+			}
+			else
+			{
+				delta_gold = m_random.Next(box.Gold_Min, box.Gold_Max + 1);
+				Account.GOLD += delta_gold;
+			}
+			return result.success;
+		}
+
+		private MAIL Mail(GDE_RewardType type, int value_1, int value_2, string subject)
+		{
+			var mail = new MAIL { MAIL_UID = owned.NextUid(), FROM_NICKNAME = "GM", SUBJECT = subject, ATTACH_TYPE = (byte)type, ATTACH_VALUE_1 = value_1, ATTACH_VALUE_2 = value_2, CREATE_DATE = DateTime.Now, EXPIRE_TIME = 7 * 24 * 3600 };
+			owned.mail_list.Add(mail);
+			return mail;
+		}
+	}
+}
