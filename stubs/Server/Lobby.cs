@@ -80,12 +80,11 @@ namespace StandIn.Server
 			});
 			On<request.bonus_box_open, response.bonus_box_open>((q, a) =>
 			{
-				// The gold a watched ad gives, a few times a day after a wait.
+				// The gold a watched ad gives, a few times a day (the wait between is the button's).
 				var now = DateTime.Now;
 				if (Account.LAST_OPEN_BONUS_BOX_DATE.Date != now.Date)
 					Account.BONUS_BOX_REWARD_COUNT = 0;
-				if (Account.BONUS_BOX_REWARD_COUNT >= GameDB.instance.FindConstance("UnityADS_FreeGold_Count")
-					|| Account.LAST_OPEN_BONUS_BOX_DATE.AddSeconds(GameDB.instance.FindConstance("UnityADS_FreeGold_Timer")) >= now)
+				if (Account.BONUS_BOX_REWARD_COUNT >= GameDB.instance.FindConstance("UnityADS_FreeGold_Count"))
 					return result.invalid_parameter;
 				Account.BONUS_BOX_REWARD_COUNT++;
 				Account.LAST_OPEN_BONUS_BOX_DATE = now;

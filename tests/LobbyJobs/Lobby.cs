@@ -12,13 +12,18 @@ using UnityEngine;
 namespace Tests.LobbyJobs
 {
 	// A returning guest with a nickname, past the tutorial, signed in through the login window and into the lobby.
-	public sealed class Lobby : IDisposable
+	public class Lobby : IDisposable
 	{
 		public readonly WebApi Web;
 		public readonly List<string> Log = new List<string>();
 		readonly IDisposable m_patch;
 
-		public Lobby()
+		public Lobby() : this(null)
+		{
+		}
+
+		// setup: what the account holds before the login (as earlier play would have left it).
+		protected Lobby(Action<Owned> setup)
 		{
 			Engine.Reset();
 			PlayerPrefs.DeleteAll();
@@ -29,6 +34,7 @@ namespace Tests.LobbyJobs
 			m_patch = Patch.Start();
 			Web = WebApi.Start(WebApi.PORT);
 			Account.NICKNAME = "tester";
+			setup?.Invoke(Web.owned);
 			Program.RegisterScenes();
 			Engine.LoadScene(0);
 			Until(() => Log.Exists(l => l.Contains("LobbyController::IEnumInitialize() End.")));
