@@ -219,8 +219,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	#region Card deck
 	public void RelatedCardDeckUI_ShowStarCardSetEffect()
 	{
-		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
+		// Shown first: the window hooks its list's slots up when it shows.
 		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT);
+		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
 	}
 
 	public void RelatedCardDeckUI_HideStarCardInformation()
@@ -230,8 +231,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCardDeckUI_ShowStarCardPromotionAsk(long _star_card_uid)
 	{
-		Window<UI_Window_RelatedCardDeck_StarCardPromotionAsk>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK).SetWindowData(_star_card_uid);
+		// Shown first: its card selector makes its cards when it wakes.
 		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK);
+		Window<UI_Window_RelatedCardDeck_StarCardPromotionAsk>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK).SetWindowData(_star_card_uid);
 	}
 
 	public void RelatedCardDeckUI_HideStarCardPromotionAsk()

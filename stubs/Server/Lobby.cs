@@ -92,6 +92,24 @@ namespace StandIn.Server
 				return result.success;
 			});
 
+			On<request.starcard_evolve, response.starcard_evolve>((q, a) =>
+			{
+				// A board card of no grade, with the stack its evolve row asks, becomes the black card chosen.
+				var card = owned.starcard_list.Find(c => c.STARCARD_UID == q.starcard_uid && c.DESTROY == 0);
+				var row = card == null ? null : GameDB.instance.FindStarCard(card.STARCARD_ID);
+				var step = row == null || row.CardType != GDE_StarCardType.BOARD || card.GRADE != (byte)GDE_StarCardGrade.NONE ? null
+					: (GameDB.instance.FindStarCardEvolve(row.EvolveID) ?? new List<GDS_StarCardEvolve>()).Find(e => e.StarCardID == q.evolve_starcard_id);
+				if (step == null || card.STACK_COUNT < step.StackCount)
+					return result.invalid_parameter;
+				var paid = Pay(GDE_PriceType.GOLD, step.EvolveGold, GDE_PriceType.GOLD, result.failed_to_starcard_upgrade_not_enough_gold, result.failed_to_starcard_upgrade_not_enough_gold, result.failed_to_starcard_upgrade_not_enough_gold);
+				if (paid != result.success)
+					return paid;
+				card.STACK_COUNT -= step.StackCount;
+				card.DESTROY = (byte)(card.STACK_COUNT == 0 ? 1 : 0);
+				a.starcard_list = new List<STARCARD> { card, owned.AddStarCard(step.StarCardID) };
+				return result.success;
+			});
+
 			On<request.mission_completion, response.mission_completion>((q, a) =>
 			{
 				a.mission_datas = new common.dto.mission.data { items = Missions(), stats = owned.mission_stats };

@@ -14,6 +14,7 @@ namespace StandIn
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly MethodInfo s_memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 		static readonly List<Type> s_filling = new List<Type>();
+		const int BLANK_ENTRIES = 8;
 
 		static bool IsStandIn(Type t)
 		{
@@ -178,8 +179,25 @@ namespace StandIn
 		{
 			if (t == typeof(string))
 				return "";
-			if (t.IsArray)
-				return Array.CreateInstance(t.GetElementType(), 0);
+			// A prefab's list holds the entries its users index, often by a small enum: eight blanks cover them.
+			if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+			{
+				Type element = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+				var blanks = new List<object>();
+				for (int i = 0; i < BLANK_ENTRIES; i++)
+					blanks.Add(element.IsValueType ? Activator.CreateInstance(element) : Blank(element, name + i, owner));
+				if (blanks.Contains(null))
+					blanks.Clear();
+				IList list = t.IsArray ? (IList)Array.CreateInstance(element, blanks.Count) : (IList)Activator.CreateInstance(t);
+				for (int i = 0; i < blanks.Count; i++)
+				{
+					if (t.IsArray)
+						list[i] = blanks[i];
+					else
+						list.Add(blanks[i]);
+				}
+				return list;
+			}
 			if (t.IsGenericType)
 				return Activator.CreateInstance(t);
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))

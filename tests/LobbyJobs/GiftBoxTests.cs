@@ -67,6 +67,7 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => { tour.giftBoxFree.Init(); tour.giftBoxFree.OnBtnClick_Box(); });
 			Assert.Equal(sent, lobby.Sent);
 			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
+			Assert.Empty(lobby.Exceptions());
 		}
 	}
 }

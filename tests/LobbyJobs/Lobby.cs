@@ -62,6 +62,18 @@ namespace Tests.LobbyJobs
 			return (T)WindowOutGameManager.Get().GetWindow(id);
 		}
 
+		// A window's own state that it keeps to itself.
+		public static T Field<T>(object owner, string name)
+		{
+			for (var type = owner.GetType(); type != null; type = type.BaseType)
+			{
+				var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(owner);
+			}
+			throw new MissingFieldException(owner.GetType().Name, name);
+		}
+
 		public static bool Shown(WindowID id)
 		{
 			return WindowOutGameManager.Get().IsShownWindowLobby(id);

@@ -63,6 +63,7 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => { var w = Window<UI_PopUpWindow_Store_BuyCardPack>(WindowID.POPUP_WINDOW_STORE_BUY_CARD_PACK); w.Init(21001); w.OnBtnClick_Buy(); });
 			Assert.Equal(sent, lobby.Sent);
 			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
+			Assert.Empty(lobby.Exceptions());
 		}
 
 		[Fact]
@@ -91,6 +92,7 @@ namespace Tests.LobbyJobs
 			// The starter pack (a lobby event) arrives as a mail with its dia.
 			Assert.Equal(300, lobby.Status.FindMailData(lobby.Status.GetMailCount() - 1).ATTACH_VALUE_1);
 			Assert.Equal(1, lobby.Status.FindBuyProduct_Count(51001));
+			Assert.Empty(lobby.Exceptions());
 		}
 	}
 }
