@@ -313,8 +313,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCharacterUI_ShowItemUpgrade(long _item_uid)
 	{
-		Window<UI_Window_RelatedCharacter_ItemUpgrade>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE).SetWindowData(_item_uid);
+		// Shown first: the material list's slots wake (and find their buttons) only in a shown window.
 		Show(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE);
+		Window<UI_Window_RelatedCharacter_ItemUpgrade>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE).SetWindowData(_item_uid);
 	}
 
 	/// <summary>

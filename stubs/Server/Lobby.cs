@@ -110,6 +110,27 @@ namespace StandIn.Server
 				return result.success;
 			});
 
+			On<request.item_upgrade, response.item_upgrade>((q, a) =>
+			{
+				// Three other unequipped items are used up to raise an item a grade, for its grade's price.
+				a.upgrade_item_info = owned.item_list.Find(i => i.ITEM_UID == q.item_uid);
+				var materials = owned.item_list.Where(i => q.material_item_uid_list.Contains(i.ITEM_UID) && i != a.upgrade_item_info && i.EQUIP_CHARACTER_UID == 0).ToList();
+				var row = a.upgrade_item_info == null ? null : GameDB.instance.FindItem(a.upgrade_item_info.ITEM_ID, (GDE_ItemGrade)a.upgrade_item_info.GRADE);
+				if (row == null)
+					return result.failed_to_item_upgrade_invalid_item_uid;
+				if (GameDB.instance.FindItem(row.GroupID, (GDE_ItemGrade)(a.upgrade_item_info.GRADE + 1)) == null)
+					return result.failed_to_item_upgrade_max_grade;
+				if (materials.Count < ITEM_UPGRADE_MATERIALS)
+					return result.failed_to_item_upgrade_not_enough_material_count;
+				var paid = Pay(GDE_PriceType.GOLD, row.EvolvePrice, GDE_PriceType.GOLD, result.failed_to_item_upgrade_not_enough_gold, result.failed_to_item_upgrade_not_enough_gold, result.failed_to_item_upgrade_not_enough_gold);
+				if (paid != result.success)
+					return paid;
+				a.upgrade_item_info.GRADE++;
+				owned.item_list.RemoveAll(materials.Contains);
+				a.remove_item_uid_list = materials.Select(i => i.ITEM_UID).ToList();
+				return result.success;
+			});
+
 			On<request.mission_completion, response.mission_completion>((q, a) =>
 			{
 				a.mission_datas = new common.dto.mission.data { items = Missions(), stats = owned.mission_stats };
@@ -202,6 +223,8 @@ namespace StandIn.Server
 
 		// The shop row of the gold a watched ad gives (the client shows its icon).
 		private const int ADS_GOLD_PRODUCT = 60001;
+		// The item upgrade window's material slots.
+		private const int ITEM_UPGRADE_MATERIALS = 3;
 		private readonly HashSet<long> m_transactions = new HashSet<long>();
 
 		private ACCOUNT_BUY_PRODUCT Counted(int product_id, int count)

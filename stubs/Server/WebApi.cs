@@ -336,6 +336,11 @@ namespace StandIn.Server
 				a.item_info = owned.item_list.Find(i => i.ITEM_UID == q.item_uid);
 				if (a.item_info == null || a.item_info.EQUIP_CHARACTER_UID != q.character_uid)
 					return result.failed_to_item_unequip_invalid_item_uid;
+				// Taking off an item of grade S or more costs its unlock price.
+				var row = a.item_info.GRADE < (byte)GDE_ItemGrade.S ? null : GameDB.instance.FindItem(a.item_info.ITEM_ID, (GDE_ItemGrade)a.item_info.GRADE);
+				var paid = Pay(GDE_PriceType.GOLD, row == null ? 0 : row.UnlockCost, GDE_PriceType.GOLD, result.failed_to_item_unequip_not_enough_gold, result.failed_to_item_unequip_not_enough_gold, result.failed_to_item_unequip_not_enough_gold);
+				if (paid != result.success)
+					return paid;
 				a.item_info.EQUIP_CHARACTER_UID = 0;
 				a.item_info.EQUIP_SLOT_ID = 0;
 				return result.success;
