@@ -76,6 +76,8 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	/// </summary>
 	public void InitializeLobbyUI()
 	{
+		// The store's data reaches the main window's asset marks from the login's shop list on.
+		_Controller = Window<UI_Window_Main_Controller>(WindowID.MAIN_WINDOW_CONTROLLER);
 		UI_Window_Main_Login login = Window<UI_Window_Main_Login>(WindowID.MAIN_WINDOW_LOGIN);
 		login.SetWindowData();
 		Show(WindowID.MAIN_WINDOW_LOGIN);
@@ -217,8 +219,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	#region Card deck
 	public void RelatedCardDeckUI_ShowStarCardSetEffect()
 	{
-		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
+		// Shown first: the window hooks its list's slots up when it shows.
 		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT);
+		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
 	}
 
 	public void RelatedCardDeckUI_HideStarCardInformation()
@@ -228,8 +231,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCardDeckUI_ShowStarCardPromotionAsk(long _star_card_uid)
 	{
-		Window<UI_Window_RelatedCardDeck_StarCardPromotionAsk>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK).SetWindowData(_star_card_uid);
+		// Shown first: its card selector makes its cards when it wakes.
 		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK);
+		Window<UI_Window_RelatedCardDeck_StarCardPromotionAsk>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK).SetWindowData(_star_card_uid);
 	}
 
 	public void RelatedCardDeckUI_HideStarCardPromotionAsk()
@@ -309,8 +313,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCharacterUI_ShowItemUpgrade(long _item_uid)
 	{
-		Window<UI_Window_RelatedCharacter_ItemUpgrade>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE).SetWindowData(_item_uid);
+		// Shown first: the material list's slots wake (and find their buttons) only in a shown window.
 		Show(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE);
+		Window<UI_Window_RelatedCharacter_ItemUpgrade>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE).SetWindowData(_item_uid);
 	}
 
 	/// <summary>
