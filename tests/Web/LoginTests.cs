@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using common.net.msg.web;
 using Network.Web;
 using Network.Web.Client;
 using Singleton.Component;
+using Singleton.Data;
 using StandIn;
 using StandIn.Server;
 using UnityEngine;
@@ -46,6 +48,12 @@ namespace Tests.Web
 
 		static bool Busy => HttpProtocolManager.GetInstance().IsWaitingResponse;
 
+		static UICommon_Popup ShownBox()
+		{
+			var box = UnityEngine.Object.FindObjectOfType<UICommon_Popup>();
+			return box != null && box.gameObject.activeSelf ? box : null;
+		}
+
 		[Fact]
 		public void Login_takes_the_account_and_the_session()
 		{
@@ -85,12 +93,61 @@ namespace Tests.Web
 				Assert.Equal(new[] { result.invalid_session_id }, errors);
 
 				HttpProtocolManager.GetInstance().Request(new request.shop_get_list(), r => succeeded = true);
-				Assert.True(RunUntil(() =>
-				{
-					var box = UnityEngine.Object.FindObjectOfType<UICommon_Popup>();
-					return box != null && box.gameObject.activeSelf && box.txtDesc.text.Contains("HttpProtocolShopGetList");
-				}));
+				Assert.True(RunUntil(() => ShownBox() != null && ShownBox().txtDesc.text.Contains("HttpProtocolShopGetList")));
 				Assert.False(succeeded);
+			}
+		}
+	
+		// The server list says the server is under maintenance: a player who is not an admin gets the
+		// maintenance box after the login, and the login window stays.
+		[Fact]
+		public void During_maintenance_a_player_gets_the_maintenance_box()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "patch_" + Guid.NewGuid().ToString("N"));
+			string shipped = Path.Combine(AppContext.BaseDirectory, "Resources", "Patch");
+			foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+			{
+				string copy = Path.Combine(root, Path.GetRelativePath(shipped, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(copy));
+				File.WriteAllText(copy, File.ReadAllText(file).Replace("\"Inspection\": false", "\"Inspection\": true"));
+			}
+			try
+			{
+				using (Patch.Start(root, Patch.CDN_PORT, Patch.LOG_PORT))
+				using (var web = WebApi.Start(WebApi.PORT))
+				{
+					UI_Window_Main_Login window = ToLoginWindow();
+					window.OnBtnClick_Login();
+					Assert.True(RunUntil(() => ShownBox() != null));
+
+					Assert.Equal(SingletonData<Localization>.Instance.GetLocalizeStr("LOBBY_CONNECTION_SERVERMAINTENANCE", new string[0]), ShownBox().txtDesc.text);
+					Assert.True(window.IsShown);
+				}
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
+		// The session ends (here by the client's own logout): the web handler sees the cookie gone,
+		// signs out and restarts the game from its first scene.
+		[Fact]
+		public void Losing_the_session_restarts_the_game()
+		{
+			using (Patch.Start())
+			using (var web = WebApi.Start(WebApi.PORT))
+			{
+				ToLoginWindow().OnBtnClick_Login();
+				Assert.True(RunUntil(() => web.owned.account_info.LAST_LOGIN_DATE != default(DateTime) && !Busy));
+				var restarted = new List<string>();
+				Application.logMessageReceived += (text, stack, type) => { if (text == "LoadTaskMgr::Restart()") restarted.Add(text); };
+
+				SingletonComponent<WebHandler>.Instance.OnLogout();
+				Assert.True(RunUntil(() => restarted.Count > 0 && Engine.LoadedScene == 0));
+
+				Assert.False(WebHandler.WillRestart());
+				Assert.Single(restarted);
 			}
 		}
 	}
