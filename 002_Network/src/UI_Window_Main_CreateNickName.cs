@@ -107,7 +107,7 @@ public class UI_Window_Main_CreateNickName : WindowOutGame
             WebHandler Instance = SingletonComponent<WebHandler>.Instance;
             bool IsAlive = Instance.IsAliveSession();
             AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.SetAccountNickName(res.nickname);
-            AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.OnRequest_ShopProductList();
+            AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.OnRequest_ShopProductList(true);
             HideWindow(false);
         }
 

@@ -173,7 +173,7 @@ public class UI_Window_Main_Login : WindowOutGame
                 }
                 else
                 {
-                    AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.OnRequest_ShopProductList();
+                    AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.OnRequest_ShopProductList(true);
                 }
             }
         }
@@ -195,7 +195,7 @@ public class UI_Window_Main_Login : WindowOutGame
         else
         {
             SceneSharedData.Instance.GameSrvInfo = null;
-            AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.OnRequest_ShopProductList();
+            AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.OnRequest_ShopProductList(true);
         }            
     }
 

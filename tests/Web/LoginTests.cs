@@ -60,13 +60,19 @@ namespace Tests.Web
 			using (Patch.Start())
 			using (var web = WebApi.Start(WebApi.PORT))
 			{
-				ToLoginWindow().OnBtnClick_Login();
+				// A returning player: named, past the tutorial on this device.
+				web.owned.account_info.NICKNAME = "Returning";
+				var login = ToLoginWindow();
+				PlayerPrefs.SetInt("First_Time_Play", 1);
+				login.OnBtnClick_Login();
 				Assert.True(RunUntil(() => web.owned.account_info.LAST_LOGIN_DATE != default(DateTime) && !Busy));
 
 				Assert.Equal(web.owned.account_info.ACCOUNT_UID, SceneSharedData.Instance.MyID);
 				Assert.Equal(web.owned.character_list[0].CHARACTER_UID, LobbyManager.Get().LobbyStatus.GetInUseCharacter().CHARACTER_UID);
 				Assert.Equal(SceneSharedData.Instance.DeviceID, web.owned.account_info.DEVICE_ID);
 				Assert.True(SingletonComponent<WebHandler>.Instance.IsAliveSession());
+				// A returning player with no unfinished game enters the lobby after the shop list.
+				Assert.True(RunUntil(() => LobbyManager.Get().IsEntryLobby));
 
 				// The session cookie now admits a signed-in call.
 				var codes = new List<result>();
