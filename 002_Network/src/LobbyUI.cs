@@ -88,6 +88,17 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	{
 		_Controller = Window<UI_Window_Main_Controller>(WindowID.MAIN_WINDOW_CONTROLLER);
 		Show(WindowID.MAIN_WINDOW_CONTROLLER);
+
+		// What the login left waiting opens once the lobby is entered: the day's attendance (the
+		// window takes itself off the auto popups when it hides) and last week's ranking reward.
+		ClientLobbyStatus status = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus;
+		if (status.isAttendReward)
+		{
+			Window<UI_Window_RelatedWorldTour_Attendance>(WindowID.RELATED_WORLDTOUR_ATTENDANCE).Init(true);
+			_autoPopupList.Add(WindowID.RELATED_WORLDTOUR_ATTENDANCE);
+		}
+		if (status.rankingRewardFlag)
+			status.TryRanking_Rewad();
 	}
 
 	public void MainUI_ShowCreateNickName()
@@ -412,6 +423,7 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	public void RelatedWorldTour_ShowMission()
 	{
 		Show(WindowID.RELATED_WORLDTOUR_MISSION);
+		Window<UI_Window_RelatedWorldTour_Mission>(WindowID.RELATED_WORLDTOUR_MISSION).Init();
 	}
 
 	public void RelatedWorldTour_ShowFriend()

@@ -23,4 +23,18 @@ public class RelatedWorldTour_Craft_Item : SubWindowBase
 		Helper_Linker.SetMoney(Linker, "StarDust_Money", status.GetAccountStarDust());
 		Helper_Linker.SetMoney(Linker, "WeeklyLimit_Money", status.GetWeeklyLimitDust());
 	}
+
+	private int _itemID;
+
+	public void SelectItem(int _craft_item_id)
+	{
+		_itemID = _craft_item_id;
+	}
+
+	// Makes the item picked, for the game data's star dust and gold.
+	public void OnBtnClick_Make()
+	{
+		common.GameDB db = common.GameDB.instance;
+		LobbyManager.Get().LobbyStatus.TryCraft_MakeItem(_itemID, db.FindConstance("Craft_Item_StarDust"), db.FindConstance("Craft_Item_Gold"));
+	}
 }

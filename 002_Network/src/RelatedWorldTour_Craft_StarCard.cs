@@ -23,4 +23,18 @@ public class RelatedWorldTour_Craft_StarCard : SubWindowBase
 		Helper_Linker.SetMoney(Linker, "StarDust_Money", status.GetAccountStarDust());
 		Helper_Linker.SetMoney(Linker, "WeeklyLimit_Money", status.GetWeeklyLimitDust());
 	}
+
+	private int _cardID;
+
+	public void SelectCard(int _card_id)
+	{
+		_cardID = _card_id;
+	}
+
+	// Makes one of the card picked, for the game data's star dust and gold.
+	public void OnBtnClick_Make()
+	{
+		common.GameDB db = common.GameDB.instance;
+		LobbyManager.Get().LobbyStatus.TryCraft_MakeStarCard(_cardID, 1, db.FindConstance("Craft_StarCard_Gold"), db.FindConstance("Craft_StarCard_StarDust"));
+	}
 }

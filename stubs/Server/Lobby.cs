@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using common;
+using common.dto;
 using common.dto.web;
 using common.net.msg.web;
 using GDS_ClientDefine;
@@ -131,6 +132,126 @@ namespace StandIn.Server
 				return result.success;
 			});
 
+			On<request.recharge_poly, response.recharge_poly>((q, a) =>
+			{
+				// A player short of the poly a match needs gets it back up to that.
+				long least = GameDB.instance.FindUserGrade(GDE_UserGrade.HG_5).MinPoly;
+				if (Account.POLY >= least)
+					return result.invalid_parameter;
+				Account.POLY = least;
+				return result.success;
+			});
+			On<request.get_ranking_list, response.get_ranking_list>((q, a) =>
+			{
+				// This week ranks the player among the friends by poly; last week keeps the rank it ended with.
+				var week = new List<ranking_user> { Ranked(Account.ACCOUNT_UID, Account.NICKNAME, Account.POLY) };
+				week.AddRange(owned.friend_list.Select(f => Ranked(f.FRIEND_ACCOUNT_UID, f.NICKNAME, f.POLY)));
+				week = week.OrderByDescending(u => u.poly).ToList();
+				for (int i = 0; i < week.Count; i++)
+					week[i].rank = i + 1;
+				var end = DateTime.Today.AddDays(7 - (int)DateTime.Today.DayOfWeek);
+				a.curr_rank = Account.CURR_RANK = week.FindIndex(u => u.account_uid == Account.ACCOUNT_UID) + 1;
+				a.snapshot = new ranking_snapshot { snapshot_date = DateTime.Today, end_time = end, ranking = week };
+				a.friend_snapshot = new ranking_snapshot { snapshot_date = DateTime.Today, end_time = end, ranking = week };
+				a.prev_snapshot = new ranking_snapshot { snapshot_date = end.AddDays(-7), end_time = end.AddDays(-7) };
+				if (Account.PREV_RANK > 0)
+					a.prev_snapshot.ranking.Add(new ranking_user { account_uid = Account.ACCOUNT_UID, nickname = Account.NICKNAME, rank = Account.PREV_RANK });
+				return result.success;
+			});
+			On<request.get_ranking_reward, response.get_ranking_reward>((q, a) =>
+			{
+				// Last week's rank earns its rows of the reward table, once.
+				if (Account.RANK_REWARD_FLAG == 0 || Account.PREV_RANK <= 0)
+					return result.invalid_parameter;
+				foreach (var row in GameDB.instance.GetRankingReward(Account.PREV_RANK))
+					Give(row.RewardType, row.RewardValue, 0);
+				Account.RANK_REWARD_FLAG = 0;
+				a.rank = Account.PREV_RANK;
+				a.poly = Account.POLY;
+				return result.success;
+			});
+
+			On<request.star_dust_craft, response.star_dust_craft>((q, a) =>
+			{
+				// Broken star cards give star dust for each stack.
+				a.starcard_info = owned.starcard_list.Find(c => c.STARCARD_UID == q.starcard_uid && c.DESTROY == 0);
+				if (a.starcard_info == null || q.delta_stack_count <= 0 || a.starcard_info.STACK_COUNT < q.delta_stack_count)
+					return result.invalid_parameter;
+				a.starcard_info.STACK_COUNT -= q.delta_stack_count;
+				a.starcard_info.DESTROY = (byte)(a.starcard_info.STACK_COUNT == 0 ? 1 : 0);
+				a.delta_star_dust = q.delta_stack_count * GameDB.instance.FindConstance("Craft_Break_StarDust");
+				Account.STAR_DUST += a.delta_star_dust;
+				return result.success;
+			});
+			On<request.starcard_craft, response.starcard_craft>((q, a) =>
+			{
+				var db = GameDB.instance;
+				if (db.FindStarCard(q.starcard_id) == null || q.delta_stack_count <= 0)
+					return result.invalid_parameter;
+				var spent = Craft(db.FindConstance("Craft_StarCard_StarDust") * q.delta_stack_count, db.FindConstance("Craft_StarCard_Gold") * q.delta_stack_count);
+				if (spent != result.success)
+					return spent;
+				a.starcard_info = owned.AddStarCard(q.starcard_id, q.delta_stack_count);
+				a.delta_stack_count = q.delta_stack_count;
+				return result.success;
+			});
+			On<request.item_craft, response.item_craft>((q, a) =>
+			{
+				var db = GameDB.instance;
+				var row = db.FindCharacterItem(q.craft_item_id);
+				if (row == null)
+					return result.invalid_parameter;
+				var spent = Craft(db.FindConstance("Craft_Item_StarDust"), db.FindConstance("Craft_Item_Gold"));
+				if (spent != result.success)
+					return spent;
+				a.item_info = new CHARACTER_ITEM { ITEM_UID = owned.NextUid(), ITEM_ID = row.GroupID, GRADE = (byte)row.Grade, CREATE_DATE = DateTime.Now };
+				owned.item_list.Add(a.item_info);
+				return result.success;
+			});
+
+			On<request.mail_receive, response.mail_receive>((q, a) =>
+			{
+				a.remove_mail_info = owned.mail_list.Find(m => m.MAIL_UID == q.mail_uid);
+				if (a.remove_mail_info == null || Gacha(a.remove_mail_info))
+					return result.invalid_parameter;
+				var mail = a.remove_mail_info;
+				owned.mail_list.Remove(mail);
+				Give((GDE_RewardType)mail.ATTACH_TYPE, mail.ATTACH_VALUE_1, mail.ATTACH_VALUE_2);
+				switch ((GDE_RewardType)mail.ATTACH_TYPE)
+				{
+				case GDE_RewardType.UID_CHARACTER:
+					a.character_info = owned.character_list.Find(c => c.CHARACTER_ID == mail.ATTACH_VALUE_1);
+					break;
+				case GDE_RewardType.UID_DICE:
+					a.dice_info = owned.dice_list.Find(d => d.DICE_ID == mail.ATTACH_VALUE_1);
+					break;
+				case GDE_RewardType.UID_STARCARD:
+					a.starcard_info = owned.starcard_list.Find(c => c.STARCARD_ID == mail.ATTACH_VALUE_1 && c.DESTROY == 0);
+					break;
+				case GDE_RewardType.UID_EQUIP:
+					a.item_info = owned.item_list.Last();
+					break;
+				case GDE_RewardType.UID_STARCARD_BACK:
+					a.starcard_back_info = owned.starcard_back_list.Find(b => b.STARCARD_BACK_ID == mail.ATTACH_VALUE_1);
+					break;
+				}
+				return result.success;
+			});
+			On<request.mail_gacha_receive, response.mail_gacha_receive>((q, a) =>
+			{
+				// A gacha mail opens the box its first value names.
+				a.remove_mail_info = owned.mail_list.Find(m => m.MAIL_UID == q.mail_uid);
+				if (a.remove_mail_info == null || !Gacha(a.remove_mail_info))
+					return result.invalid_parameter;
+				var opened = Open(a.remove_mail_info.ATTACH_VALUE_1, out a.delta_gold, out a.delta_starcard_list, out a.starcard_list);
+				if (opened == result.success)
+				{
+					owned.mail_list.Remove(a.remove_mail_info);
+					a.open_product_id = a.remove_mail_info.ATTACH_VALUE_1;
+				}
+				return opened;
+			});
+
 			On<request.mission_completion, response.mission_completion>((q, a) =>
 			{
 				a.mission_datas = new common.dto.mission.data { items = Missions(), stats = owned.mission_stats };
@@ -155,6 +276,52 @@ namespace StandIn.Server
 				a.mission_stats = owned.mission_stats;
 				return result.success;
 			});
+		}
+
+		private static ranking_user Ranked(long uid, string nickname, long poly)
+		{
+			return new ranking_user { account_uid = uid, nickname = nickname, poly = poly, score = poly };
+		}
+
+		private static bool Gacha(MAIL mail)
+		{
+			var type = (GDE_RewardType)mail.ATTACH_TYPE;
+			return type == GDE_RewardType.GACHA_LIMIT || type == GDE_RewardType.GACHA_SCOUT || type == GDE_RewardType.GACHA_JCOM || type == GDE_RewardType.GACHA_FRIEND || type == GDE_RewardType.GACHA_EVENT;
+		}
+
+		/// <summary>
+		/// Crafting spends star dust, within what the best grade reached allows a week, and gold.
+		/// </summary>
+		private result Craft(int dust, int gold)
+		{
+			if (Account.LAST_USE_STAR_DUST_DATE < DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek))
+				Account.WEEKLY_USE_STAR_DUST = 0;
+			var grade = GameDB.instance.FindUserGrade(Account.BEST_USER_GRADE_ID);
+			if (grade == null || Account.WEEKLY_USE_STAR_DUST + dust > grade.CraftStardustUseLimit || Account.STAR_DUST < dust)
+				return result.invalid_parameter;
+			var paid = Pay(GDE_PriceType.GOLD, gold, GDE_PriceType.GOLD, result.failed_to_buy_product_not_enough_gold, result.failed_to_buy_product_not_enough_gold, result.failed_to_buy_product_not_enough_gold);
+			if (paid != result.success)
+				return paid;
+			Account.STAR_DUST -= dust;
+			Account.WEEKLY_USE_STAR_DUST += dust;
+			Account.LAST_USE_STAR_DUST_DATE = DateTime.Now;
+			return result.success;
+		}
+
+		/// <summary>
+		/// The first login of a day counts a day of attendance (seven, then again) and gives its reward.
+		/// </summary>
+		private void Attend(DateTime last)
+		{
+			var attendance = owned.attendance_info;
+			attendance.REWARD_FLAG = 0;
+			if (last.Date >= DateTime.Today)
+				return;
+			attendance.ATTENDANCE_COUNT = (byte)(attendance.ATTENDANCE_COUNT % GameDB.instance.DB_Attendance.DataList.Count + 1);
+			var row = GameDB.instance.FindAttendance(attendance.ATTENDANCE_COUNT);
+			if (row != null)
+				Give(row.RewardType, row.RewardCount, 0);
+			attendance.REWARD_FLAG = 1;
 		}
 
 		/// <summary>

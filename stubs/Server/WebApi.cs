@@ -259,6 +259,7 @@ namespace StandIn.Server
 				var office = owned.office_list.Find(o => o.OFFICE_ID == q.office_id);
 				if (office == null)
 					return result.invalid_parameter;
+				owned.office_list.ForEach(o => o.ISUSE_OFFICE = (byte)(o == office ? 1 : 0));
 				var before = office.get_office_slot_list();
 				office.OFFICE_SLOT_1 = q.slot_1_character_id;
 				office.OFFICE_SLOT_2 = q.slot_2_character_id;
@@ -394,6 +395,9 @@ namespace StandIn.Server
 					Account.GOLD += reward.RewardValue;
 				else if (reward.RewardType == GDE_RewardType.DIA)
 					Account.FREE_DIA += reward.RewardValue;
+				// The reply always carries the item and card back parts; the client skips them while their uid is 0.
+				a.item_info = new CHARACTER_ITEM();
+				a.starcard_back_info = new STARCARD_BACK();
 				a.collection_reward_info = new COLLECTION_REWARD { COLLECTION_ID = q.m_collection_id };
 				owned.collection_reward_list.Add(a.collection_reward_info);
 				return result.success;
@@ -413,7 +417,7 @@ namespace StandIn.Server
 			On<request.tutorial_reward, response.tutorial_reward>((q, a) =>
 			{
 				int index = owned.tutorial_chapter_rewarded_list.FindIndex(c => c.Key == q.chapter_id);
-				if (index < 0 || owned.tutorial_chapter_rewarded_list[index].Value)
+				if (index < 0 || owned.tutorial_chapter_rewarded_list[index].Value || !owned.tutorial_chapter_list.Contains(new KeyValuePair<int, bool>(q.chapter_id, true)))
 					return result.invalid_parameter;
 				if (q.chapter_id == 1)
 					Account.GOLD += GameDB.instance.FindConstance("Tutorial_Reward_Stage_1_Gold");
@@ -433,6 +437,7 @@ namespace StandIn.Server
 			m_session = Guid.NewGuid().ToString("N");
 			Account.DEVICE_ID = q.device_uid;
 			Account.MCC = mcc;
+			Attend(Account.LAST_LOGIN_DATE);
 			Account.LAST_LOGIN_DATE = DateTime.Now;
 			a.ranking_reward = Account.RANK_REWARD_FLAG != 0;
 			return result.success;

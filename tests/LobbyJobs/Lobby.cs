@@ -11,7 +11,7 @@ using UnityEngine;
 
 namespace Tests.LobbyJobs
 {
-	// A returning guest with a nickname, past the tutorial, signed in through the login window and into the lobby.
+	// A returning guest (signed in earlier today) with a nickname, past the tutorial, signed in through the login window and into the lobby.
 	public class Lobby : IDisposable
 	{
 		public readonly WebApi Web;
@@ -34,6 +34,7 @@ namespace Tests.LobbyJobs
 			m_patch = Patch.Start();
 			Web = WebApi.Start(WebApi.PORT);
 			Account.NICKNAME = "tester";
+			Account.LAST_LOGIN_DATE = DateTime.Now;
 			setup?.Invoke(Web.owned);
 			Program.RegisterScenes();
 			Engine.LoadScene(0);

@@ -1,0 +1,156 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using common.dto.web;
+using RenneRa.Window;
+using StandIn.Server;
+using UnityEngine;
+using Xunit;
+using static Tests.LobbyJobs.Lobby;
+
+namespace Tests.LobbyJobs
+{
+	// A player of a week ago: last week's first place unrewarded, star dust, four cards towards the
+	// collector mission (the mission before it rewarded), a friend, two mails, and tutorial chapter 1 played.
+	public class TravellerLobby : Lobby
+	{
+		public TravellerLobby() : base(owned =>
+		{
+			var account = owned.account_info;
+			account.LAST_LOGIN_DATE = DateTime.Today.AddDays(-7);
+			account.GOLD = 20000;
+			account.STAR_DUST = 10;
+			account.PREV_RANK = 1;
+			account.RANK_REWARD_FLAG = 1;
+			foreach (int card in new[] { 1001, 1002, 601, 602 })
+				owned.AddStarCard(card, 3);
+			owned.mission_items.Find(m => m.mission_id == 2).rewarded = true;
+			owned.friend_list.Add(new FRIEND { FRIEND_ACCOUNT_UID = 77, NICKNAME = "friend", POLY = 500 });
+			owned.mail_list.Add(new MAIL { MAIL_UID = 901, ATTACH_TYPE = (byte)GDE_RewardType.DIA, ATTACH_VALUE_1 = 50, CREATE_DATE = DateTime.Now, EXPIRE_TIME = 86400 });
+			owned.mail_list.Add(new MAIL { MAIL_UID = 902, ATTACH_TYPE = (byte)GDE_RewardType.GACHA_LIMIT, ATTACH_VALUE_1 = 1, CREATE_DATE = DateTime.Now, EXPIRE_TIME = 86400 });
+			owned.tutorial_chapter_list[0] = new KeyValuePair<int, bool>(1, true);
+		})
+		{
+		}
+	}
+
+	// The world tour's jobs from its windows through the web to the account and back.
+	[Collection("Engine")]
+	public class WorldTourTests : IClassFixture<TravellerLobby>
+	{
+		readonly TravellerLobby m_lobby;
+
+		public WorldTourTests(TravellerLobby lobby)
+		{
+			m_lobby = lobby;
+		}
+
+		static UI_Window_Swipe_WorldTour Tour => Window<UI_Window_Swipe_WorldTour>(WindowID.SWIPE_WINDOW_WORLDTOUR);
+		static UI_Window_PopUp_MessageBox Message => Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX);
+
+		[Fact]
+		public void Office_poly_craft_mission_and_collection()
+		{
+			var lobby = m_lobby;
+			var status = lobby.Status;
+			var owned = lobby.Web.owned;
+
+			var office = Window<UI_Window_RelatedWorldTour_OfficeEdit>(WindowID.RELATED_WORLDTOUR_OFFICE_EDIT);
+			int dia = status.GetAccountCashSum();
+			lobby.Do(() => { Tour.OnBtnClick_OfficeEditing(); office.OnBtnClick_Next(); office.OnBtnClikc_Purchase(); });
+			Assert.True(status.IsOwnedOffice(2));
+			Assert.Equal(dia - 100, status.GetAccountCashSum());
+			int user = status.GetInUseCharacter().CHARACTER_ID;
+			lobby.Do(() => { status.RenewalOfficeDeployCharID(0, user); office.OnBtnClick_Select(); });
+			Assert.Equal(2, status.GetInUseOffice().OFFICE_ID);
+			Assert.Equal(user, owned.office_list.Find(o => o.OFFICE_ID == 2).OFFICE_SLOT_1);
+
+			lobby.Do(() => Tour.OnBtnClick_WorldTour());
+			Assert.Equal(10000, status.GetAccountPoly());
+
+			var craft = Window<UI_Window_RelatedWorldTour_Craft>(WindowID.RELATED_WORLDTOUR_CRAFT);
+			lobby.Do(() => Tour.OnBtnClick_Craft());
+			var card = owned.starcard_list.Find(c => c.STARCARD_ID == 1001);
+			lobby.Do(() => { craft.craftBreak.SelectCard(card.STARCARD_UID); craft.craftBreak.OnBtnClick_Make(); });
+			Assert.Equal(12, status.GetAccountStarDust());
+			Assert.Equal(2, status.FindStarCardFromStarCardUID(card.STARCARD_UID).STACK_COUNT);
+			long gold = status.GetAccountGold();
+			lobby.Do(() => { craft.craftStarCard.SelectCard(603); craft.craftStarCard.OnBtnClick_Make(); });
+			Assert.True(status.HasOwnedStarCard(603));
+			Assert.Equal(gold - 1000, status.GetAccountGold());
+			lobby.Do(() => { craft.craftItem.SelectItem(1); craft.craftItem.OnBtnClick_Make(); });
+			Assert.Equal(1, status.GetOwnedItemCount());
+			Assert.Equal(2, status.GetAccountStarDust());
+
+			// The week's star dust is spent: the next item is refused with a box, without a request.
+			int sent = lobby.Sent;
+			lobby.Do(() => craft.craftItem.OnBtnClick_Make());
+			Assert.Equal(sent, lobby.Sent);
+			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
+			lobby.Do(() => Message.OnBtnClick_Confirm());
+
+			// Five cards collected: the collector mission completes, and its slot takes the reward.
+			lobby.Do(() => Tour.OnBtnClick_Mission());
+			Assert.True(MissionMgr.Instance.IsMissionComplete(3));
+			gold = status.GetAccountGold();
+			lobby.Do(() => LobbyUI.Get().RelatedWorldTour_ShowMission());
+			var mission = Window<UI_Window_RelatedWorldTour_Mission>(WindowID.RELATED_WORLDTOUR_MISSION);
+			lobby.Do(() => mission.GetComponentsInChildren<UIComponent_RelatedWorldTour_MissionSlot>(true).First(s => s.itemID == 3).OnClickReward());
+			Assert.True(MissionMgr.Instance.IsMissionReward(3));
+			Assert.Equal(gold + 2000, status.GetAccountGold());
+
+			// The Debut album (1001, 1002) is complete.
+			gold = status.GetAccountGold();
+			lobby.Do(() => Tour.OnBtnClick_Collection());
+			var album = Window<UI_Window_RelatedWorldTour_Collection>(WindowID.RELATED_WORLDTOUR_COLLECTION).groupList.rewardUI;
+			Assert.True(status.IsSaveServer_Collection(1));
+			lobby.Do(() => { album.Init(1); album.OnBtnClick_Reward(); });
+			Assert.False(status.IsSaveServer_Collection(1));
+			Assert.Equal(gold + 1000, status.GetAccountGold());
+			Assert.Empty(lobby.Exceptions());
+		}
+
+		[Fact]
+		public void Login_rewards_ranking_mail_friends_and_tutorial_reward()
+		{
+			var lobby = m_lobby;
+			var status = lobby.Status;
+
+			// The first login of the day: attendance day 1 (500 gold), shown on entering the lobby.
+			Assert.True(status.isAttendReward);
+			Assert.Equal(1, status.curAttendDay);
+			Assert.True(Shown(WindowID.RELATED_WORLDTOUR_ATTENDANCE));
+			// Last week's first place: 100 dia and 10000 gold, taken on entering.
+			Assert.False(status.rankingRewardFlag);
+			Assert.Equal(0, lobby.Account.RANK_REWARD_FLAG);
+			Assert.True(Shown(WindowID.POPUP_WINDOW_RANKING_WEEKLY_REWARD));
+
+			lobby.Do(() => Tour.OnBtnClick_Ranking());
+			var week = status.GetRanking_AllList(true);
+			Assert.Equal(new[] { "friend", "tester" }, week.Select(u => u.nickname).OrderBy(n => n));
+			Assert.Equal(week.Select(u => u.poly).OrderByDescending(p => p), week.Select(u => u.poly));
+			Assert.Equal(1, status.GetRanking_AllList(false)[0].rank);
+
+			lobby.Do(() => Tour.OnBtnClick_Friend());
+			Assert.True(status.HasFriend(77));
+
+			int dia = status.GetAccountCashSum();
+			lobby.Do(() => Tour.OnBtnClick_MailBox());
+			var box = Window<UI_Window_RelatedWorldTour_MailBox>(WindowID.RELATED_WORLDTOUR_MAIL_BOX);
+			lobby.Do(() => box.GetComponentsInChildren<UIComponent_RelatedWorldTour_MailBoxSlot>(true).First(s => s.itemID == 901).OnBtnClick_Receive());
+			Assert.Equal(dia + 50, status.GetAccountCashSum());
+			lobby.Do(() => box.GetComponentsInChildren<UIComponent_RelatedWorldTour_MailBoxSlot>(true).First(s => s.itemID == 902).OnBtnClick_Receive());
+			Assert.Equal(0, status.GetMailCount());
+			Assert.True(Shown(WindowID.POPUP_WINDOW_GACHA));
+
+			long gold = status.GetAccountGold();
+			var chapters = Window<UI_Window_RelatedWorldTour_TutorialChapter>(WindowID.RELATED_WORLDTOUR_TUTORIAL_CHAPTER);
+			lobby.Do(() => { LobbyUI.Get().RelatedWorldTour_ShowTutorialChapter(); chapters.OnBtnClick_CH1_Reward(); });
+			lobby.Do(() => Message.OnBtnClick_Confirm());
+			Assert.Equal(gold + 1000, status.GetAccountGold());
+			Assert.True(lobby.Web.owned.tutorial_chapter_rewarded_list[0].Value);
+			Assert.Empty(lobby.Exceptions());
+		}
+	}
+}
