@@ -252,6 +252,17 @@ namespace StandIn.Server
 				return opened;
 			});
 
+			On<request.coupon_reward, response.header>((q, a) =>
+			{
+				// A coupon on issue sends its reward by mail, once an account.
+				KeyValuePair<GDE_RewardType, int> reward;
+				string key = (q.coupon_key ?? string.Empty).Trim().ToUpperInvariant();
+				if (!s_coupons.TryGetValue(key, out reward) || !owned.used_coupons.Add(key))
+					return result.invalid_parameter;
+				Mail(reward.Key, reward.Value, 0, "Coupon " + key);
+				return result.success;
+			});
+
 			On<request.mission_completion, response.mission_completion>((q, a) =>
 			{
 				a.mission_datas = new common.dto.mission.data { items = Missions(), stats = owned.mission_stats };
@@ -393,6 +404,11 @@ namespace StandIn.Server
 		// The item upgrade window's material slots.
 		private const int ITEM_UPGRADE_MATERIALS = 3;
 		private readonly HashSet<long> m_transactions = new HashSet<long>();
+		// The coupons on issue and what each gives.
+		private static readonly Dictionary<string, KeyValuePair<GDE_RewardType, int>> s_coupons = new Dictionary<string, KeyValuePair<GDE_RewardType, int>>
+		{
+			{ "WELCOME", new KeyValuePair<GDE_RewardType, int>(GDE_RewardType.GOLD, 1000) },
+		};
 
 		private ACCOUNT_BUY_PRODUCT Counted(int product_id, int count)
 		{

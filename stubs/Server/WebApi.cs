@@ -570,6 +570,7 @@ namespace StandIn.Server
 		public List<FRIEND> delete_list = new List<FRIEND>();
 		public STAGE stage_info = new STAGE();
 		public DateTime next_withdrawal_date;
+		public HashSet<string> used_coupons = new HashSet<string>();
 		public DateTime reset_random_starcard_date = DateTime.Today.AddDays(1);
 		private long m_last_uid;
 
