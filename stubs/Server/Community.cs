@@ -42,6 +42,11 @@ namespace StandIn.Server
 		/// </summary>
 		public TimeSpan match_wait = TimeSpan.FromSeconds(2);
 
+		/// <summary>
+		/// Accounts besides the web API's, by session: other players, signed in elsewhere.
+		/// </summary>
+		public readonly Dictionary<string, Owned> others = new Dictionary<string, Owned>();
+
 		private class Party
 		{
 			public long uid;
@@ -296,7 +301,9 @@ namespace StandIn.Server
 		#region Sign-in and channels
 		private void SignIn(Connection connection, c2cm.req_authentication q)
 		{
-			var owner = m_accounts(q.web_session_id);
+			Owned owner;
+			if (!others.TryGetValue(q.web_session_id ?? string.Empty, out owner))
+				owner = m_accounts(q.web_session_id);
 			if (owner == null)
 			{
 				Send(connection, new cm2c.rep_authentication { result = result_code.fail });
