@@ -1,15 +1,16 @@
 using System.Collections.Generic;
 using UnityEngine;
+
 using RenneRa.Window;
 
 /// <summary>
-/// In-game windows shown one over another: the last pushed is on top and is the one popped.
+/// Windows shown one over another: only the top one is shown, and popping it shows the one below.
 /// </summary>
 public class DisplayWindowStackable
 {
-	private WindowInGameFactory Factory;
-	private GameObject Holder;
-	private readonly Stack<WindowInGame> Windows = new Stack<WindowInGame>();
+	WindowInGameFactory Factory;
+	GameObject Holder;
+	List<WindowInGame> Stack = new List<WindowInGame>();
 
 	public DisplayWindowStackable(WindowInGameFactory Factory, GameObject Holder)
 	{
@@ -19,19 +20,23 @@ public class DisplayWindowStackable
 
 	public void PushWindow(WindowID WndID)
 	{
-		WindowInGame window = Factory.GetWindow(WndID) as WindowInGame;
-		if (null == window)
+		WindowInGame wnd = Factory.GetWindow(WndID) as WindowInGame;
+		if (wnd == null)
 			return;
-
-		window.transform.SetParent(Holder.transform);
-		window.transform.SetAsLastSibling();
-		window.ShowWindow(true);
-		Windows.Push(window);
+		if (Stack.Count > 0)
+			Stack[Stack.Count - 1].HideWindow(false);
+		wnd.transform.SetParent(Holder.transform, false);
+		Stack.Add(wnd);
+		wnd.ShowWindow(true);
 	}
 
 	public void PopWindow()
 	{
-		if (Windows.Count > 0)
-			Windows.Pop().HideWindow(true);
+		if (Stack.Count == 0)
+			return;
+		Stack[Stack.Count - 1].HideWindow(true);
+		Stack.RemoveAt(Stack.Count - 1);
+		if (Stack.Count > 0)
+			Stack[Stack.Count - 1].ShowWindow(false);
 	}
 }

@@ -76,6 +76,8 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	/// </summary>
 	public void InitializeLobbyUI()
 	{
+		// The store's data reaches the main window's asset marks from the login's shop list on.
+		_Controller = Window<UI_Window_Main_Controller>(WindowID.MAIN_WINDOW_CONTROLLER);
 		UI_Window_Main_Login login = Window<UI_Window_Main_Login>(WindowID.MAIN_WINDOW_LOGIN);
 		login.SetWindowData();
 		Show(WindowID.MAIN_WINDOW_LOGIN);
@@ -86,6 +88,17 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	{
 		_Controller = Window<UI_Window_Main_Controller>(WindowID.MAIN_WINDOW_CONTROLLER);
 		Show(WindowID.MAIN_WINDOW_CONTROLLER);
+
+		// What the login left waiting opens once the lobby is entered: the day's attendance (the
+		// window takes itself off the auto popups when it hides) and last week's ranking reward.
+		ClientLobbyStatus status = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus;
+		if (status.isAttendReward)
+		{
+			Window<UI_Window_RelatedWorldTour_Attendance>(WindowID.RELATED_WORLDTOUR_ATTENDANCE).Init(true);
+			_autoPopupList.Add(WindowID.RELATED_WORLDTOUR_ATTENDANCE);
+		}
+		if (status.rankingRewardFlag)
+			status.TryRanking_Rewad();
 	}
 
 	public void MainUI_ShowCreateNickName()
@@ -217,8 +230,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	#region Card deck
 	public void RelatedCardDeckUI_ShowStarCardSetEffect()
 	{
-		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
+		// Shown first: the window hooks its list's slots up when it shows.
 		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT);
+		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
 	}
 
 	public void RelatedCardDeckUI_HideStarCardInformation()
@@ -228,8 +242,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCardDeckUI_ShowStarCardPromotionAsk(long _star_card_uid)
 	{
-		Window<UI_Window_RelatedCardDeck_StarCardPromotionAsk>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK).SetWindowData(_star_card_uid);
+		// Shown first: its card selector makes its cards when it wakes.
 		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK);
+		Window<UI_Window_RelatedCardDeck_StarCardPromotionAsk>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK).SetWindowData(_star_card_uid);
 	}
 
 	public void RelatedCardDeckUI_HideStarCardPromotionAsk()
@@ -309,8 +324,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCharacterUI_ShowItemUpgrade(long _item_uid)
 	{
-		Window<UI_Window_RelatedCharacter_ItemUpgrade>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE).SetWindowData(_item_uid);
+		// Shown first: the material list's slots wake (and find their buttons) only in a shown window.
 		Show(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE);
+		Window<UI_Window_RelatedCharacter_ItemUpgrade>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE).SetWindowData(_item_uid);
 	}
 
 	/// <summary>
@@ -389,6 +405,12 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 		Show(WindowID.POPUP_WINDOW_GET_MAIL_LIST);
 	}
 
+	public void RelatedWorldTour_ShowMailBox_GetItemList(MAIL _mail)
+	{
+		Window<UI_PopUpWindow_MailBox_GetItemList>(WindowID.POPUP_WINDOW_GET_MAIL_LIST).Init(_mail);
+		Show(WindowID.POPUP_WINDOW_GET_MAIL_LIST);
+	}
+
 	/// <summary>
 	/// Opened by the player: the stamp of the day is shown without its animation.
 	/// </summary>
@@ -401,6 +423,7 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 	public void RelatedWorldTour_ShowMission()
 	{
 		Show(WindowID.RELATED_WORLDTOUR_MISSION);
+		Window<UI_Window_RelatedWorldTour_Mission>(WindowID.RELATED_WORLDTOUR_MISSION).Init();
 	}
 
 	public void RelatedWorldTour_ShowFriend()

@@ -56,6 +56,7 @@ namespace StandIn.Server
 			m_names = new name_inspector(curse, words);
 
 			Handlers();
+			Lobby();
 		}
 
 		public void Dispose()
@@ -258,6 +259,7 @@ namespace StandIn.Server
 				var office = owned.office_list.Find(o => o.OFFICE_ID == q.office_id);
 				if (office == null)
 					return result.invalid_parameter;
+				owned.office_list.ForEach(o => o.ISUSE_OFFICE = (byte)(o == office ? 1 : 0));
 				var before = office.get_office_slot_list();
 				office.OFFICE_SLOT_1 = q.slot_1_character_id;
 				office.OFFICE_SLOT_2 = q.slot_2_character_id;
@@ -335,6 +337,11 @@ namespace StandIn.Server
 				a.item_info = owned.item_list.Find(i => i.ITEM_UID == q.item_uid);
 				if (a.item_info == null || a.item_info.EQUIP_CHARACTER_UID != q.character_uid)
 					return result.failed_to_item_unequip_invalid_item_uid;
+				// Taking off an item of grade S or more costs its unlock price.
+				var row = a.item_info.GRADE < (byte)GDE_ItemGrade.S ? null : GameDB.instance.FindItem(a.item_info.ITEM_ID, (GDE_ItemGrade)a.item_info.GRADE);
+				var paid = Pay(GDE_PriceType.GOLD, row == null ? 0 : row.UnlockCost, GDE_PriceType.GOLD, result.failed_to_item_unequip_not_enough_gold, result.failed_to_item_unequip_not_enough_gold, result.failed_to_item_unequip_not_enough_gold);
+				if (paid != result.success)
+					return paid;
 				a.item_info.EQUIP_CHARACTER_UID = 0;
 				a.item_info.EQUIP_SLOT_ID = 0;
 				return result.success;
@@ -348,6 +355,51 @@ namespace StandIn.Server
 				Account.GOLD += row.SellPrice;
 				owned.item_list.Remove(item);
 				a.remove_item_uid = item.ITEM_UID;
+				return result.success;
+			});
+
+			On<request.buy_gold, response.buy_gold>((q, a) => Buy(q.product_id, 1, GDE_ShopSubCategoryType.GOLD, row => Account.GOLD += (row.GoodsValue + row.GoodsBonusValue), out a.account_buy_product_info));
+			On<request.buy_dia, response.buy_dia>((q, a) => Buy(q.product_id, 1, GDE_ShopSubCategoryType.DIA, row => Account.FREE_DIA += row.GoodsValue + row.GoodsBonusValue, out a.account_buy_product_info));
+			On<request.buy_random_starcard, response.buy_random_starcard>((q, a) =>
+			{
+				int count = Math.Max(1, q.buy_count);
+				var bought = Buy(q.product_id, count, GDE_ShopSubCategoryType.STAR, row => a.starcard_info = owned.AddStarCard(row.GoodsValue, count), out a.account_buy_product_info);
+				a.delta_stack_count = count;
+				return bought;
+			});
+			On<request.starcard_upgrade, response.starcard_upgrade>((q, a) =>
+			{
+				a.starcard_info = owned.starcard_list.Find(c => c.STARCARD_UID == q.starcard_uid && c.DESTROY == 0);
+				var card = a.starcard_info == null ? null : GameDB.instance.FindStarCard(a.starcard_info.STARCARD_ID);
+				if (card == null)
+					return result.failed_to_starcard_upgrade_not_exists_starcard_uid;
+				var step = GameDB.instance.FindStarCardUpgrade(card.UpgradeID, (GDE_StarCardGrade)a.starcard_info.GRADE);
+				if (step == null)
+					return result.failed_to_starcard_upgrade_max_grade;
+				if (a.starcard_info.STACK_COUNT < step.UpgradeStack)
+					return result.failed_to_starcard_upgrade_not_enough_stack_count;
+				var paid = Pay(GDE_PriceType.GOLD, step.UpgradeGold, GDE_PriceType.GOLD, result.failed_to_starcard_upgrade_not_enough_gold, result.failed_to_starcard_upgrade_not_enough_gold, result.failed_to_starcard_upgrade_not_enough_gold);
+				if (paid != result.success)
+					return paid;
+				a.starcard_info.STACK_COUNT -= step.UpgradeStack;
+				a.starcard_info.GRADE++;
+				return result.success;
+			});
+			On<request.collection_reward, response.collection_reward>((q, a) =>
+			{
+				var waiting = owned.starcard_list.check_collection_reward_list(owned.collection_reward_list).Find(p => p.Key == q.m_collection_id);
+				var reward = GameDB.instance.FindCollection(q.m_collection_id);
+				if (reward == null || !waiting.Value)
+					return owned.collection_reward_list.Exists(r => r.COLLECTION_ID == q.m_collection_id) ? result.failed_to_collection_reward_have_received : result.failed_to_collection_reward_not_match_cards;
+				if (reward.RewardType == GDE_RewardType.GOLD)
+					Account.GOLD += reward.RewardValue;
+				else if (reward.RewardType == GDE_RewardType.DIA)
+					Account.FREE_DIA += reward.RewardValue;
+				// The reply always carries the item and card back parts; the client skips them while their uid is 0.
+				a.item_info = new CHARACTER_ITEM();
+				a.starcard_back_info = new STARCARD_BACK();
+				a.collection_reward_info = new COLLECTION_REWARD { COLLECTION_ID = q.m_collection_id };
+				owned.collection_reward_list.Add(a.collection_reward_info);
 				return result.success;
 			});
 
@@ -365,7 +417,7 @@ namespace StandIn.Server
 			On<request.tutorial_reward, response.tutorial_reward>((q, a) =>
 			{
 				int index = owned.tutorial_chapter_rewarded_list.FindIndex(c => c.Key == q.chapter_id);
-				if (index < 0 || owned.tutorial_chapter_rewarded_list[index].Value)
+				if (index < 0 || owned.tutorial_chapter_rewarded_list[index].Value || !owned.tutorial_chapter_list.Contains(new KeyValuePair<int, bool>(q.chapter_id, true)))
 					return result.invalid_parameter;
 				if (q.chapter_id == 1)
 					Account.GOLD += GameDB.instance.FindConstance("Tutorial_Reward_Stage_1_Gold");
@@ -385,6 +437,7 @@ namespace StandIn.Server
 			m_session = Guid.NewGuid().ToString("N");
 			Account.DEVICE_ID = q.device_uid;
 			Account.MCC = mcc;
+			Attend(Account.LAST_LOGIN_DATE);
 			Account.LAST_LOGIN_DATE = DateTime.Now;
 			a.ranking_reward = Account.RANK_REWARD_FLAG != 0;
 			return result.success;
@@ -397,6 +450,34 @@ namespace StandIn.Server
 				return checked_name;
 			Account.NICKNAME = q.nickname;
 			a.nickname = q.nickname;
+			return result.success;
+		}
+
+		/// <summary>
+		/// A store purchase: the product must be of the store page the call names, within its
+		/// account limit; the price is paid per piece and the purchase counted.
+		/// </summary>
+		private result Buy(int product_id, int count, GDE_ShopSubCategoryType page, Action<GDS_Shop> give, out ACCOUNT_BUY_PRODUCT bought)
+		{
+			bought = owned.account_buy_product_list.Find(p => p.PRODUCT_ID == product_id);
+			var row = GameDB.instance.FindShop(product_id);
+			int before = bought == null ? 0 : bought.BUY_COUNT;
+			if (row == null || row.Disable || row.SubCategoryType != page)
+				return result.failed_to_buy_product_invalid_product_id;
+			if (row.AccountLimit > 0 && before + count > row.AccountLimit)
+				return result.failed_to_buy_product_invalid_product_id;
+			if (page == GDE_ShopSubCategoryType.STAR && before + count > StarLimit(row))
+				return result.failed_to_buy_product_invalid_product_id;
+			var paid = Pay(row.PriceType, PriceOf(row, before, count), row.PriceType, result.failed_to_buy_product_not_enough_gold, result.failed_to_buy_product_not_enough_dia, result.failed_to_buy_product_not_enough_gold);
+			if (paid != result.success)
+				return paid;
+			if (bought == null)
+			{
+				bought = new ACCOUNT_BUY_PRODUCT { PRODUCT_ID = product_id, FIRST_BUY_DATE = DateTime.Now };
+				owned.account_buy_product_list.Add(bought);
+			}
+			bought.BUY_COUNT += count;
+			give(row);
 			return result.success;
 		}
 
@@ -489,6 +570,7 @@ namespace StandIn.Server
 		public List<FRIEND> delete_list = new List<FRIEND>();
 		public STAGE stage_info = new STAGE();
 		public DateTime next_withdrawal_date;
+		public HashSet<string> used_coupons = new HashSet<string>();
 		public DateTime reset_random_starcard_date = DateTime.Today.AddDays(1);
 		private long m_last_uid;
 
@@ -522,10 +604,16 @@ namespace StandIn.Server
 			return ++m_last_uid;
 		}
 
-		public STARCARD AddStarCard(int starcard_id)
+		// A card already owned gains the stack instead of a second copy.
+		public STARCARD AddStarCard(int starcard_id, int stack = 1)
 		{
-			var card = new STARCARD { STARCARD_UID = NextUid(), STARCARD_ID = starcard_id, GRADE = (byte)GDE_StarCardGrade.Grade_1, STACK_COUNT = 1 };
-			starcard_list.Add(card);
+			var card = starcard_list.Find(c => c.STARCARD_ID == starcard_id && c.DESTROY == 0);
+			if (card == null)
+			{
+				card = new STARCARD { STARCARD_UID = NextUid(), STARCARD_ID = starcard_id, GRADE = (byte)GDE_StarCardGrade.Grade_1 };
+				starcard_list.Add(card);
+			}
+			card.STACK_COUNT += stack;
 			return card;
 		}
 
