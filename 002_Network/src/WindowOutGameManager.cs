@@ -43,6 +43,10 @@ public class WindowOutGameManager : AbstractGlobalInstance<WindowOutGameManager>
 
 		DisplayerWindow_OutGame = new DisplayWindowOutGame(Factory, goHolder_OutGame);
 		yield return DisplayerWindow_OutGame.IEnumRegistAllLobbyWindows();
+		List<WindowID> outgame = new List<WindowID>(), swipe = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_OutGame(ref outgame);
+		Factory.GetAllRegistedWindowID_Swipe(ref swipe);
+		Debug.LogFormat("WindowOutGameManager::IEnumInitialize() windows registered = '{0}' swipe = '{1}'", outgame.Count, swipe.Count);
 	}
 
 	public IEnumerator IEnumInitialize_AfterAwake()
