@@ -72,15 +72,6 @@ public class UIUtility
 		return inst.GetComponent<T>();
 	}
 
-	/// <summary>
-	/// The window class a window prefab of this name carries; null when no such window is built.
-	/// </summary>
-	internal static Type FindWindowClass(string _class_name)
-	{
-		Type type = typeof(WindowBase).Assembly.GetType(_class_name);
-		return (null != type && typeof(WindowBase).IsAssignableFrom(type)) ? type : null;
-	}
-
 	private static GameObject LoadPrefab(string _path, string _name)
 	{
 		return SingletonData<ResourceMgr>.Instance.Load<GameObject>(ResourceMgr.ResType.USE_RESDIR_BEGIN, _path + _name);
