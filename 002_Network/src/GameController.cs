@@ -57,6 +57,7 @@ public class GameController : ControllerInstance<GameController>
 
 		WindowInGameManager.CreateInstance();
 		AbstractGlobalInstance<WindowInGameManager>.Get().Initialize();
+		MostTopWindowRoot.CreateMostTopWindows_ForGame();
 		GameUI.CreateInstance();
 		GameManager.CreateInstance();
 		yield return null;
@@ -69,7 +70,9 @@ public class GameController : ControllerInstance<GameController>
 		}
 		else
 		{
-			SingletonComponent<NetProcessorManager>.Instance.StartNetProcess(NetProcessorManager.NetProcessorType.Game, OnComplete_NetProcessor_Game, NetProcessor.NetStateID.GAME_CONNECT);
+			// A game resumed from login comes with the connection its validation left open and signed in.
+			Network.Game.ConnectionInfo info = SingletonData<SceneSharedData>.Instance.GameSrvInfo;
+			SingletonComponent<NetProcessorManager>.Instance.StartNetProcess(NetProcessorManager.NetProcessorType.Game, OnComplete_NetProcessor_Game, info != null && info.Reenter ? NetProcessor.NetStateID.GAME_REENTERSTAGE : NetProcessor.NetStateID.GAME_CONNECT);
 		}
 
 		initialized = true;

@@ -22,7 +22,6 @@ namespace StandIn.Server
 		// The host both servers give out: a loopback name (RFC 6761), as the client refuses an address under 10 characters.
 		public const string HOST = "game.localhost";
 		private const int STAGE_USERS = 2;
-		private static readonly TimeSpan ACTION_TIME = TimeSpan.FromSeconds(10);
 
 		private readonly object m_lock = new object();
 		private readonly Func<string, Owned> m_accounts;
@@ -41,6 +40,11 @@ namespace StandIn.Server
 		/// How long a player waits for others before the match is filled with computer players.
 		/// </summary>
 		public TimeSpan match_wait = TimeSpan.FromSeconds(2);
+
+		/// <summary>
+		/// How long a player has for an action before the server acts for him.
+		/// </summary>
+		public TimeSpan action_time = TimeSpan.FromSeconds(10);
 
 		private class Waiting
 		{
@@ -184,6 +188,17 @@ namespace StandIn.Server
 			foreach (var stage in m_stages.Values)
 				foreach (var pair in stage.joined.Where(p => p.Value == connection).ToList())
 					stage.joined.Remove(pair.Key);
+		}
+
+		/// <summary>
+		/// Closes the server's side of the player's game connection, as a lost network would.
+		/// </summary>
+		public void Drop(long account_uid)
+		{
+			lock (m_lock)
+				foreach (var stage in m_stages.Values)
+					if (stage.joined.ContainsKey(account_uid))
+						stage.joined[account_uid].Close();
 		}
 
 		private void Later(TimeSpan delay, Action action)
@@ -403,7 +418,7 @@ namespace StandIn.Server
 				else
 					Acted(stage, uid, null);
 			}
-			Later(ACTION_TIME, () =>
+			Later(action_time, () =>
 			{
 				foreach (long uid in stage.pending.ToList())
 					if (stage.asked == asked && stage.pending.Contains(uid))
@@ -413,7 +428,7 @@ namespace StandIn.Server
 
 		private common.protocol.g2c.req_player_action Ask(Stage stage)
 		{
-			var ask = new common.protocol.g2c.req_player_action { action_id = stage.action_id, action_expired_time_utc = DateTime.UtcNow.Add(ACTION_TIME).Ticks };
+			var ask = new common.protocol.g2c.req_player_action { action_id = stage.action_id, action_expired_time_utc = DateTime.UtcNow.Add(action_time).Ticks };
 			ask.user_choice_list.AddRange(stage.choices);
 			return ask;
 		}

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Network.Game;
 using Xunit;
 
@@ -50,6 +52,58 @@ namespace Tests.Sockets
 				Assert.Equal(0, servers.web.owned.account_info.STAGE_UID);
 				Assert.Null(SceneSharedData.Instance.GameSrvInfo);
 				Assert.False(GameHandler.Instance.connected);
+			}
+		}
+
+		// A game left unfinished (the app closed mid-stage): the next login finds the stage on the account, the game
+		// server validates it, and the game scene re-enters it with its players.
+		[Fact]
+		public void Login_resumes_an_unfinished_game()
+		{
+			using (var servers = new Servers())
+			{
+				servers.ToLobby();
+				servers.game.action_time = TimeSpan.FromSeconds(60);
+				LobbyManager.Get().GoToInGame(1, NetProcessorManager.NetProcessorType.Match);
+				Assert.True(Servers.Until(() => GameManager.Get() != null && GameManager.Get().IsGameStarted, 20));
+				// The app closes mid-stage.
+				GameHandler.Instance.close();
+				servers.web.owned.account_info.NICKNAME = "Player1";
+				// A returning player: named, his tutorial done and rewarded.
+				servers.web.owned.tutorial_chapter_list = servers.web.owned.tutorial_chapter_rewarded_list = servers.web.owned.tutorial_chapter_list.ConvertAll(c => new KeyValuePair<int, bool>(c.Key, true));
+
+				var log = servers.ToLobby();
+
+				Assert.True(Servers.Until(() => log.Exists(l => l.Contains("(GAME - RC) ReenterStage")) && GameManager.Get() != null && GameManager.Get().IsGameStarted, 20));
+				Assert.Contains(log, l => l.Contains("[common.protocol.c2g.req_validate_stage]"));
+				Assert.Equal(servers.web.owned.account_info.STAGE_UID, SceneSharedData.Instance.GameSrvInfo.StageUID);
+				Assert.Contains(GameManager.Get().GameStatus.AllUsers, u => u.account_uid == servers.web.owned.account_info.ACCOUNT_UID);
+			}
+		}
+
+		// The server's side of the game connection closed mid-stage: the connection error's box comes up, its Retry
+		// reconnects, signs in again and re-enters the stage.
+		[Fact]
+		public void A_dropped_connection_is_retried_and_the_stage_reentered()
+		{
+			using (var servers = new Servers())
+			{
+				var log = servers.ToLobby();
+				servers.game.action_time = TimeSpan.FromSeconds(60);
+				LobbyManager.Get().GoToInGame(1, NetProcessorManager.NetProcessorType.Match);
+				Assert.True(Servers.Until(() => GameManager.Get() != null && GameManager.Get().IsGameStarted, 20));
+
+				servers.game.Drop(servers.web.owned.account_info.ACCOUNT_UID);
+
+				Assert.True(Servers.Until(() => UnityEngine.Object.FindObjectOfType<UICommon_Popup>() != null));
+				UnityEngine.Object.FindObjectOfType<UICommon_Popup>().OnClick_Ok();
+				Assert.True(Servers.Until(() =>
+				{
+					int reentered = log.FindIndex(l => l.Contains("(GAME - RC) ReenterStage"));
+					return reentered >= 0 && log.FindLastIndex(l => l.Contains("<<Enter Running>>")) > reentered;
+				}));
+				Assert.True(GameHandler.Instance.connected);
+				Assert.True(GameManager.Get().IsGameStarted);
 			}
 		}
 	}
