@@ -100,6 +100,7 @@ namespace Tests.Sockets
 			using (var servers = new Servers())
 			{
 				servers.SignIn();
+				ChatDataMgr.ResetChannel();
 				CommunityHandler.Instance.Initialize();
 
 				Assert.True(Servers.Until(() => ChatDataMgr.IsEnterdChannel()));
@@ -116,8 +117,11 @@ namespace Tests.Sockets
 			{
 				servers.web.owned.account_info.NICKNAME = "Player1";
 				servers.SignIn();
+				ChatDataMgr.ResetChannel();
 				CommunityHandler.Instance.Initialize();
 				Assert.True(Servers.Until(() => ChatDataMgr.IsEnterdChannel()));
+				// The club channel, which the chat window sends through, is told after the normal one.
+				Assert.True(Servers.Until(() => ChatDataMgr.GetChannelID(common.net.msg.game.chat_group_type.id.GUILD) > 0));
 				int before = ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Count;
 
 				ChatDataMgr.Instance.Send_Guild(string.Empty);
