@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using common.logic.game;
 using Network.Game;
@@ -44,15 +43,7 @@ namespace Tests.InGame
 		// Frames run at the game's pace, so the servers' answers come within the game time that waits on them.
 		static bool RunUntil(Func<bool> done, Action eachFrame = null)
 		{
-			var watch = Stopwatch.StartNew();
-			while (!done() && watch.Elapsed.TotalSeconds < 30)
-			{
-				Engine.Step();
-				System.Threading.Thread.Sleep((int)(Engine.FrameTime * 1000));
-				if (eachFrame != null)
-					eachFrame();
-			}
-			return done();
+			return Frames.Until(done, 30, (int)(Engine.FrameTime * 1000), eachFrame);
 		}
 
 		void JoinGame()

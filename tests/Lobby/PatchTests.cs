@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Text;
 using StandIn;
@@ -27,9 +26,7 @@ namespace Tests.Lobby
 				Engine.RegisterScene(0, "Patch", () => Engine.AddRootObject(typeof(PatchProcessor_Sample)));
 				Engine.RegisterScene(1, "Next", () => { });
 				Engine.LoadScene(0);
-				var watch = Stopwatch.StartNew();
-				while (Engine.LoadedScene == 0 && !failed && watch.Elapsed.TotalSeconds < 10)
-					Engine.Step();
+				Frames.Until(() => Engine.LoadedScene != 0 || failed, 10);
 			}
 			if (root != ShippedRoot)
 				Directory.Delete(root, true);

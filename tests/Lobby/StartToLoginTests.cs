@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using StandIn;
 using StandIn.Server;
 using UnityEngine;
@@ -25,9 +24,7 @@ namespace Tests.Lobby
 			{
 				Program.RegisterScenes();
 				Engine.LoadScene(0);
-				var watch = Stopwatch.StartNew();
-				while (!log.Exists(l => l.Contains(logged)) && watch.Elapsed.TotalSeconds < 20)
-					Engine.Step();
+				Frames.Until(() => log.Exists(l => l.Contains(logged)), 20);
 			}
 			PlayerPrefs.DeleteAll();
 			return log;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using common.dto.web;
 using Network.Web.Client;
@@ -91,10 +90,7 @@ namespace Tests.LobbyJobs
 		// Runs frames until the condition holds (the web answers arrive on the client's own thread between frames).
 		public bool Until(Func<bool> done, double seconds = 20)
 		{
-			var watch = Stopwatch.StartNew();
-			while (!done() && watch.Elapsed.TotalSeconds < seconds)
-				Engine.Step();
-			return done();
+			return Frames.Until(done, seconds);
 		}
 
 		public void Dispose()

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Network.Game;
 using Network.Web;
 using StandIn;
@@ -37,13 +35,7 @@ namespace Tests.Sockets
 		// Frames at the game's pace until done or the time is up.
 		public static bool Until(Func<bool> done, double seconds = 10)
 		{
-			var watch = Stopwatch.StartNew();
-			while (!done() && watch.Elapsed.TotalSeconds < seconds)
-			{
-				Engine.Step();
-				Thread.Sleep(5);
-			}
-			return done();
+			return Frames.Until(done, seconds, 5);
 		}
 
 		// The start as a returning guest (the patch window's boxes answered, the test's own call), signed in at the

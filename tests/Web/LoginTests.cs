@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using common.net.msg.web;
 using Network.Web;
@@ -22,10 +21,7 @@ namespace Tests.Web
 		// Runs frames until done, at most 20 seconds: the answers come over real sockets.
 		static bool RunUntil(Func<bool> done)
 		{
-			var watch = Stopwatch.StartNew();
-			while (!done() && watch.Elapsed.TotalSeconds < 20)
-				Engine.Step();
-			return done();
+			return Frames.Until(done, 20);
 		}
 
 		// The start as a returning guest (the patch window's boxes answered, the test's own call) up to the login window.
