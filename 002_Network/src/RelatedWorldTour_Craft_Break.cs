@@ -1,29 +1,8 @@
 /// <summary>
-/// Breaking star cards into star dust: the craft window's page, showing the star dust held and what is left of this week's
-/// allowance.
+/// Breaking star cards into star dust: a page of the craft window.
 /// </summary>
-public class RelatedWorldTour_Craft_Break : SubWindowBase
+public class RelatedWorldTour_Craft_Break : RelatedWorldTour_CraftPage
 {
-	private UILinker Linker;
-
-	public override void OpenSubWindow()
-	{
-		base.OpenSubWindow();
-		TryUpdate();
-	}
-
-	public void TryUpdate()
-	{
-		if (null == Linker)
-		{
-			Linker = GetComponent<UILinker>();
-			Linker.LinkAllComponent();
-		}
-		ClientLobbyStatus status = LobbyManager.Get().LobbyStatus;
-		Helper_Linker.SetMoney(Linker, "StarDust_Money", status.GetAccountStarDust());
-		Helper_Linker.SetMoney(Linker, "WeeklyLimit_Money", status.GetWeeklyLimitDust());
-	}
-
 	private long _cardUID;
 
 	// The page's card slots report the card picked (UIComponent_RelatedWorldTour_CraftCardSlot's callback).

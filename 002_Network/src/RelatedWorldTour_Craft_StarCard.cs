@@ -1,29 +1,8 @@
 /// <summary>
-/// Making star cards from star dust: the craft window's page, showing the star dust held and what is left of this week's
-/// allowance.
+/// Making star cards from star dust: a page of the craft window.
 /// </summary>
-public class RelatedWorldTour_Craft_StarCard : SubWindowBase
+public class RelatedWorldTour_Craft_StarCard : RelatedWorldTour_CraftPage
 {
-	private UILinker Linker;
-
-	public override void OpenSubWindow()
-	{
-		base.OpenSubWindow();
-		TryUpdate();
-	}
-
-	public void TryUpdate()
-	{
-		if (null == Linker)
-		{
-			Linker = GetComponent<UILinker>();
-			Linker.LinkAllComponent();
-		}
-		ClientLobbyStatus status = LobbyManager.Get().LobbyStatus;
-		Helper_Linker.SetMoney(Linker, "StarDust_Money", status.GetAccountStarDust());
-		Helper_Linker.SetMoney(Linker, "WeeklyLimit_Money", status.GetWeeklyLimitDust());
-	}
-
 	private int _cardID;
 
 	public void SelectCard(int _card_id)
