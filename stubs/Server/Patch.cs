@@ -30,7 +30,7 @@ namespace StandIn.Server
 			patch.m_listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", cdnPort));
 			patch.m_listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", logPort));
 			patch.m_listener.Start();
-			Task.Run(patch.Serve);
+			Task.Run(() => WebApi.Serve(patch.m_listener, "patch", patch.Answer));
 			Console.WriteLine("patch cdn: http://127.0.0.1:{0}/ ({1}), log: http://127.0.0.1:{2}{3}", cdnPort, root, logPort, LOG_PATH);
 			return patch;
 		}
@@ -45,34 +45,12 @@ namespace StandIn.Server
 			m_listener.Close();
 		}
 
-		private async Task Serve()
+		private void Answer(HttpListenerContext context)
 		{
-			while (m_listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = await m_listener.GetContextAsync();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-
-				try
-				{
-					if (context.Request.Url.AbsolutePath == LOG_PATH)
-						TakeLog(context.Request);
-					else
-						SendFile(context);
-				}
-				catch (Exception e)
-				{
-					Console.WriteLine("patch: {0}", e);
-					context.Response.StatusCode = 500;
-				}
-				context.Response.Close();
-			}
+			if (context.Request.Url.AbsolutePath == LOG_PATH)
+				TakeLog(context.Request);
+			else
+				SendFile(context);
 		}
 
 		// The CDN's paths are the folder's paths; nothing outside the folder is served.

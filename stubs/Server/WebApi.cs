@@ -37,7 +37,7 @@ namespace StandIn.Server
 			var api = new WebApi();
 			api.m_listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
 			api.m_listener.Start();
-			Task.Run(api.Serve);
+			Task.Run(() => Serve(api.m_listener, "web api", api.Answer));
 			Console.WriteLine("web api: http://127.0.0.1:{0}/", port);
 			return api;
 		}
@@ -64,14 +64,15 @@ namespace StandIn.Server
 			m_listener.Close();
 		}
 
-		private async Task Serve()
+		// The HTTP parts' loop: one request at a time, until the listener closes; a failed answer is a 500.
+		public static async Task Serve(HttpListener listener, string name, Action<HttpListenerContext> answer)
 		{
-			while (m_listener.IsListening)
+			while (listener.IsListening)
 			{
 				HttpListenerContext context;
 				try
 				{
-					context = await m_listener.GetContextAsync();
+					context = await listener.GetContextAsync();
 				}
 				catch (Exception)
 				{
@@ -80,14 +81,14 @@ namespace StandIn.Server
 
 				try
 				{
-					Answer(context);
+					answer(context);
 				}
 				catch (Exception e)
 				{
-					Console.WriteLine("web api: {0}", e);
+					Console.WriteLine("{0}: {1}", name, e);
 					context.Response.StatusCode = 500;
-					context.Response.Close();
 				}
+				context.Response.Close();
 			}
 		}
 
@@ -99,7 +100,6 @@ namespace StandIn.Server
 			if (type == null)
 			{
 				context.Response.StatusCode = 404;
-				context.Response.Close();
 				return;
 			}
 
@@ -130,7 +130,6 @@ namespace StandIn.Server
 			context.Response.ContentType = "application/json";
 			context.Response.ContentLength64 = json.Length;
 			context.Response.OutputStream.Write(json, 0, json.Length);
-			context.Response.Close();
 		}
 
 		// The session cookie holds '&'-separated pairs; the client reads session_id from it.
