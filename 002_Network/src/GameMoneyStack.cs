@@ -31,9 +31,21 @@ public class GameMoneyStack : MonoBehaviour
 		}
 	}
 
+	IEnumerator PendingMove;
+
+	// The window starts the move before it is shown: the coins set off once the stack is.
 	public void MoveMoney(GameOperationID OptID, CallbackEmpty OnComplete, Transform MoneyTextParent, UIComponent_MoneyText MoneyText, UI_Window_GameOperation_MoveMoney_New Window, List<TakeGiveMoneyInfo> From, List<TakeGiveMoneyInfo> To)
 	{
-		StartCoroutine(Move(OnComplete, MoneyTextParent, MoneyText, Window, From, To));
+		PendingMove = Move(OnComplete, MoneyTextParent, MoneyText, Window, From, To);
+		if (isActiveAndEnabled)
+			OnEnable();
+	}
+
+	void OnEnable()
+	{
+		if (PendingMove != null)
+			StartCoroutine(PendingMove);
+		PendingMove = null;
 	}
 
 	// Each receiver in turn: the coins leave the first payer's pile (the bank's for a payer of 0)

@@ -4,7 +4,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -162,9 +164,10 @@ namespace UnityEngine
 			{
 				var prefab = new GameObject(name, true) { m_placeholder = true };
 				// A prefab named for a behaviour class carried that behaviour.
-				Type carried = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+				Type carried = Behaviour(name);
 				if (carried != null)
 					prefab.AddComponent(carried);
+				View(prefab, path);
 				return typeof(Component).IsAssignableFrom(type) ? (Object)prefab.GetComponent(type) : prefab;
 			}
 			if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null)
@@ -172,6 +175,34 @@ namespace UnityEngine
 			var asset = (Object)Activator.CreateInstance(type);
 			asset.name = name;
 			return asset;
+		}
+
+		// A prefab's view file (<path>.prefab.json) names, by part ("" for the prefab itself), the behaviours
+		// a part carries and the parts their fields point at: {"Part": {"Behaviour": {"field": "Child/Part"}}}.
+		// The parts it does not name stay blank.
+		static void View(GameObject prefab, string path)
+		{
+			string file = Path.Combine(Folder, path + ".prefab.json");
+			if (!File.Exists(file))
+				return;
+			foreach (var part in JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, Dictionary<string, string>>>>(File.ReadAllText(file)))
+				foreach (var behaviour in part.Value)
+				{
+					Component comp = (part.Key.Length == 0 ? prefab.transform : prefab.transform.Find(part.Key)).GetComponent(Behaviour(behaviour.Key));
+					foreach (var link in behaviour.Value)
+					{
+						FieldInfo field = null;
+						for (Type t = comp.GetType(); field == null; t = t.BaseType)
+							field = t.GetField(link.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+						GameObject linked = prefab.transform.Find(link.Value).gameObject;
+						field.SetValue(comp, field.FieldType == typeof(GameObject) ? linked : (object)linked.GetComponent(field.FieldType));
+					}
+				}
+		}
+
+		static Type Behaviour(string name)
+		{
+			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
 		}
 
 		public static void UnloadAsset(Object assetToUnload)

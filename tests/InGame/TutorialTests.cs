@@ -40,6 +40,9 @@ namespace Tests.InGame
 			Program.RegisterScenes();
 			SingletonData<SceneSharedData>.Instance.IsTutorial = true;
 			SingletonData<SceneSharedData>.Instance.TutorialChapter = 1;
+			var exceptions = new System.Collections.Generic.List<string>();
+			Application.LogCallback logged = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text); };
+			Application.logMessageReceived += logged;
 			try
 			{
 				Engine.LoadScene(Engine.SceneIndex("RenneRa_Game"));
@@ -59,9 +62,11 @@ namespace Tests.InGame
 				Assert.Equal(1, status.GetPlayerStatus(me).world_tour_count);
 				Assert.True(status.GetPlayerStatus(me).money > status.GetPlayerStatus(rival).money);
 				Assert.True(WindowInGameManager.Get().GetWindow(WindowID.GAMESTEP_ENDGAME_SHOW_RESULT).IsShown);
+				Assert.Empty(exceptions);	// the money windows' coins among them
 			}
 			finally
 			{
+				Application.logMessageReceived -= logged;
 				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
 			}
 		}

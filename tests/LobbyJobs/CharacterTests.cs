@@ -90,6 +90,17 @@ namespace Tests.LobbyJobs
 			Assert.False(status.IsOwnedItem(items[4]));
 			Assert.Equal(26050, status.GetAccountGold());
 
+			// Upgrade: the three other microphones picked from the list raise the first a grade, for its price.
+			var upgrade = Window<UI_Window_RelatedCharacter_ItemUpgrade>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_UPGRADE);
+			long price = common.GameDB.instance.FindItem(100, 0).EvolvePrice;
+			lobby.Do(() => { LobbyUI.Get().RelatedCharacterUI_ShowItemDetailInfo(user, items[0], 1); detail.OnBtnClick_Upgrade(); });
+			foreach (long material in items.Skip(1).Take(3))
+				lobby.Do(() => Field<UI_ScrollContent_ItemList>(upgrade, "ScrollContent").GetComponentsInChildren<UIComponent_ItemSlot>(true).First(s => s.ItemUID == material).OnBtnClick_Slot());
+			lobby.Do(() => upgrade.OnBtnClick_Upgrade());
+			Assert.Equal(1, status.FindItemByItemUID(items[0]).GRADE);
+			Assert.Equal(new[] { items[0] }, owned.item_list.Select(i => i.ITEM_UID));
+			Assert.Equal(26050 - price, status.GetAccountGold());
+
 			// 50 dia cannot buy the 100-dia price of a character: a box, no request.
 			int sent = lobby.Sent;
 			lobby.Do(() => { LobbyUI.Get().RelatedCharacterUI_ShowCharacterPurchase(2); Window<UI_Window_RelatedCharacter_CharacterPurchase>(WindowID.RELATED_CHARACTER_WINDOW_CHARACTER_PURCHASE).OnBtnClick_Purchase_Dual(1); });
