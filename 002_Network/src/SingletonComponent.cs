@@ -86,6 +86,10 @@ namespace Singleton.Component
 			}
 		}
 
+		/// <summary>
+		/// Each is forgotten when its object goes, at the end of the frame: until then the rest of
+		/// the teardown can still reach it.
+		/// </summary>
 		public static void ReleaseSingletons()
 		{
 			SingletonComponent[] instances = _instances.ToArray();
@@ -94,7 +98,6 @@ namespace Singleton.Component
 			foreach (SingletonComponent instance in instances)
 			{
 				instance.Release();
-				instance.Forget();
 				Destroy(instance.gameObject);
 			}
 		}

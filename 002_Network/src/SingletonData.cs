@@ -11,6 +11,7 @@ namespace Singleton.Data
 		private static readonly List<SingletonData> _instances = new List<SingletonData>();
 
 		private bool _initialized = false;
+		private protected bool _released = false;
 
 		protected virtual bool InitInstance()
 		{
@@ -20,8 +21,6 @@ namespace Singleton.Data
 		protected virtual void ReleaseInstance()
 		{
 		}
-
-		internal abstract void Forget();
 
 		/// <summary>
 		/// Runs InitInstance once; a failed init is tried again on the next call.
@@ -51,7 +50,8 @@ namespace Singleton.Data
 		}
 
 		/// <summary>
-		/// Releases every instance and forgets it, so the next Instance access builds a fresh one.
+		/// Releases every instance. A released one still answers while creation is switched off (the
+		/// rest of a restart's teardown); the next Instance access after that builds a fresh one.
 		/// </summary>
 		public static void ReleaseSingletons()
 		{
@@ -62,7 +62,7 @@ namespace Singleton.Data
 			{
 				instance.ReleaseInstance();
 				instance._initialized = false;
-				instance.Forget();
+				instance._released = true;
 			}
 		}
 	}
@@ -75,21 +75,13 @@ namespace Singleton.Data
 		{
 			get
 			{
-				if (null == _instance && AbleInstance.isAble)
+				if ((null == _instance || _instance._released) && AbleInstance.isAble)
 				{
 					_instance = new T();
 					Register(_instance);
 				}
 
 				return _instance;
-			}
-		}
-
-		internal override void Forget()
-		{
-			if (ReferenceEquals(_instance, this))
-			{
-				_instance = null;
 			}
 		}
 	}
