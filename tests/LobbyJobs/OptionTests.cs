@@ -74,6 +74,8 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => { Page(option, 2); option.languagePage.toggleGroup.SetToggleOn((int)other); option.languagePage.toggleGroup.OnClickToggle((int)other); option.HideWindow(false); });
 			Assert.Equal(other, GameOption.SelectedLanguage);
 			Assert.Contains(lobby.Log, l => l.Contains("LoadTaskMgr::Restart()"));
+			Assert.True(lobby.Until(() => lobby.Log.Last().Contains("IEnumInitialize() End.")));
+			Assert.Empty(lobby.Exceptions());	// the teardown reaches the released singletons
 		}
 	}
 }
