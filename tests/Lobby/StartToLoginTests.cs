@@ -11,23 +11,14 @@ namespace Tests.Lobby
 	[Collection("Engine")]
 	public class StartToLoginTests
 	{
-		// A returning guest: terms agreed and GUEST saved, as the patch window's buttons leave them (the test's own call).
 		static List<string> RunUntil(string logged)
 		{
-			Engine.Reset();
-			PlayerPrefs.DeleteAll();
-			PlayerPrefs.SetInt("key_is_agree_terms", 1);
-			PlayerPrefs.SetString("LoginType", "GUEST");
-			var log = new List<string>();
-			Application.logMessageReceived += (text, stack, type) => log.Add(text);
 			using (Patch.Start())
 			{
-				Program.RegisterScenes();
-				Engine.LoadScene(0);
-				Frames.Until(() => log.Exists(l => l.Contains(logged)), 20);
+				List<string> log = Frames.StartAsReturningGuest(logged);
+				PlayerPrefs.DeleteAll();
+				return log;
 			}
-			PlayerPrefs.DeleteAll();
-			return log;
 		}
 
 		[Fact]

@@ -4,7 +4,6 @@ using System.Linq;
 using common.dto.web;
 using Network.Web.Client;
 using RenneRa.Window;
-using StandIn;
 using StandIn.Server;
 using UnityEngine;
 
@@ -14,7 +13,7 @@ namespace Tests.LobbyJobs
 	public class Lobby : IDisposable
 	{
 		public readonly WebApi Web;
-		public readonly List<string> Log = new List<string>();
+		public readonly List<string> Log;
 		readonly IDisposable m_patch;
 
 		public Lobby() : this(null)
@@ -24,20 +23,13 @@ namespace Tests.LobbyJobs
 		// setup: what the account holds before the login (as earlier play would have left it).
 		protected Lobby(Action<Owned> setup)
 		{
-			Engine.Reset();
-			PlayerPrefs.DeleteAll();
-			PlayerPrefs.SetInt("key_is_agree_terms", 1);
-			PlayerPrefs.SetString("LoginType", "GUEST");
-			PlayerPrefs.SetInt("First_Time_Play", 1);
-			Application.logMessageReceived += (text, stack, type) => Log.Add(type == LogType.Exception ? "[Exception] " + text + stack : text);
 			m_patch = Patch.Start();
 			Web = WebApi.Start(WebApi.PORT);
 			Account.NICKNAME = "tester";
 			Account.LAST_LOGIN_DATE = DateTime.Now;
 			setup?.Invoke(Web.owned);
-			Program.RegisterScenes();
-			Engine.LoadScene(0);
-			Until(() => Log.Exists(l => l.Contains("LobbyController::IEnumInitialize() End.")));
+			Log = Frames.StartAsReturningGuest();
+			PlayerPrefs.SetInt("First_Time_Play", 1);
 			Do(() => Window<UI_Window_Main_Login>(WindowID.BEGIN_OUTGAME_MAIN_WINDOW).OnBtnClick_Login());
 			// The login asks for the shop list without entering; the tutorial's windows enter with it.
 			if (!LobbyManager.Get().IsEntryLobby)

@@ -6,7 +6,6 @@ using Network.Game;
 using Network.Web;
 using StandIn;
 using StandIn.Server;
-using UnityEngine;
 using Xunit;
 
 namespace Tests.Sockets
@@ -38,25 +37,13 @@ namespace Tests.Sockets
 			return Frames.Until(done, seconds, 5);
 		}
 
-		// The start as a returning guest (the patch window's boxes answered, the test's own call), signed in at the
-		// lobby's login window.
+		// The start as a returning guest, signed in at the lobby's login window.
 		public List<string> ToLobby()
 		{
-			Engine.Reset();
-			PlayerPrefs.DeleteAll();
-			PlayerPrefs.SetInt("key_is_agree_terms", 1);
-			PlayerPrefs.SetString("LoginType", "GUEST");
-			var log = new List<string>();
-			Application.logMessageReceived += (text, stack, type) => log.Add(text);
+			List<string> log;
 			using (Patch.Start())
-			{
-				Program.RegisterScenes();
-				Engine.LoadScene(0);
-				Assert.True(Until(() => log.Contains("LobbyController::IEnumInitialize() End."), 20));
-			}
-			// The wait indicator's prefab is missing: it is placed as the web tests place it.
-			if (null == UINetwork_WaitServerResponse.Get())
-				Engine.AddRootObject(typeof(UINetwork_WaitServerResponse));
+				log = Frames.StartAsReturningGuest(pause_ms: 5);
+			Assert.Contains("LobbyController::IEnumInitialize() End.", log);
 			((UI_Window_Main_Login)WindowOutGameManager.Get().GetWindow(RenneRa.Window.WindowID.MAIN_WINDOW_LOGIN)).OnBtnClick_Login();
 			Assert.True(Until(() => web.owned.account_info.LAST_LOGIN_DATE != default(DateTime) && !Network.Web.Client.HttpProtocolManager.GetInstance().IsWaitingResponse));
 			return log;

@@ -24,21 +24,10 @@ namespace Tests.Web
 			return Frames.Until(done, 20);
 		}
 
-		// The start as a returning guest (the patch window's boxes answered, the test's own call) up to the login window.
+		// The start as a returning guest up to the login window.
 		static UI_Window_Main_Login ToLoginWindow()
 		{
-			Engine.Reset();
-			PlayerPrefs.DeleteAll();
-			PlayerPrefs.SetInt("key_is_agree_terms", 1);
-			PlayerPrefs.SetString("LoginType", "GUEST");
-			var log = new List<string>();
-			Application.logMessageReceived += (text, stack, type) => log.Add(text);
-			Program.RegisterScenes();
-			Engine.LoadScene(0);
-			Assert.True(RunUntil(() => log.Contains("LobbyController::IEnumInitialize() End.")));
-			// The wait indicator's prefab is missing; until a blank prefab carries its behaviour, it is placed here.
-			if (null == UINetwork_WaitServerResponse.Get())
-				Engine.AddRootObject(typeof(UINetwork_WaitServerResponse));
+			Assert.Contains("LobbyController::IEnumInitialize() End.", Frames.StartAsReturningGuest());
 			return AbstractGlobalInstance<WindowOutGameManager>.Get().GetWindow(RenneRa.Window.WindowID.MAIN_WINDOW_LOGIN) as UI_Window_Main_Login;
 		}
 
