@@ -44,7 +44,7 @@ namespace StandIn
 			return t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
-		static IEnumerable<FieldInfo> SerializedFields(Type type)
+		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Fields))

@@ -191,9 +191,7 @@ namespace UnityEngine
 					Component comp = (part.Key.Length == 0 ? prefab.transform : prefab.transform.Find(part.Key)).GetComponent(Behaviour(behaviour.Key));
 					foreach (var link in behaviour.Value)
 					{
-						FieldInfo field = null;
-						for (Type t = comp.GetType(); field == null; t = t.BaseType)
-							field = t.GetField(link.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+						FieldInfo field = StandIn.Placeholder.SerializedFields(comp.GetType()).First(f => f.Name == link.Key);
 						GameObject linked = prefab.transform.Find(link.Value).gameObject;
 						field.SetValue(comp, field.FieldType == typeof(GameObject) ? linked : (object)linked.GetComponent(field.FieldType));
 					}
