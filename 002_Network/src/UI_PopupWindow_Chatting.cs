@@ -89,8 +89,8 @@ public class UI_PopupWindow_Chatting : UI_PopUpWindow_Base
 
     private void UpdateChatInputVisible()
     {
-        // No group currently sets this to true, so the input box stays hidden.
-        bool _isVisible = false;
+        // The input box is shown for every group but the guild one.
+        bool _isVisible = true;
 
         switch (_curGroupType)
         {

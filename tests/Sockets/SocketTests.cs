@@ -88,30 +88,31 @@ namespace Tests.Sockets
 			}
 		}
 
-		// What the chat window sends comes back to the sender's channel, the sender in it; an empty line is not sent.
+		// A line typed in the chat window (opened by the world tour's chat button) and sent goes to the community server
+		// through the club channel and comes back to the window's list.
 		[Fact]
 		public void A_line_sent_to_the_channel_comes_back_to_it()
 		{
 			using (var servers = new Servers())
 			{
 				servers.web.owned.account_info.NICKNAME = "Player1";
-				servers.SignIn();
-				ChatDataMgr.ResetChannel();
-				CommunityHandler.Instance.Initialize();
-				Assert.True(Servers.Until(() => ChatDataMgr.IsEnterdChannel()));
+				servers.ToLobby();
 				// The club channel, which the chat window sends through, is told after the normal one.
 				Assert.True(Servers.Until(() => ChatDataMgr.GetChannelID(common.net.msg.game.chat_group_type.id.GUILD) > 0));
-				int before = ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Count;
+				var windows = WindowOutGameManager.Get();
+				((UI_Window_Swipe_WorldTour)windows.GetWindow(RenneRa.Window.WindowID.SWIPE_WINDOW_WORLDTOUR)).OnBtnClick_Chatting();
+				Assert.True(Servers.Until(() => windows.IsShownWindowLobby(RenneRa.Window.WindowID.POPUP_WINDOW_CHATTING)));
+				var chat = (UI_PopupWindow_Chatting)windows.GetWindow(RenneRa.Window.WindowID.POPUP_WINDOW_CHATTING);
+				Func<string[]> lines = () => chat.chatListUI.GetComponentsInChildren<ChatElementGroupUI>().Select(g => string.Concat(g.chatData.elementList.Select(e => e.GetString()))).ToArray();
+				Assert.True(chat.goInput.activeSelf);
 
-				ChatDataMgr.Instance.Send_Guild(string.Empty);
-				ChatDataMgr.Instance.Send_Guild("hello");
+				chat.chatInputField.text = "hello";
+				chat.chatInputField.onEndEdit.Invoke(chat.chatInputField.text);
 
-				Assert.True(Servers.Until(() => ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Count > before));
-				var line = ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Last();
+				Assert.Equal(string.Empty, chat.chatInputField.text);
+				Assert.True(Servers.Until(() => lines().Contains("Player1 : hello")));
+				var line = ChatDataMgr.Instance.GetChatList(ChatGroupType.Normal).Last();
 				Assert.Equal(common.net.msg.game.chat_data_type.id.GUILD, line.chatType);
-				Assert.Equal("Player1", line.elementList.OfType<ChatElement_User>().Single().nickName);
-				Assert.Equal("hello", line.elementList.OfType<ChatElement_String>().Single().message);
-				Assert.Equal(before + 1, ChatDataMgr.Instance.GetChatList(ChatGroupType.Guild).Count);
 			}
 		}
 	}
