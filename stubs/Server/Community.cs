@@ -20,7 +20,7 @@ namespace StandIn.Server
 		public const int CHANNELS = 10;
 		public const int CHANNEL_SIZE = 100;
 		private const int RECOMMENDS = 10;
-		// A present earns its sender one gold; a present taken earns one free dia.
+		// A present earns its sender one gold; FriendGiftCount presents to one friend earn him one free dia.
 		private const int PRESENT_GOLD = 1;
 		private const int PRESENT_DIA = 1;
 
@@ -244,15 +244,15 @@ namespace StandIn.Server
 				break;
 
 			case c2cm.req_reward_dia q:
-				var giver = me.friend_list.Find(f => f.FRIEND_ACCOUNT_UID == q.friend_account_uid);
+				var gifted = me.friend_list.Find(f => f.FRIEND_ACCOUNT_UID == q.friend_account_uid);
 				var taken = new cm2c.rep_reward_dia { friend_account_uid = q.friend_account_uid };
-				if (giver == null || giver.PRESENT_COUNT == 0)
+				if (gifted == null || gifted.PRESENT_COUNT < Constant("FriendGiftCount"))
 					taken.result = result_code.fail;
 				else
 				{
-					giver.PRESENT_COUNT--;
+					gifted.PRESENT_COUNT = 0;
 					me.account_info.FREE_DIA += PRESENT_DIA;
-					taken.present_count = giver.PRESENT_COUNT;
+					taken.present_count = gifted.PRESENT_COUNT;
 					taken.delta_free_dia = PRESENT_DIA;
 				}
 				taken.free_dia = me.account_info.FREE_DIA;
@@ -482,19 +482,16 @@ namespace StandIn.Server
 		}
 
 		/// <summary>
-		/// One present a day to each friend: the friend's row for the sender counts the presents waiting to be taken,
-		/// up to FriendGiftCount.
+		/// One present a day to each friend: the sender's row for the friend counts the presents sent, and at
+		/// FriendGiftCount (where the client's CheckFriend_AllSend stops) no more go until the dia is taken.
 		/// </summary>
 		private bool Present(Owned me, FRIEND row)
 		{
-			if (row.LAST_PRESENT_DATE.Date == DateTime.Today)
+			if (row.LAST_PRESENT_DATE.Date == DateTime.Today || row.PRESENT_COUNT >= Constant("FriendGiftCount"))
 				return false;
 			row.LAST_PRESENT_DATE = DateTime.Now;
+			row.PRESENT_COUNT++;
 			me.account_info.GOLD += PRESENT_GOLD;
-			Owned other;
-			var back = m_known.TryGetValue(row.FRIEND_ACCOUNT_UID, out other) ? other.friend_list.Find(f => f.FRIEND_ACCOUNT_UID == me.account_info.ACCOUNT_UID) : null;
-			if (back != null && back.PRESENT_COUNT < Constant("FriendGiftCount"))
-				back.PRESENT_COUNT++;
 			return true;
 		}
 		#endregion

@@ -9,12 +9,13 @@ namespace StandIn.Server
 	public partial class WebApi
 	{
 		/// <summary>
-		/// Null unless session is the web session now signed in.
+		/// The account of the member signed in with this web session; null for a session not signed in.
 		/// </summary>
 		public Owned AccountOf(string session)
 		{
-			string current = m_session;
-			return current != string.Empty && session == current ? owned : null;
+			long member;
+			lock (m_sessions)
+				return session != null && m_sessions.TryGetValue(session, out member) ? m_members[member] : null;
 		}
 
 		public void Gate(string match_host, int match_port)

@@ -1,4 +1,4 @@
-// Stands in for the game's web API server: answers each request path with its response type (JSON over HTTP on 127.0.0.1) for one account kept in memory.
+// Stands in for the game's web API server: answers each request path with its response type (JSON over HTTP on 127.0.0.1) for an account kept in memory for each signed-in member.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,8 +28,16 @@ namespace StandIn.Server
 		private readonly manager m_messages = new manager();
 		private readonly Dictionary<Type, Func<request.header, response.header, result>> m_handlers = new Dictionary<Type, Func<request.header, response.header, result>>();
 		private readonly name_inspector m_names;
+		// The session of the request being answered, and its member; a session is one member's until he signs in again.
 		private string m_session = string.Empty;
+		private long m_member;
+		private readonly Dictionary<string, long> m_sessions = new Dictionary<string, long>();
+		private readonly Dictionary<long, Owned> m_members = new Dictionary<long, Owned>();
 
+		/// <summary>
+		/// The account of the member whose request was answered last; the one set up before any sign-in is the first
+		/// member's.
+		/// </summary>
 		public Owned owned { get; private set; }
 
 		public static WebApi Start(int port)
@@ -106,10 +114,18 @@ namespace StandIn.Server
 			string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
 			var req = (request.header)JsonConvert.DeserializeObject(body, type);
 			var resp = (response.header)Activator.CreateInstance(m_messages.find_response_type(path));
+			lock (m_sessions)
+			{
+				m_session = SessionOf(context.Request);
+				if (m_sessions.TryGetValue(m_session, out m_member))
+					owned = m_members[m_member];
+				else
+					m_session = string.Empty;
+			}
 			string session = m_session;
 
 			var access = type.GetCustomAttribute<accessAttribute>();
-			if (access != null && access.level > permitted.anybody && (m_session == string.Empty || SessionOf(context.Request) != m_session))
+			if (access != null && access.level > permitted.anybody && m_session == string.Empty)
 			{
 				resp.result_code = result.invalid_session_id;
 			}
@@ -122,9 +138,18 @@ namespace StandIn.Server
 			}
 
 			if (session != m_session)
+			{
+				lock (m_sessions)
+				{
+					foreach (string other in m_sessions.Where(p => p.Value == m_member).Select(p => p.Key).ToList())
+						m_sessions.Remove(other);
+					if (m_session != string.Empty)
+						m_sessions[m_session] = m_member;
+				}
 				context.Response.AppendHeader("Set-Cookie", m_session == string.Empty
 					? "session=; Path=/; Expires=Thu, 01 Jan 1970 00:00:00 GMT"
 					: "session=session_id=" + m_session + "; Path=/");
+			}
 
 			byte[] json = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(resp));
 			context.Response.ContentType = "application/json";
@@ -152,8 +177,9 @@ namespace StandIn.Server
 
 		private void Handlers()
 		{
-			On<request.account_login, response.account_login>((q, a) => Login(q, q.mcc, a));
-			On<request.account_login_dev, response.account_login_dev>((q, a) => Login(q, q.mcc, a));
+			On<request.account_login, response.account_login>((q, a) => Login(q, q.member_no, q.mcc, a));
+			// The dev login names no member: it signs in as member 0.
+			On<request.account_login_dev, response.account_login_dev>((q, a) => Login(q, 0, q.mcc, a));
 			On<request.account_relogin, response.account_relogin>((q, a) => { m_session = Guid.NewGuid().ToString("N"); return result.success; });
 			On<request.account_logout, response.header>((q, a) => { m_session = string.Empty; return result.success; });
 			On<request.account_nickname_update, response.account_nickname_update>(Nickname);
@@ -161,7 +187,8 @@ namespace StandIn.Server
 			{
 				if (DateTime.Now < owned.next_withdrawal_date)
 					return result.invalid_parameter;
-				owned = Owned.Fresh();
+				lock (m_sessions)
+					owned = m_members[m_member] = Owned.Fresh(Account.ACCOUNT_UID);
 				return result.success;
 			});
 
@@ -431,8 +458,14 @@ namespace StandIn.Server
 			});
 		}
 
-		private result Login(request.header q, short mcc, response.account_login a)
+		private result Login(request.header q, long member, short mcc, response.account_login a)
 		{
+			lock (m_sessions)
+			{
+				if (!m_members.ContainsKey(member))
+					m_members[member] = m_members.Count == 0 ? owned : Owned.Fresh(m_members.Count + 1);
+				owned = m_members[m_member = member];
+			}
 			m_session = Guid.NewGuid().ToString("N");
 			Account.DEVICE_ID = q.device_uid;
 			Account.MCC = mcc;
@@ -540,7 +573,7 @@ namespace StandIn.Server
 	}
 
 	/// <summary>
-	/// The one account and what it owns. Members are named as the responses name them, so an
+	/// An account and what it owns. Members are named as the responses name them, so an
 	/// answer takes every part of the account it carries.
 	/// </summary>
 	public class Owned
@@ -577,12 +610,12 @@ namespace StandIn.Server
 		/// A new player: no nickname yet, the tutorial ahead, the first character, dice, office
 		/// and card back of the game data in use, and a starting wallet.
 		/// </summary>
-		public static Owned Fresh()
+		public static Owned Fresh(long account_uid = 1)
 		{
 			var db = GameDB.instance;
 			var owned = new Owned();
-			owned.account_info = new ACCOUNT { ACCOUNT_UID = 1, NICKNAME = string.Empty, LEV = 1, USER_GRADE_ID = GDE_UserGrade.UG_FREE, BEST_USER_GRADE_ID = GDE_UserGrade.UG_FREE, GOLD = 10000, FREE_DIA = 100 };
-			owned.account_shop_info = new ACCOUNT_SHOP { ACCOUNT_UID = 1 };
+			owned.account_info = new ACCOUNT { ACCOUNT_UID = account_uid, NICKNAME = string.Empty, LEV = 1, USER_GRADE_ID = GDE_UserGrade.UG_FREE, BEST_USER_GRADE_ID = GDE_UserGrade.UG_FREE, GOLD = 10000, FREE_DIA = 100 };
+			owned.account_shop_info = new ACCOUNT_SHOP { ACCOUNT_UID = account_uid };
 			owned.character_list.Add(new CHARACTER { CHARACTER_UID = owned.NextUid(), CHARACTER_ID = db.DB_Character.DataList.Keys.Min(), ISUSE_CHARACTER = 1 });
 			owned.account_info.USE_CHARACTER_ID = owned.character_list[0].CHARACTER_ID;
 			owned.dice_list.Add(new DICE { DICE_UID = owned.NextUid(), DICE_ID = db.DB_Dice.DataList.Keys.Min(), LEV = 1, ISUSE_DICE = 1 });

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Text;
@@ -21,17 +23,28 @@ namespace Tests.Sockets
 		public readonly Owned owned = Owned.Fresh();
 		public readonly ConcurrentQueue<header> got = new ConcurrentQueue<header>();
 		private readonly TcpClient m_tcp = new TcpClient("127.0.0.1", Community.PORT);
-		private readonly SslStream m_ssl;
+		private SslStream m_ssl;
 
 		public Peer(Servers servers, string nickname)
 		{
 			owned.account_info.ACCOUNT_UID = 2;
 			owned.account_info.NICKNAME = nickname;
 			servers.community.others["peer"] = owned;
+			SignIn("peer");
+		}
+
+		// A player signed in on the web API (web_session): the community server takes his account from it.
+		public Peer(string web_session)
+		{
+			SignIn(web_session);
+		}
+
+		private void SignIn(string web_session)
+		{
 			m_ssl = new SslStream(m_tcp.GetStream(), false, (s, c, chain, errors) => true);
 			m_ssl.AuthenticateAsClient("127.0.0.1");
 			Task.Run(Read);
-			Send(new c2cm.req_authentication { web_session_id = "peer" });
+			Send(new c2cm.req_authentication { web_session_id = web_session });
 			Assert.True(Servers.Until(() => Got<cm2c.rep_authentication>() != null));
 		}
 
@@ -90,6 +103,41 @@ namespace Tests.Sockets
 			return (T)WindowOutGameManager.Get().GetWindow(id);
 		}
 
+		static UI_Window_RelatedWorldTour_Friend Friends => Window<UI_Window_RelatedWorldTour_Friend>(WindowID.RELATED_WORLDTOUR_FRIEND);
+
+		// The friend window from the world tour's button, on one of its pages (its tab clicked).
+		static void OpenFriends(UI_Window_RelatedWorldTour_Friend.FriendListType page)
+		{
+			Window<UI_Window_Swipe_WorldTour>(WindowID.SWIPE_WINDOW_WORLDTOUR).OnBtnClick_Friend();
+			Assert.True(Servers.Until(() => Friends.IsShown));
+			Friends.toggleGroup.SetToggleOn((int)page);
+			Friends.toggleGroup.OnClickToggle((int)page);
+			// The add page asks for its recommendations first.
+			Assert.True(Servers.Until(() => !Network.Game.CommunityHandler.Instance.IsWaitingResponse));
+		}
+
+		// The slots a page's list shows.
+		static T[] Slots<T>(UI_ScrollContent_FriendList list) where T : UIComponent_RelatedWorldTour_FriendSlot
+		{
+			return list.scrollRect.content.GetComponentsInChildren<T>();
+		}
+
+		// Another player's sign-in on the web API as the game sends it, with his own member number; his web session
+		// comes back.
+		static string SignInOnWeb(long member_no, string nickname)
+		{
+			var cookies = new CookieContainer();
+			var address = new Uri("http://127.0.0.1:" + WebApi.PORT);
+			using (var http = new HttpClient(new HttpClientHandler { CookieContainer = cookies }) { BaseAddress = address })
+			{
+				Func<object, string, common.net.msg.web.result> post = (request, path) => JsonConvert.DeserializeObject<common.net.msg.web.response.header>(
+					http.PostAsync(path, new StringContent(JsonConvert.SerializeObject(request))).Result.Content.ReadAsStringAsync().Result).result_code;
+				Assert.Equal(common.net.msg.web.result.success, post(new common.net.msg.web.request.account_login { member_no = member_no }, "api/account/login"));
+				Assert.Equal(common.net.msg.web.result.success, post(new common.net.msg.web.request.account_nickname_update(nickname), "api/account/nickname_update"));
+			}
+			return cookies.GetCookies(address)["session"].Value.Substring("session_id=".Length);
+		}
+
 		static void Lobby(Servers servers)
 		{
 			servers.web.owned.account_info.NICKNAME = "First";
@@ -97,20 +145,29 @@ namespace Tests.Sockets
 			Assert.True(Servers.Until(() => ChatDataMgr.IsEnterdChannel()));
 		}
 
-		// The search finds the other player by nickname and opens his profile.
+		// Two players, each signed in as his own member (the second as his own program signs in), are two accounts:
+		// each finds the other by nickname, the first from the add page's search, which opens the profile.
 		[Fact]
-		public void A_nickname_found_opens_the_profile()
+		public void Two_members_are_two_accounts_that_find_each_other()
 		{
 			using (var servers = new Servers())
 			{
 				Lobby(servers);
-				using (new Peer(servers, "Second"))
+				string session = SignInOnWeb(HSPMgr.Instance.GetMemberNo() + 1, "Second");
+				Assert.NotEqual(SceneSharedData.Instance.MyID, servers.web.AccountOf(session).account_info.ACCOUNT_UID);
+				using (var second = new Peer(session))
 				{
-					Status.TryFriend_Search("Second");
+					OpenFriends(UI_Window_RelatedWorldTour_Friend.FriendListType.Add);
+					Friends.addList.inputText.text = "Second";
+					Friends.addList.OnBtnClick_Search();
 
 					var profile = Window<UI_PopupWindow_Profile>(WindowID.POPUP_WINDOW_PROFILE);
 					Assert.True(Servers.Until(() => profile.IsShown));
 					Assert.Equal("Second", profile.txtNickName.text);
+
+					second.Send(new c2cm.req_friend_search { friend_nickname = "First" });
+					Assert.True(Servers.Until(() => second.Got<cm2c.rep_friend_search>() != null));
+					Assert.Equal(SceneSharedData.Instance.MyID, second.Got<cm2c.rep_friend_search>().search_friend_info.ACCOUNT_UID);
 				}
 			}
 		}
@@ -134,7 +191,7 @@ namespace Tests.Sockets
 			}
 		}
 
-		// The other player asks; the request is accepted, and both are friends.
+		// The other player asks; the request is accepted from the request page, and both are friends.
 		[Fact]
 		public void A_friend_request_accepted()
 		{
@@ -147,12 +204,36 @@ namespace Tests.Sockets
 					peer.Send(new c2cm.req_request_friend { friend_account_uid = 1 });
 					Assert.True(Servers.Until(() => Status.isNotifyFriendInfo));
 
-					Status.TryFriend_Accept(2, "Second");
+					OpenFriends(UI_Window_RelatedWorldTour_Friend.FriendListType.Request);
+					Slots<RelatedWorldTour_FriendSlot_Request>(Friends.requestList.scrollContent).Single().OnBtnClick_Accept();
 
 					Assert.True(Servers.Until(() => Status.HasFriend(2)));
 					Assert.True(Servers.Until(() => peer.Got<cm2c.ntf_accept_friend>() != null));
 					Assert.Contains(peer.owned.friend_list, f => f.FRIEND_ACCOUNT_UID == 1);
 				}
+			}
+		}
+
+		// Friends already: the day's present, sent from the friend list, reaches FriendGiftCount (1), and the slot
+		// then takes the dia it earns.
+		[Fact]
+		public void A_friends_dia_taken_once_the_presents_reach_the_count()
+		{
+			using (var servers = new Servers())
+			{
+				servers.web.owned.friend_list.Add(new FRIEND { FRIEND_ACCOUNT_UID = 2, NICKNAME = "Second" });
+				Lobby(servers);
+				OpenFriends(UI_Window_RelatedWorldTour_Friend.FriendListType.List);
+				var slot = Slots<RelatedWorldTour_FriendSlot>(Friends.friendList.scrollContent).Single();
+				int dia = Status.GetAccountCashSum();
+
+				slot.OnBtnClick_Present();
+				Assert.True(Servers.Until(() => Status.FindFriend(2L).PRESENT_COUNT == 1));
+				slot.OnBtnClick_ReceiveDia();
+
+				Assert.True(Servers.Until(() => Status.GetAccountCashSum() == dia + 1));
+				Assert.Equal(0, Status.FindFriend(2L).PRESENT_COUNT);
+				Assert.Equal(dia + 1, servers.web.owned.account_info.FREE_DIA + servers.web.owned.account_info.CASH_DIA);
 			}
 		}
 

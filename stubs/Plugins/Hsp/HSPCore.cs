@@ -49,10 +49,11 @@ public static class HSPConfiguration
 
 public static class HSPUtil
 {
-	// This machine and user name the device: the same id, and so the same guest member number, on every run.
+	// This machine, user name and settings file (GAME_PREFS) name the device: the same id, and so the same guest
+	// member number, on every run; a player with its own settings file is another device.
 	private static byte[] DeviceHash()
 	{
-		return SHA256.HashData( Encoding.UTF8.GetBytes( Environment.MachineName + "/" + Environment.UserName ) );
+		return SHA256.HashData( Encoding.UTF8.GetBytes( Environment.MachineName + "/" + Environment.UserName + "/" + Environment.GetEnvironmentVariable( "GAME_PREFS" ) ) );
 	}
 
 	internal static long DeviceMemberNo()
