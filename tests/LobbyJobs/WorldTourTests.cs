@@ -68,6 +68,8 @@ namespace Tests.LobbyJobs
 
 			lobby.Do(() => Tour.OnBtnClick_WorldTour());
 			Assert.Equal(10000, status.GetAccountPoly());
+			Assert.True(Lobby.Shown(WindowID.RELATED_WORLDTOUR_FREE_MONEY_CHARGE));
+			Assert.Equal("10,000", Window<UI_Window_RelatedWorldTour_FreeMoneyCharge>(WindowID.RELATED_WORLDTOUR_FREE_MONEY_CHARGE).polyText.text);
 
 			var craft = Window<UI_Window_RelatedWorldTour_Craft>(WindowID.RELATED_WORLDTOUR_CRAFT);
 			lobby.Do(() => Tour.OnBtnClick_Craft());

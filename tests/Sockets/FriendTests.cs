@@ -156,7 +156,7 @@ namespace Tests.Sockets
 			}
 		}
 
-		// Friends already: a party asked, the friend accepts, and the party broken up again.
+		// Friends already: a party asked, the friend accepts, and the party's window leaves it again.
 		[Fact]
 		public void A_party_made_and_broken_up()
 		{
@@ -172,11 +172,56 @@ namespace Tests.Sockets
 				peer.Send(new c2cm.rep_make_party { friend_account_uid = 1, accept = true });
 				Assert.True(Servers.Until(() => Status.isParty));
 
-				Status.TryFriend_PartyDestroy();
+				Window<UI_Window_RelatedWorldTour_FriendPartyMatchingList>(WindowID.RELATED_WORLDTOUR_FRIEND_PARTY_MATCHING_LIST).OnBtnClick_Leave();
 				Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX).OnBtnClick_Confirm();
 
 				Assert.True(Servers.Until(() => !Status.isParty));
 				Assert.True(Servers.Until(() => peer.Got<cm2c.ntf_destroy_party>() != null));
+			}
+		}
+
+		// The matching scheme's friends button lists the friends online; a slot's tap asks one, who accepts. The
+		// party's match, started from its window, is cancelled from the loading window for both; started again, both
+		// players are put in one stage, and the client joins it.
+		[Fact]
+		public void A_party_asked_from_the_party_matching_window_is_matched_together()
+		{
+			using (var servers = new Servers())
+			using (var peer = new Peer(servers, "Second"))
+			{
+				servers.web.owned.friend_list.Add(new FRIEND { FRIEND_ACCOUNT_UID = 2, NICKNAME = "Second" });
+				peer.owned.friend_list.Add(new FRIEND { FRIEND_ACCOUNT_UID = 1, NICKNAME = "First" });
+				servers.web.owned.account_info.POLY = 10000;
+				Lobby(servers);
+				Window<UI_Window_Swipe_WorldTour>(WindowID.SWIPE_WINDOW_WORLDTOUR).OnBtnClick_WorldTour();
+				var scheme = Window<UI_Window_RelatedWorldTour_MatchingScheme>(WindowID.RELATED_WORLDTOUR_MATCHING_SCHEME);
+				Assert.True(Servers.Until(() => scheme.IsShown));
+
+				scheme.OnBtnClick_Friend();
+				var online = Window<UI_Window_RelatedWorldTour_FriendPartyMatching>(WindowID.RELATED_WORLDTOUR_FRIEND_PARTY_MATCHING);
+				Assert.True(Servers.Until(() => online.IsShown));
+				online.GetComponentInChildren<UIComponent_RelatedWorldTour_FriendPartyMatchingSlot>().OnBtnClick_Matching();
+				Assert.True(Servers.Until(() => peer.Got<cm2c.req_make_party>() != null));
+				peer.Send(new c2cm.rep_make_party { friend_account_uid = 1, accept = true });
+				var party = Window<UI_Window_RelatedWorldTour_FriendPartyMatchingList>(WindowID.RELATED_WORLDTOUR_FRIEND_PARTY_MATCHING_LIST);
+				Assert.True(Servers.Until(() => party.IsShown));
+
+				var loading = Window<UI_Window_RelatedWorldTour_MatchingLoading>(WindowID.RELATED_WORLDTOUR_MATCHING_LOADING);
+				party.OnBtnClick_Start(scheme.gameModes[0].ID);
+				Assert.True(Servers.Until(() => loading.IsShown));
+				loading.OnBtnClick_Cancel();
+				Assert.True(Servers.Until(() => !loading.IsShown && peer.Got<cm2c.rep_cancel_party_match>() != null));
+				Servers.Until(() => false, 3);
+				Assert.Null(peer.Got<cm2c.ntf_succeed_party_match>());
+
+				party.OnBtnClick_Start(scheme.gameModes[0].ID);
+
+				Assert.True(Servers.Until(() => peer.Got<cm2c.ntf_succeed_party_match>() != null && SceneSharedData.Instance.GameSrvInfo != null));
+				long stage = peer.Got<cm2c.ntf_succeed_party_match>().stage_uid;
+				Assert.Equal(stage, SceneSharedData.Instance.GameSrvInfo.StageUID);
+				Assert.Equal(stage, servers.web.owned.account_info.STAGE_UID);
+				Assert.Equal(stage, peer.owned.account_info.STAGE_UID);
+				Assert.True(Servers.Until(() => NetProcessorManager.Instance.CurrentProcessor is NetProcessor_Game && Network.Game.GameHandler.Instance.connected));
 			}
 		}
 	}

@@ -9,17 +9,33 @@ namespace Tests.Sockets
 	[Collection("Engine")]
 	public class MatchTests
 	{
-		// From the lobby, the match button's call: the web gate gives the match server's address, the match server
-		// signs the player in, matches him and names the game server and stage, and the game scene joins the stage,
-		// whose game begins (the players shown).
+		static T Window<T>(RenneRa.Window.WindowID id) where T : WindowBase
+		{
+			return (T)WindowOutGameManager.Get().GetWindow(id);
+		}
+
+		// The world tour button (the player holding the poly a match asks) opens the matching scheme, and its first
+		// game mode's button starts the match.
+		static void MatchFromTheScheme()
+		{
+			Window<UI_Window_Swipe_WorldTour>(RenneRa.Window.WindowID.SWIPE_WINDOW_WORLDTOUR).OnBtnClick_WorldTour();
+			var scheme = Window<UI_Window_RelatedWorldTour_MatchingScheme>(RenneRa.Window.WindowID.RELATED_WORLDTOUR_MATCHING_SCHEME);
+			Assert.True(Servers.Until(() => scheme.IsShown));
+			scheme.OnBtnClick_GameMode(scheme.gameModes[0].ID);
+		}
+
+		// From the lobby's matching scheme: the web gate gives the match server's address, the match server signs the
+		// player in, matches him and names the game server and stage, and the game scene joins the stage, whose game
+		// begins (the players shown).
 		[Fact]
 		public void Gate_match_server_and_the_game_server_join()
 		{
 			using (var servers = new Servers())
 			{
+				servers.web.owned.account_info.POLY = 10000;
 				servers.ToLobby();
 
-				LobbyManager.Get().GoToInGame(1, NetProcessorManager.NetProcessorType.Match);
+				MatchFromTheScheme();
 
 				Assert.True(Servers.Until(() => GameManager.Get() != null && GameManager.Get().GameStatus != null, 20));
 				long stage = servers.web.owned.account_info.STAGE_UID;
@@ -30,24 +46,24 @@ namespace Tests.Sockets
 			}
 		}
 
-		// A cancel while the match is awaited: the match server takes the player out of its queue and answers, the
-		// client leaves the match server, and no stage is made nor game server named.
+		// The loading window's cancel while the match is awaited: the match server takes the player out of its queue
+		// and answers, the client leaves the match server and the window, and no stage is made nor game server named.
 		[Fact]
 		public void A_match_cancelled_while_waiting_makes_no_stage()
 		{
 			using (var servers = new Servers())
 			{
+				servers.web.owned.account_info.POLY = 10000;
 				var log = servers.ToLobby();
 				servers.game.match_wait = TimeSpan.FromSeconds(5);
+				MatchFromTheScheme();
+				var loading = Window<UI_Window_RelatedWorldTour_MatchingLoading>(RenneRa.Window.WindowID.RELATED_WORLDTOUR_MATCHING_LOADING);
+				Assert.True(Servers.Until(() => loading.IsShown));
 
-				LobbyManager.Get().GoToInGame(1, NetProcessorManager.NetProcessorType.Match);
-				Assert.True(Servers.Until(() => log.Exists(l => l.Contains("(MATCH) JoinMatch"))));
-				// The join's answer puts the processor in its wait, where a cancel is sent.
-				Servers.Until(() => false, 1);
-
-				((NetProcessor_Match)NetProcessorManager.Instance.CurrentProcessor).RequestCancleMatch();
+				loading.OnBtnClick_Cancel();
 
 				Assert.True(Servers.Until(() => log.Exists(l => l.Contains("<<Match Cancled>>"))));
+				Assert.False(loading.IsShown);
 				Servers.Until(() => false, 5);
 				Assert.Equal(0, servers.web.owned.account_info.STAGE_UID);
 				Assert.Null(SceneSharedData.Instance.GameSrvInfo);

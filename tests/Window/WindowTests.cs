@@ -29,7 +29,7 @@ namespace Tests.Window
 			Host host = new GameObject("host").AddComponent<Host>();
 			host.StartCoroutine(factory.CreateWindowAsync(WindowID.SWIPE_WINDOW_COMMUNITY, made.Add));
 			host.StartCoroutine(factory.CreateWindowAsync(WindowID.SWIPE_WINDOW_COMMUNITY, made.Add));
-			host.StartCoroutine(factory.CreateWindowAsync(WindowID.RELATED_WORLDTOUR_MATCHING_SCHEME, made.Add));
+			host.StartCoroutine(factory.CreateWindowAsync(WindowID.RELATED_WORLDTOUR_MATCHING_LIST, made.Add));
 			Engine.RunFrames(2);
 
 			var window = Assert.IsType<UI_Window_Swipe_Community>(made[0]);
