@@ -205,7 +205,11 @@ public class GameManager : AbstractGlobalInstance<GameManager>
 	{
 		IsGameStarted = false;
 		if (!IsTutorial)
+		{
 			SingletonComponent<NetProcessorManager>.Instance.EndNetProcess();
+			// Left open, the next match's connect would find it and fail once.
+			SingletonComponent<Network.Game.GameHandler>.Instance.close();
+		}
 		SingletonData<SceneSharedData>.Instance.IsTutorial = false;
 		SingletonComponent<LoadTaskMgr>.Instance.MakeTask_InitLobby();
 	}

@@ -122,5 +122,35 @@ namespace Tests.Sockets
 				Assert.True(GameManager.Get().IsGameStarted);
 			}
 		}
+
+		// A game played to its end, its reward confirmed, takes the player back to the lobby (its login window) and
+		// closes the game connection: the next match from the scheme joins its game at the first try, with no
+		// connection error's box.
+		[Fact]
+		public void A_second_match_after_a_finished_game_joins_at_the_first_try()
+		{
+			using (var servers = new Servers())
+			{
+				servers.web.owned.account_info.POLY = 10000;
+				var log = servers.ToLobby();
+				MatchFromTheScheme();
+				var result = RenneRa.Window.WindowID.GAMESTEP_ENDGAME_SHOW_RESULT;
+				Assert.True(Frames.Until(() => WindowInGameManager.Get() != null && GameController.initialized && WindowInGameManager.Get().GetWindow(result).IsShown, 30, 5, Tests.InGame.TutorialTests.PlayAsUser));
+				var reward = WindowInGameManager.Get().GetWindow(result).GetComponentInChildren<UI_SubWindow_EndGameResult_Reward>(true);
+				Assert.True(Servers.Until(() => reward.IsOpen));
+				reward.OnBtnClick_Confirm();
+				Assert.True(Servers.Until(() => log.Count(l => l.Contains("LobbyController::IEnumInitialize() End.")) == 2, 20));
+				Window<UI_Window_Main_Login>(RenneRa.Window.WindowID.MAIN_WINDOW_LOGIN).OnBtnClick_Login();
+				Assert.True(Servers.Until(() => LobbyManager.Get().LobbyStatus.GetAccountPoly() > 0 && !Network.Web.Client.HttpProtocolManager.GetInstance().IsWaitingResponse));
+				int connects = log.Count(l => l.Contains("(MATCH) Connecting"));
+
+				MatchFromTheScheme();
+
+				Assert.True(Servers.Until(() => GameManager.Get() != null && GameManager.Get().IsGameStarted, 20));
+				Assert.Equal(connects + 1, log.Count(l => l.Contains("(MATCH) Connecting")));
+				Assert.DoesNotContain(log, l => l.Contains("gate disconnect"));
+				Assert.Null(UnityEngine.Object.FindObjectOfType<UICommon_Popup>());
+			}
+		}
 	}
 }
