@@ -258,9 +258,8 @@ public class UI_Window_RelatedCharacter_CharacterPurchase : UI_Window_RelatedCha
             {
                 if (GDE_PriceType.GOLD == dualPriceList[index].PriceType)
                 {
-                    // The full Price field (the dual list key) is passed here, not the chosen
-                    // option's price.
-                    AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.TryBuy_NotEnouchGold(charStruct.Price, PopUpID.NOT_ENOUCH_GOLD_PURCHASE_CHARACTER, WndID);
+                    // The chosen row's price, not the Price field (the dual list's key).
+                    AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.TryBuy_NotEnouchGold(dualPriceList[index].Price, PopUpID.NOT_ENOUCH_GOLD_PURCHASE_CHARACTER, WndID);
                 }
                 else if (GDE_PriceType.POLT == dualPriceList[index].PriceType)
                 {

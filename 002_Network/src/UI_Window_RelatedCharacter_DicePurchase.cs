@@ -273,9 +273,8 @@ public class UI_Window_RelatedCharacter_DicePurchase : UI_Window_RelatedCharacte
             {
                 if (dualList[index].PriceType == GDE_PriceType.GOLD)
                 {
-                    // The gold shortage message gets find_Data.Price, which for a DUAL dice is the
-                    // price-list key, not the amount of the chosen row.
-                    AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.TryBuy_NotEnouchGold(find_Data.Price, PopUpID.NOT_ENOUGH_GOLD_PURCHASE_DICE, WndID);
+                    // The chosen row's price, not find_Data.Price (for a DUAL dice, the price list's key).
+                    AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.TryBuy_NotEnouchGold(dualList[index].Price, PopUpID.NOT_ENOUGH_GOLD_PURCHASE_DICE, WndID);
                 }
                 else if (dualList[index].PriceType == GDE_PriceType.DIAMOND)
                 {

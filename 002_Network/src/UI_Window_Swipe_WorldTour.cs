@@ -171,7 +171,7 @@ public class UI_Window_Swipe_WorldTour : WindowOutGame
     }
 
     /// <summary>
-    /// The ADS gift box is not initialised here.
+    /// The win, free and ADS gift boxes each turn on by their own timers.
     /// </summary>
     public void SetGiftBox()
     {
@@ -186,6 +186,11 @@ public class UI_Window_Swipe_WorldTour : WindowOutGame
         if( null != giftBoxFree )
         {
             giftBoxFree.Init();
+        }
+
+        if( null != giftBoxADS )
+        {
+            giftBoxADS.Init();
         }
     }
 
@@ -353,7 +358,7 @@ public class UI_Window_Swipe_WorldTour : WindowOutGame
 
     public void OnBtnClick_Mission()
     {
-        Singleton.Data.SingletonData< MissionMgr >.Instance.TryMission_Completeion();
+        Singleton.Data.SingletonData< MissionMgr >.Instance.TryMission_Completeion(true);
     }
     
     public void OnBtnClick_Ranking()

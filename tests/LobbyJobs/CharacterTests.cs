@@ -106,6 +106,12 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => { LobbyUI.Get().RelatedCharacterUI_ShowCharacterPurchase(2); Window<UI_Window_RelatedCharacter_CharacterPurchase>(WindowID.RELATED_CHARACTER_WINDOW_CHARACTER_PURCHASE).OnBtnClick_Purchase_Dual(1); });
 			Assert.Equal(sent, lobby.Sent);
 			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
+
+			// Nor the gold left its 50000-gold price: the shortfall box offers dia for the gold missing.
+			lobby.Do(() => { Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX).OnBtnClick_Close(); LobbyUI.Get().RelatedCharacterUI_ShowCharacterPurchase(2); Window<UI_Window_RelatedCharacter_CharacterPurchase>(WindowID.RELATED_CHARACTER_WINDOW_CHARACTER_PURCHASE).OnBtnClick_Purchase_Dual(0); });
+			Assert.Equal(sent, lobby.Sent);
+			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
+			Assert.Equal(50000 - status.GetAccountGold(), Field<long>(status, "_notEnouchGold"));
 			Assert.Empty(lobby.Exceptions());
 		}
 	}

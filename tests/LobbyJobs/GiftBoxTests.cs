@@ -49,7 +49,7 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => Window<UI_PopUpWindow_Gacha>(WindowID.POPUP_WINDOW_GACHA).HideWindow(false));
 
 			wealth = Wealth;
-			lobby.Do(() => { tour.giftBoxADS.Init(); tour.giftBoxADS.OnBtnClick_ADS(); });
+			lobby.Do(() => tour.giftBoxADS.OnBtnClick_ADS());	// on since the lobby opened
 			lobby.Do(() => message.OnBtnClick_Confirm());
 			Assert.True(Wealth > wealth);
 			lobby.Do(() => Window<UI_PopUpWindow_Gacha>(WindowID.POPUP_WINDOW_GACHA).HideWindow(false));

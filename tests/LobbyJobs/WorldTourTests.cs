@@ -90,11 +90,11 @@ namespace Tests.LobbyJobs
 			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
 			lobby.Do(() => Message.OnBtnClick_Confirm());
 
-			// Five cards collected: the collector mission completes, and its slot takes the reward.
+			// Five cards collected: the mission button opens the window with the collector mission complete, and its slot takes the reward.
 			lobby.Do(() => Tour.OnBtnClick_Mission());
 			Assert.True(MissionMgr.Instance.IsMissionComplete(3));
+			Assert.True(Shown(WindowID.RELATED_WORLDTOUR_MISSION));
 			gold = status.GetAccountGold();
-			lobby.Do(() => LobbyUI.Get().RelatedWorldTour_ShowMission());
 			var mission = Window<UI_Window_RelatedWorldTour_Mission>(WindowID.RELATED_WORLDTOUR_MISSION);
 			lobby.Do(() => mission.GetComponentsInChildren<UIComponent_RelatedWorldTour_MissionSlot>(true).First(s => s.itemID == 3).OnClickReward());
 			Assert.True(MissionMgr.Instance.IsMissionReward(3));
