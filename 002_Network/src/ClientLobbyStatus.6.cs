@@ -382,7 +382,7 @@ public partial class ClientLobbyStatus
 		UnityEngine.PlayerPrefs.Save();
 	}
 
-	public void ClearPlayerPrefs_Tutorial()
+	public static void ClearPlayerPrefs_Tutorial()
 	{
 		UnityEngine.PlayerPrefs.DeleteKey(TUTORIAL_KEY);
 	}

@@ -1305,6 +1305,9 @@ public class TutorialManager : AbstractGlobalInstance<TutorialManager>
             {
                 RunnigState = State.COMPLETE;
                 RunningStep = null;
+                // The web server marks the chapter played; with the local mark gone, the next login shows the chapters and its reward.
+                Network.Web.Client.HttpProtocolManager.GetInstance().Request(new common.net.msg.web.request.tutorial_update(), null, null, false);
+                ClientLobbyStatus.ClearPlayerPrefs_Tutorial();
                 return;
             }
 

@@ -413,6 +413,14 @@ namespace StandIn.Server
 					Account.GOLD += q.delta_gold;
 				return paid;
 			});
+			// A chapter's game played to its end: the request names none, so the first one unfinished is marked.
+			On<request.tutorial_update, response.header>((q, a) =>
+			{
+				int index = owned.tutorial_chapter_list.FindIndex(c => !c.Value);
+				if (index >= 0)
+					owned.tutorial_chapter_list[index] = new KeyValuePair<int, bool>(owned.tutorial_chapter_list[index].Key, true);
+				return result.success;
+			});
 			On<request.tutorial_reward, response.tutorial_reward>((q, a) =>
 			{
 				int index = owned.tutorial_chapter_rewarded_list.FindIndex(c => c.Key == q.chapter_id);
@@ -581,7 +589,7 @@ namespace StandIn.Server
 		{
 			var db = GameDB.instance;
 			var owned = new Owned();
-			owned.account_info = new ACCOUNT { ACCOUNT_UID = 1, NICKNAME = string.Empty, LEV = 1, USER_GRADE_ID = GDE_UserGrade.UG_FREE, BEST_USER_GRADE_ID = GDE_UserGrade.UG_FREE, GOLD = 10000, FREE_DIA = 100 };
+			owned.account_info = new ACCOUNT { ACCOUNT_UID = 1, NICKNAME = null, LEV = 1, USER_GRADE_ID = GDE_UserGrade.UG_FREE, BEST_USER_GRADE_ID = GDE_UserGrade.UG_FREE, GOLD = 10000, FREE_DIA = 100 };
 			owned.account_shop_info = new ACCOUNT_SHOP { ACCOUNT_UID = 1 };
 			owned.character_list.Add(new CHARACTER { CHARACTER_UID = owned.NextUid(), CHARACTER_ID = db.DB_Character.DataList.Keys.Min(), ISUSE_CHARACTER = 1 });
 			owned.account_info.USE_CHARACTER_ID = owned.character_list[0].CHARACTER_ID;

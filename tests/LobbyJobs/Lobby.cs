@@ -9,7 +9,8 @@ using UnityEngine;
 
 namespace Tests.LobbyJobs
 {
-	// A returning guest (signed in earlier today) with a nickname, past the tutorial, signed in through the login window and into the lobby.
+	// A returning guest (signed in earlier today) with a nickname, past the tutorial, signed in through the login window and into the lobby;
+	// or a newcomer: the account as the web API makes it, signed in on a device that has not shown him the tutorial's chapters.
 	public class Lobby : IDisposable
 	{
 		public readonly WebApi Web;
@@ -21,18 +22,20 @@ namespace Tests.LobbyJobs
 		}
 
 		// setup: what the account holds before the login (as earlier play would have left it).
-		protected Lobby(Action<Owned> setup)
+		protected Lobby(Action<Owned> setup, bool newcomer = false)
 		{
 			m_patch = Patch.Start();
 			Web = WebApi.Start(WebApi.PORT);
-			Account.NICKNAME = "tester";
+			if (!newcomer)
+				Account.NICKNAME = "tester";
 			Account.LAST_LOGIN_DATE = DateTime.Now;
 			setup?.Invoke(Web.owned);
 			Log = Frames.StartAsReturningGuest();
-			PlayerPrefs.SetInt("First_Time_Play", 1);
+			if (!newcomer)
+				PlayerPrefs.SetInt("First_Time_Play", 1);
 			Do(() => Window<UI_Window_Main_Login>(WindowID.BEGIN_OUTGAME_MAIN_WINDOW).OnBtnClick_Login());
 			// The login asks for the shop list without entering; the tutorial's windows enter with it.
-			if (!LobbyManager.Get().IsEntryLobby)
+			if (!newcomer && !LobbyManager.Get().IsEntryLobby)
 				Do(() => Status.OnRequest_ShopProductList(true));
 		}
 

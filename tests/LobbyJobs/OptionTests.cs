@@ -63,7 +63,7 @@ namespace Tests.LobbyJobs
 			var reset = Window<UI_PopupWindow_Option_ResetAccount>(WindowID.POPUP_WINDOW_OPTION_RESET_ACCOUNT);
 			lobby.Do(() => option.OnBtnClicked_ResetAccount());
 			lobby.Do(() => { reset.inputText.text = Field<string>(reset, "_resetCode"); reset.OnBtnClicked_Reset(); });
-			Assert.Equal(string.Empty, lobby.Account.NICKNAME);
+			Assert.Null(lobby.Account.NICKNAME);
 			Assert.False(Shown(WindowID.POPUP_WINDOW_OPTION_RESET_ACCOUNT));
 			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
 			Assert.Empty(lobby.Exceptions());
