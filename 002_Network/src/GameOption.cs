@@ -49,7 +49,13 @@ public static partial class GameOption
 	public static float BGMVolume
 	{
 		get { return PlayerPrefs.GetFloat(KEY_BGM_VOLUME, 1f); }
-		set { PlayerPrefs.SetFloat(KEY_BGM_VOLUME, value); PlayerPrefs.Save(); }
+		set
+		{
+			PlayerPrefs.SetFloat(KEY_BGM_VOLUME, value);
+			PlayerPrefs.Save();
+			if (SoundMgr.IsValid())
+				SoundMgr.Instance.ApplyBGMVolume();
+		}
 	}
 
 	public static float FXSoundVolume

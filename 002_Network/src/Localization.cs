@@ -678,9 +678,9 @@ public class Localization : SingletonData<Localization>
 public class LocalizationData
 {
     /// <summary>
-    /// Only these JSON columns are read, so only the first two Language slots ever get text.
+    /// The JSON column of each Language, in the enum's order.
     /// </summary>
-    string[] LangCode = { "Korean", "English" };
+    string[] LangCode = { "Korean", "English", "ChineseSimplified", "ChineseTraditional" };
 
     Dictionary<string, string[]> LocalText
         = new Dictionary<string, string[]>();

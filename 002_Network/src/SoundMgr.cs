@@ -20,6 +20,7 @@ public class SoundMgr : SingletonComponent<SoundMgr>
 	private readonly Dictionary<ulong, EffectSound> EffectSounds = new Dictionary<ulong, EffectSound>();
 	private ulong LastSoundID;
 	private AudioSource BGMSource;
+	private float BGMBaseVolume = 1f;
 
 	public void PlayBGM(string _name, bool _loop, float _volume)
 	{
@@ -29,8 +30,18 @@ public class SoundMgr : SingletonComponent<SoundMgr>
 		BGMSource.Stop();
 		BGMSource.clip = SingletonData<ResourceMgr>.Instance.Load<AudioClip>(ResourceMgr.ResType.USE_RESDIR_BEGIN, BGM_PATH + _name);
 		BGMSource.loop = _loop;
+		BGMBaseVolume = _volume;
 		BGMSource.volume = _volume * GameOption.BGMVolume;
 		BGMSource.Play();
+	}
+
+	/// <summary>
+	/// The music playing follows the option's volume as it is set.
+	/// </summary>
+	public void ApplyBGMVolume()
+	{
+		if (null != BGMSource)
+			BGMSource.volume = BGMBaseVolume * GameOption.BGMVolume;
 	}
 
 	public ulong PlaySound(ResourceMgr.ResType _type, string _name, bool _loop)

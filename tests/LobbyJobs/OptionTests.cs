@@ -32,11 +32,14 @@ namespace Tests.LobbyJobs
 			var option = Window<UI_PopupWindow_Option>(WindowID.POPUP_WINDOW_OPTION);
 			var message = Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX);
 
-			// Settings: the music a step down, kept when the window closes.
+			// Settings: the music a step down, kept when the window closes, and the music playing turned down with it.
+			var music = SoundMgr.Instance.GetComponent<AudioSource>();
+			Assert.True(music.isPlaying);
 			lobby.Do(() => { LobbyUI.Get().RelatedWorldTour_ShowOption(); Page(option, 1); });
 			float bgm = option.optionPage.bgmSlider.value;
 			lobby.Do(() => { option.optionPage.OnBtnClicked_BGM(false); option.HideWindow(false); });
 			Assert.Equal(bgm - 0.1f, GameOption.BGMVolume, 3);
+			Assert.Equal(bgm - 0.1f, music.volume, 3);
 
 			// Coupon: an empty key is refused without a request; a key on issue mails its reward once.
 			lobby.Do(() => { LobbyUI.Get().RelatedWorldTour_ShowOption(); Page(option, 1); option.optionPage.OnClick_Coupon(); });
@@ -69,12 +72,12 @@ namespace Tests.LobbyJobs
 			Assert.Empty(lobby.Exceptions());
 
 			// Language: another one chosen is kept, and the game starts again in it.
-			Language before = GameOption.SelectedLanguage;
-			Language other = before == Language.ENGLISH ? Language.KOREAN : Language.ENGLISH;
+			Language other = Language.CHINESES_SIMPLIFIED;
 			lobby.Do(() => { Page(option, 2); option.languagePage.toggleGroup.SetToggleOn((int)other); option.languagePage.toggleGroup.OnClickToggle((int)other); option.HideWindow(false); });
 			Assert.Equal(other, GameOption.SelectedLanguage);
 			Assert.Contains(lobby.Log, l => l.Contains("LoadTaskMgr::Restart()"));
 			Assert.True(lobby.Until(() => lobby.Log.Last().Contains("IEnumInitialize() End.")));
+			Assert.Equal("Restart", Singleton.Data.SingletonData<Localization>.Instance.GetLocalizeStr("LOBBY_OPTION_RESTART"));	// the English text where no other is known
 			Assert.Empty(lobby.Exceptions());	// the teardown reaches the released singletons
 		}
 	}
