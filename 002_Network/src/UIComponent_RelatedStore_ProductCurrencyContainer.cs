@@ -26,13 +26,18 @@ public class UIComponent_RelatedStore_ProductCurrencyContainer : UIComponent_Rel
 		for (int i = 0; i < count; ++i)
 		{
 			if (_productList.Count <= i)
-				_productList.Add(UIComponent_Product_Currency.CreateComponent(holder));
+				_productList.Add(CreateProduct(holder));
 			_productList[i].SetUIData(products[i].ID);
 		}
 		for (int i = count; i < _productList.Count; ++i)
 			_productList[i].gameObject.SetActive(false);
 
 		Align(count);
+	}
+
+	protected virtual UIComponent_Product_Currency CreateProduct(Transform holder)
+	{
+		return UIComponent_Product_Currency.CreateComponent(holder);
 	}
 
 	public static UIComponent_RelatedStore_ProductCurrencyContainer CreateComponent(Transform parent)

@@ -8,6 +8,11 @@ public class UIComponent_RelatedStore_ProductGachaContainer : UIComponent_Relate
 	public UIComponent_RelatedStore_ProductGachaContainer() : base(ShopGroupType.Gacha)
 	{ }
 
+	protected override UIComponent_Product_Currency CreateProduct(Transform holder)
+	{
+		return UIComponent_Product_CardPack.CreateComponent(holder);
+	}
+
 	public static new UIComponent_RelatedStore_ProductGachaContainer CreateComponent(Transform parent)
 	{
 		return UIUtility.Attach<UIComponent_RelatedStore_ProductGachaContainer>(UIUtility.CreateComponent_OutGame("UIComponent_RelatedStore_ProductGachaContainer"), parent, true);

@@ -590,6 +590,12 @@ namespace StandIn.Server
 			owned.starcard_back_list.Add(new STARCARD_BACK { STARCARD_BACK_UID = owned.NextUid(), STARCARD_BACK_ID = db.DB_StarCardBack.DataList.Keys.Min(), ISUSE_STARCARD_BACK = 1 });
 			owned.mission_items = db.DB_Mission.DataList.Keys.Select(id => new common.dto.mission.item { mission_id = id }).ToList();
 			owned.shop_list = db.DB_Shop.DataList.Values.Where(row => !row.Disable).ToList();
+			// The store's random card slots deal its star cards (its STAR rows' cards) in a random order.
+			var random = new Random();
+			var cards = owned.shop_list.Where(row => row.SubCategoryType == GDE_ShopSubCategoryType.STAR).Select(row => row.GoodsValue).OrderBy(card => random.Next()).ToList();
+			owned.account_shop_info.STARCARD_SLOT_1 = cards.ElementAtOrDefault(0);
+			owned.account_shop_info.STARCARD_SLOT_2 = cards.ElementAtOrDefault(1);
+			owned.account_shop_info.STARCARD_SLOT_3 = cards.ElementAtOrDefault(2);
 			return owned;
 		}
 

@@ -117,12 +117,11 @@ public enum GDE_ShopSubCategoryType
 {
 	UNKNOWN = -1,
 	NONE = 0,
-	GOLD = 1,
-	DIA = 2, CASH = DIA,
+	// The store page's currency groups: DICE (the dice's shortfall) is the gold group, STAMINA the dia one.
+	GOLD = 1, DICE = GOLD,
+	DIA = 2, CASH = DIA, STAMINA = DIA,
 	STAR = 3,
 	GASA = 4,
-	DICE = 5,
-	STAMINA = 6,
 	SHOP_ITEM_UNLOCK = 7,
 }
 
