@@ -235,6 +235,12 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
 	}
 
+	public void RelatedCardDeckUI_ShowStarCardInformation(long _star_card_uid)
+	{
+		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION);
+		Window<UI_Window_RelatedCardDeck_StarCardInformation>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION).SetOwnedStarCard(_star_card_uid);
+	}
+
 	public void RelatedCardDeckUI_HideStarCardInformation()
 	{
 		Hide(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION);

@@ -104,6 +104,13 @@ public abstract class UIComponent_DeckCard : UILinker
 		}
 	}
 
+	// The picked card's view, where its upgrade and promotion start.
+	public void OnBtnClick_Information()
+	{
+		if (0 != StarCardUID)
+			LobbyUI.Get().RelatedCardDeckUI_ShowStarCardInformation(StarCardUID);
+	}
+
 	private float FrameHeight()
 	{
 		RectTransform rect = WindowFrame as RectTransform;

@@ -8,12 +8,12 @@ using static Tests.LobbyJobs.Lobby;
 
 namespace Tests.LobbyJobs
 {
-	// A player with a male and a female normal card (the male one stacked for an upgrade) and a board card stacked to evolve.
+	// A player with a male and a female normal card and a board card stacked to evolve.
 	public class CollectorLobby : Lobby
 	{
 		public CollectorLobby() : base(owned =>
 		{
-			owned.AddStarCard(1001, 4);
+			owned.AddStarCard(1001);
 			owned.AddStarCard(601);
 			owned.AddStarCard(1002, 5).GRADE = 0;
 			owned.deck_list[0].DECK_SLOT_1 = owned.AddStarCard(3001).STARCARD_UID;
@@ -64,22 +64,17 @@ namespace Tests.LobbyJobs
 			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
 			lobby.Do(() => Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX).OnBtnClick_Close());
 
+			// The board card of no grade, opened from the deck, goes to the promotion windows and becomes the black card.
 			long gold = lobby.Account.GOLD;
-			var info = Window<UI_Window_RelatedCardDeck_StarCardInformation>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION);
-			lobby.Do(() => { info.SetOwnedStarCard(male.STARCARD_UID); info.OnBtnClick_Upgrade(); });
-			Assert.Equal(2, status.FindStarCardFromStarCardUID(male.STARCARD_UID).GRADE);
-			Assert.Equal(1, lobby.Card(1001).STACK_COUNT);
-			Assert.Equal(gold - 300, status.GetAccountGold());
-
-			// The board card of no grade goes to the promotion windows and becomes the black card.
-			var board = lobby.Card(1002);
-			lobby.Do(() => { info.SetOwnedStarCard(board.STARCARD_UID); info.OnBtnClick_Upgrade(); });
+			var board = deck.GetComponentsInChildren<UIComponent_OwnedDeck>(true).First(c => c.StarCardUID == lobby.Card(1002).STARCARD_UID);
+			lobby.Do(() => { board.OnBtnClick_Card(); board.OnBtnClick_Information(); });
+			lobby.Do(() => Window<UI_Window_RelatedCardDeck_StarCardInformation>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION).OnBtnClick_Upgrade());
 			Assert.True(Shown(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK));
 			lobby.Do(() => Window<UI_Window_RelatedCardDeck_StarCardPromotionAsk>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK).OnBtnClicked_Confirm());
 			lobby.Do(() => Window<UI_Window_RelatedCardDeck_StarCardPromotionReconfirm>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_RECONFIRM).OnBtnClicked_Confirm());
 			Assert.True(status.HasOwnedStarCard(2001));
 			Assert.Null(lobby.Card(1002));
-			Assert.Equal(gold - 1300, status.GetAccountGold());
+			Assert.Equal(gold - 1000, status.GetAccountGold());
 
 			// Card backs: the gold one bought, then used.
 			lobby.Do(() => WindowOutGameManager.Get().ShowWindowLobby(WindowID.POPUP_WINDOW_STARCARD_BACK));
@@ -87,10 +82,43 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => backs.GetComponentsInChildren<UIComponent_PopUp_StarCardBackSlot>(true)[1].OnBtnClick_Select());
 			lobby.Do(() => backs.OnBtnClick_BuyCardBack());
 			Assert.True(status.IsOwnedStarCardBack_ID(2));
-			Assert.Equal(gold - 6300, status.GetAccountGold());
+			Assert.Equal(gold - 6000, status.GetAccountGold());
 			lobby.Do(() => { backs.GetComponentsInChildren<UIComponent_PopUp_StarCardBackSlot>(true)[1].OnBtnClick_Select(); backs.OnBtnClick_SaveSelectSlot(); });
 			Assert.Equal(2, status.GetUseStarCardBackID());
 			Assert.Equal(1, lobby.Web.owned.starcard_back_list.Find(b => b.STARCARD_BACK_ID == 2).ISUSE_STARCARD_BACK);
+			Assert.Empty(lobby.Exceptions());
+		}
+	}
+
+	// A new player's card: three bought from the store, upgraded from its view, opened from the card deck.
+	[Collection("Engine")]
+	public class NewCardDeckTests : IClassFixture<Lobby>
+	{
+		readonly Lobby m_lobby;
+
+		public NewCardDeckTests(Lobby lobby)
+		{
+			m_lobby = lobby;
+		}
+
+		[Fact]
+		public void A_star_card_upgraded_from_its_view_opened_in_the_deck()
+		{
+			var lobby = m_lobby;
+			var status = lobby.Status;
+			StoreTests.BuyStarCards(lobby);
+			var bought = status.GetOwnedStarCardList().Single();
+			Assert.Equal(3, bought.STACK_COUNT);
+			long gold = lobby.Account.GOLD;
+
+			var card = Window<UI_Window_Swipe_CardDeck>(WindowID.SWIPE_WINDOW_CARDDECK).GetComponentsInChildren<UIComponent_OwnedDeck>(true).Single(c => c.StarCardUID == bought.STARCARD_UID);
+			lobby.Do(() => card.OnBtnClick_Card());
+			lobby.Do(() => card.OnBtnClick_Information());
+			Assert.True(Shown(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION));
+			lobby.Do(() => Window<UI_Window_RelatedCardDeck_StarCardInformation>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION).OnBtnClick_Upgrade());
+			Assert.Equal(2, status.FindStarCardFromStarCardUID(bought.STARCARD_UID).GRADE);
+			Assert.Equal(0, lobby.Web.owned.starcard_list.Single().STACK_COUNT);
+			Assert.Equal(gold - 300, status.GetAccountGold());
 			Assert.Empty(lobby.Exceptions());
 		}
 	}
