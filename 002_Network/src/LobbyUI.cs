@@ -308,8 +308,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCharacterUI_ShowItemSupervise(long _character_uid)
 	{
-		Window<UI_Window_RelatedCharacter_ItemSupervise>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_SUPERVISE).SetWindowData(_character_uid);
+		// Shown first: the slots its list makes wake only in a shown window.
 		Show(WindowID.RELATED_CHARACTER_WINDOW_ITEM_SUPERVISE);
+		Window<UI_Window_RelatedCharacter_ItemSupervise>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_SUPERVISE).SetWindowData(_character_uid);
 	}
 
 	public void RelatedCharacterUI_HideItemSupervise()

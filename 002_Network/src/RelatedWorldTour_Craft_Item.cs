@@ -1,3 +1,5 @@
+using System.Linq;
+
 /// <summary>
 /// Making items from star dust: a page of the craft window.
 /// </summary>
@@ -8,6 +10,15 @@ public class RelatedWorldTour_Craft_Item : RelatedWorldTour_CraftPage
 	public void SelectItem(int _craft_item_id)
 	{
 		_itemID = _craft_item_id;
+	}
+
+	// The game data's items (a slot shows no card for them).
+	protected override int SetSlots()
+	{
+		var items = common.GameDB.instance.DB_CharacterItem.DataList.Values.ToList();
+		for (int i = 0; i < items.Count; i++)
+			SetSlot(i, items[i].ID, 0, 1, items[i].ID == _itemID, id => SelectItem((int)id));
+		return items.Count;
 	}
 
 	// Makes the item picked, for the game data's star dust and gold.

@@ -179,7 +179,7 @@ namespace UnityEngine
 
 		// A prefab's view file (<path>.prefab.json) names, by part ("" for the prefab itself), the behaviours
 		// a part carries and the parts their fields point at: {"Part": {"Behaviour": {"field": "Child/Part"}}}.
-		// The parts it does not name stay blank.
+		// The parts it does not name stay blank. {"Part": {"GameObject": {"m_IsActive": "0"}}} keeps a part hidden until shown.
 		static void View(GameObject prefab, string path)
 		{
 			string file = Path.Combine(Folder, path + ".prefab.json");
@@ -188,6 +188,11 @@ namespace UnityEngine
 			foreach (var part in JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, Dictionary<string, string>>>>(File.ReadAllText(file)))
 				foreach (var behaviour in part.Value)
 				{
+					if (behaviour.Key == "GameObject")
+					{
+						prefab.transform.Find(part.Key).gameObject.SetActive(behaviour.Value["m_IsActive"] != "0");
+						continue;
+					}
 					Component comp = (part.Key.Length == 0 ? prefab.transform : prefab.transform.Find(part.Key)).GetComponent(Behaviour(behaviour.Key));
 					foreach (var link in behaviour.Value)
 					{

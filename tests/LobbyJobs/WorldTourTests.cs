@@ -49,6 +49,19 @@ namespace Tests.LobbyJobs
 		static UI_Window_Swipe_WorldTour Tour => Window<UI_Window_Swipe_WorldTour>(WindowID.SWIPE_WINDOW_WORLDTOUR);
 		static UI_Window_PopUp_MessageBox Message => Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX);
 
+		// A tap on a page's tab of the craft window.
+		public static void Page(UI_Window_RelatedWorldTour_Craft craft, int index)
+		{
+			craft.toggleGroup.SetToggleOn(index);
+			craft.toggleGroup.OnClickToggle(index);
+		}
+
+		// A craft page's slot of a card or item (its id; an owned card's uid on the break page).
+		public static UIComponent_RelatedWorldTour_CraftCardSlot Slot(RelatedWorldTour_CraftPage page, long id)
+		{
+			return page.GetComponentsInChildren<UIComponent_RelatedWorldTour_CraftCardSlot>(true).First(s => s.gameObject.activeSelf && Field<long>(s, "_cardUID") == id);
+		}
+
 		[Fact]
 		public void Office_poly_craft_mission_and_collection()
 		{
@@ -69,26 +82,17 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => Tour.OnBtnClick_WorldTour());
 			Assert.Equal(10000, status.GetAccountPoly());
 
+			// A star card made from star dust: the craft window's star card page, its slot of the card.
 			var craft = Window<UI_Window_RelatedWorldTour_Craft>(WindowID.RELATED_WORLDTOUR_CRAFT);
-			lobby.Do(() => Tour.OnBtnClick_Craft());
-			var card = owned.starcard_list.Find(c => c.STARCARD_ID == 1001);
-			lobby.Do(() => { craft.craftBreak.SelectCard(card.STARCARD_UID); craft.craftBreak.OnBtnClick_Make(); });
-			Assert.Equal(12, status.GetAccountStarDust());
-			Assert.Equal(2, status.FindStarCardFromStarCardUID(card.STARCARD_UID).STACK_COUNT);
 			long gold = status.GetAccountGold();
-			lobby.Do(() => { craft.craftStarCard.SelectCard(603); craft.craftStarCard.OnBtnClick_Make(); });
+			lobby.Do(() => Tour.OnBtnClick_Craft());
+			lobby.Do(() => Page(craft, 1));
+			lobby.Do(() => Slot(craft.craftStarCard, 603).OnBtnClick_Select());
+			lobby.Do(() => craft.craftStarCard.OnBtnClick_Make());
+			lobby.Do(() => Message.OnBtnClick_Confirm());
 			Assert.True(status.HasOwnedStarCard(603));
 			Assert.Equal(gold - 1000, status.GetAccountGold());
-			lobby.Do(() => { craft.craftItem.SelectItem(1); craft.craftItem.OnBtnClick_Make(); });
-			Assert.Equal(1, status.GetOwnedItemCount());
-			Assert.Equal(2, status.GetAccountStarDust());
-
-			// The week's star dust is spent: the next item is refused with a box, without a request.
-			int sent = lobby.Sent;
-			lobby.Do(() => craft.craftItem.OnBtnClick_Make());
-			Assert.Equal(sent, lobby.Sent);
-			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
-			lobby.Do(() => Message.OnBtnClick_Confirm());
+			Assert.Equal(5, status.GetAccountStarDust());
 
 			// Five cards collected: the collector mission completes, and its slot takes the reward.
 			lobby.Do(() => Tour.OnBtnClick_Mission());
@@ -150,6 +154,63 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => Message.OnBtnClick_Confirm());
 			Assert.Equal(gold + 1000, status.GetAccountGold());
 			Assert.True(lobby.Web.owned.tutorial_chapter_rewarded_list[0].Value);
+			Assert.Empty(lobby.Exceptions());
+		}
+	}
+
+	// A new player's craft: star cards bought from the store broken into star dust, an item made with it and put on.
+	[Collection("Engine")]
+	public class NewCraftTests : IClassFixture<Lobby>
+	{
+		readonly Lobby m_lobby;
+
+		public NewCraftTests(Lobby lobby)
+		{
+			m_lobby = lobby;
+		}
+
+		[Fact]
+		public void A_card_broken_into_star_dust_makes_an_item_that_is_equipped()
+		{
+			var lobby = m_lobby;
+			var status = lobby.Status;
+			var message = Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX);
+			StoreTests.BuyStarCards(lobby);
+			var card = status.GetOwnedStarCardList().Single();
+
+			// Each Make breaks one of the three stacks picked into Craft_Break_StarDust.
+			var craft = Window<UI_Window_RelatedWorldTour_Craft>(WindowID.RELATED_WORLDTOUR_CRAFT);
+			lobby.Do(() => Window<UI_Window_Swipe_WorldTour>(WindowID.SWIPE_WINDOW_WORLDTOUR).OnBtnClick_Craft());
+			lobby.Do(() => WorldTourTests.Slot(craft.craftBreak, card.STARCARD_UID).OnBtnClick_Select());
+			for (int i = 0; i < 3; i++)
+				lobby.Do(() => { craft.craftBreak.OnBtnClick_Make(); message.OnBtnClick_Confirm(); });
+			Assert.Equal(6, status.GetAccountStarDust());
+			Assert.Equal(0, status.FindStarCardFromStarCardUID(card.STARCARD_UID).STACK_COUNT);
+
+			long gold = status.GetAccountGold();
+			lobby.Do(() => WorldTourTests.Page(craft, 2));
+			lobby.Do(() => WorldTourTests.Slot(craft.craftItem, 1).OnBtnClick_Select());
+			lobby.Do(() => { craft.craftItem.OnBtnClick_Make(); message.OnBtnClick_Confirm(); });
+			var item = status.GetOwnedItemList().Single();
+			Assert.Equal(100, item.ITEM_ID);
+			Assert.Equal(1, status.GetAccountStarDust());
+			Assert.Equal(gold - 500, status.GetAccountGold());
+
+			// One star dust left: the next item is refused with a box, without a request.
+			int sent = lobby.Sent;
+			lobby.Do(() => craft.craftItem.OnBtnClick_Make());
+			Assert.Equal(sent, lobby.Sent);
+			Assert.True(Shown(WindowID.POPUP_WINDOW_MESSAGEBOX));
+			lobby.Do(() => { message.OnBtnClick_Confirm(); craft.HideWindow(false); });
+
+			// Put on the character in use, from its item window's list.
+			var swipe = Window<UI_Window_Swipe_Character>(WindowID.SWIPE_WINDOW_CHARACTER);
+			var supervise = Window<UI_Window_RelatedCharacter_ItemSupervise>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_SUPERVISE);
+			lobby.Do(() => swipe.OnTanBtnClick_Character());
+			lobby.Do(() => Field<UI_SubWindow_SelectCharacter>(swipe, "SubWindow_SelectCharacter").OnBtnClick_ItemSupervise());
+			lobby.Do(() => Field<UI_ScrollContent_ItemList>(supervise, "ScrollContent").GetComponentsInChildren<UIComponent_ItemSlot>(true).First(s => s.ItemUID == item.ITEM_UID).OnBtnClick_Slot());
+			lobby.Do(() => Window<UI_Window_RelatedCharacter_ItemDetailInfo>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_DETAIL_INFO).OnBtnClick_Equip());
+			Assert.Equal(status.GetInUseCharacter().CHARACTER_UID, lobby.Web.owned.item_list.Single().EQUIP_CHARACTER_UID);
 			Assert.Empty(lobby.Exceptions());
 		}
 	}
