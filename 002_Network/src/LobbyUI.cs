@@ -235,6 +235,12 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 		Window<UI_Window_RelatedCardDeck_StarCardSetEffect>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_SETEFFECT).SetWindowData();
 	}
 
+	public void RelatedCardDeckUI_ShowStarCardInformation(long _star_card_uid)
+	{
+		Show(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION);
+		Window<UI_Window_RelatedCardDeck_StarCardInformation>(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION).SetOwnedStarCard(_star_card_uid);
+	}
+
 	public void RelatedCardDeckUI_HideStarCardInformation()
 	{
 		Hide(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_INFORMATION);
@@ -302,8 +308,9 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedCharacterUI_ShowItemSupervise(long _character_uid)
 	{
-		Window<UI_Window_RelatedCharacter_ItemSupervise>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_SUPERVISE).SetWindowData(_character_uid);
+		// Shown first: the slots its list makes wake only in a shown window.
 		Show(WindowID.RELATED_CHARACTER_WINDOW_ITEM_SUPERVISE);
+		Window<UI_Window_RelatedCharacter_ItemSupervise>(WindowID.RELATED_CHARACTER_WINDOW_ITEM_SUPERVISE).SetWindowData(_character_uid);
 	}
 
 	public void RelatedCharacterUI_HideItemSupervise()
