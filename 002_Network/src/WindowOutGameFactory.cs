@@ -26,6 +26,7 @@ public class WindowOutGameFactory
 		Pair(WindowID.MAIN_WINDOW_CONTROLLER, typeof(UI_Window_Main_Controller)),
 		Pair(WindowID.MAIN_WINDOW_CREATE_NICKNAME, typeof(UI_Window_Main_CreateNickName)),
 		Pair(WindowID.MAIN_WINDOW_LOADING, typeof(UI_Window_Main_Loading)),
+		Pair(WindowID.POPUP_WINDOW_CHATTING, typeof(UI_PopupWindow_Chatting)),
 		Pair(WindowID.POPUP_WINDOW_COLLECTION_CARD_INFO, typeof(UI_PopUpWindow_CollectionCardInfo)),
 		Pair(WindowID.POPUP_WINDOW_FRIEND_ALL_SEND, typeof(UI_PopUpWindow_Friend_AllSend)),
 		Pair(WindowID.POPUP_WINDOW_FRIEND_REQUEST, typeof(UI_PopUpWindow_RequestFriend)),

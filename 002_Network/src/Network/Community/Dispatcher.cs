@@ -75,7 +75,7 @@ namespace Network.Community
                         var msg_chat_data = (cm2c.rep_notice_message)data;
                         var notice_type = msg_chat_data.type;
                         var notice_msg_list = msg_chat_data.notice_msg_List == null ? null : msg_chat_data.notice_msg_List.ToArray();
-                        Singleton.Component.SingletonComponent<ChatDataMgr>.Instance.OnReceiveChatData(chat_data_type.id.SYSTEM, 0, string.Empty, string.Empty, 0, notice_msg_list);
+                        Singleton.Component.SingletonComponent<ChatDataMgr>.Instance.OnReceiveChatData(chat_data_type.id.NOTICE, 0, string.Empty, string.Empty, 0, notice_msg_list);
                     }
                     break;
 
