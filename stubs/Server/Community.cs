@@ -405,6 +405,34 @@ namespace StandIn.Server
 		}
 		#endregion
 
+		#region Notices
+		/// <summary>
+		/// An operator's console line, "notice chat|top|popup text": the notice goes to every player signed in, and a
+		/// chat notice is kept for the chat window's notice list. Says what was done, or why the line was not read.
+		/// </summary>
+		public string Notice(string line)
+		{
+			string[] words = (line ?? string.Empty).Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0] != "notice")
+				return "console: unknown command (notice chat|top|popup text)";
+			string name = words.Length > 1 ? Enum.GetNames(typeof(notice_type)).FirstOrDefault(n => n.Equals(words[1], StringComparison.OrdinalIgnoreCase)) : null;
+			if (name == null)
+				return "console: a notice is chat, top or popup (notice chat|top|popup text)";
+			if (words.Length < 3)
+				return "console: the notice has no text (notice chat|top|popup text)";
+
+			var notice = new cm2c.ntf_notice { type = (notice_type)Enum.Parse(typeof(notice_type), name), notice_msg = words[2] };
+			lock (m_lock)
+			{
+				if (notice.type == notice_type.CHAT)
+					m_notices.Add(notice.notice_msg);
+				foreach (var connection in m_online.Values.ToList())
+					Send(connection, notice);
+				return string.Format("community server: {0} notice sent to {1} player(s)", name.ToLowerInvariant(), m_online.Count);
+			}
+		}
+		#endregion
+
 		#region Friends
 		private void RequestFriend(Connection connection, Owned me, long friend_uid)
 		{

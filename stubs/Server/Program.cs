@@ -18,6 +18,14 @@ namespace StandIn.Server
 			using var community = Community.Start(web.AccountOf, game, certificate);
 			using var patch = Patch.Start();
 
+			// An operator's notices, typed on the console (see Community.Notice).
+			new Thread(() =>
+			{
+				string line;
+				while ((line = Console.ReadLine()) != null)
+					if (line.Trim().Length > 0)
+						Console.WriteLine(community.Notice(line));
+			}) { IsBackground = true }.Start();
 			quit.Wait();
 		}
 	}
