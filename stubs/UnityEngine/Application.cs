@@ -274,14 +274,16 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	// No keyboard or touch screen: nothing is ever pressed.
+	// No touch screen; a key the host presses (Engine.PressKey) is down, held and up within the next frame.
 	public static class Input
 	{
+		internal static readonly HashSet<KeyCode> s_pressed = new HashSet<KeyCode>();
+
 		public static int touchCount => 0;
 		public static Vector3 mousePosition => Vector3.zero;
-		public static bool GetKey(KeyCode key) => false;
-		public static bool GetKeyDown(KeyCode key) => false;
-		public static bool GetKeyUp(KeyCode key) => false;
+		public static bool GetKey(KeyCode key) => s_pressed.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => s_pressed.Contains(key);
+		public static bool GetKeyUp(KeyCode key) => s_pressed.Contains(key);
 		public static bool GetMouseButton(int button) => false;
 		public static bool GetMouseButtonDown(int button) => false;
 		public static bool GetMouseButtonUp(int button) => false;

@@ -66,6 +66,12 @@ namespace StandIn
 			}
 		}
 
+		// A press of the key, seen by Input.GetKey, GetKeyDown and GetKeyUp during the next frame.
+		public static void PressKey(KeyCode key)
+		{
+			Input.s_pressed.Add(key);
+		}
+
 		// Runs one frame: Start, Update, coroutines, LateUpdate, end-of-frame, destroys, scene loads.
 		public static void Step()
 		{
@@ -99,6 +105,7 @@ namespace StandIn
 			finally
 			{
 				s_inFrame = false;
+				Input.s_pressed.Clear();
 			}
 			FrameCount++;
 			s_time += FrameTime;
@@ -135,6 +142,7 @@ namespace StandIn
 			FrameCount = 0;
 			QuitRequested = false;
 			LoadedScene = -1;
+			Input.s_pressed.Clear();
 			Application.ResetEvents();
 			PlayerPrefs.Reload();
 			Resources.ClearCache();
