@@ -186,14 +186,16 @@ namespace UnityEngine
 			if (!File.Exists(file))
 				return;
 			foreach (var part in JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, Dictionary<string, string>>>>(File.ReadAllText(file)))
+			{
+				Transform at = part.Key.Length == 0 ? prefab.transform : prefab.transform.Find(part.Key);
 				foreach (var behaviour in part.Value)
 				{
 					if (behaviour.Key == "GameObject")
 					{
-						prefab.transform.Find(part.Key).gameObject.SetActive(behaviour.Value["m_IsActive"] != "0");
+						at.gameObject.SetActive(behaviour.Value["m_IsActive"] != "0");
 						continue;
 					}
-					Component comp = (part.Key.Length == 0 ? prefab.transform : prefab.transform.Find(part.Key)).GetComponent(Behaviour(behaviour.Key));
+					Component comp = at.GetComponent(Behaviour(behaviour.Key));
 					foreach (var link in behaviour.Value)
 					{
 						FieldInfo field = StandIn.Placeholder.SerializedFields(comp.GetType()).First(f => f.Name == link.Key);
@@ -201,6 +203,7 @@ namespace UnityEngine
 						field.SetValue(comp, field.FieldType == typeof(GameObject) ? linked : (object)linked.GetComponent(field.FieldType));
 					}
 				}
+			}
 		}
 
 		static Type Behaviour(string name)
