@@ -34,6 +34,7 @@ public static class UserInput
 	}
 
 	// A public method of the active object, called as a button's tap calls it; an int, long, bool or string argument.
+	// A member holding a tab group (a UIComponent_ToggleGroup) and an index taps that tab.
 	static string Tap(string target, string argument)
 	{
 		string why = Find(target, out Component c, out string name);
@@ -46,7 +47,14 @@ public static class UserInput
 				continue;
 			object value = argument == null ? null : Parse(argument, p[0].ParameterType);
 			if (argument == null || value != null)
-				return Call(m, c, argument == null ? new object[0] : new[] { value });
+				return Call(() => m.Invoke(c, argument == null ? new object[0] : new[] { value }));
+		}
+		if (Member(c, name) is UIComponent_ToggleGroup group && int.TryParse(argument, out int tab))
+		{
+			if (tab < 0 || tab >= group.toggleArray.Length)
+				return target + " has the tabs 0 to " + (group.toggleArray.Length - 1);
+			// The prefab links each toggle's change event to the group's OnClickToggle(index).
+			return Call(() => { group.SetToggleOn(tab); group.OnClickToggle(tab); });
 		}
 		return c.GetType().Name + " has no public method " + name + (argument == null ? " without an argument" : " taking '" + argument + "'");
 	}
@@ -71,16 +79,14 @@ public static class UserInput
 		string why = Find(target, out Component c, out string name);
 		if (why != null)
 			return why;
-		const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-			if ((t.GetField(name, members)?.GetValue(c) ?? t.GetProperty(name, members)?.GetValue(c)) is InputField field)
-			{
-				if (!field.isActiveAndEnabled || !field.interactable)
-					return target + " is not shown";
-				field.Select();
-				field.EndEdit(text);
-				return null;
-			}
+		if (Member(c, name) is InputField input)
+		{
+			if (!input.isActiveAndEnabled || !input.interactable)
+				return target + " is not shown";
+			input.Select();
+			input.EndEdit(text);
+			return null;
+		}
 		MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(x => x.Name == name
 			&& x.GetParameters().Length == 1 && (x.GetParameters()[0].ParameterType == typeof(Text) || x.GetParameters()[0].ParameterType == typeof(string)));
 		if (m == null)
@@ -92,7 +98,17 @@ public static class UserInput
 			field.text = text;
 			typed = field;
 		}
-		return Call(m, c, new[] { typed });
+		return Call(() => m.Invoke(c, new[] { typed }));
+	}
+
+	// A field or property of the game's class (public or not), as the prefab's links reach it.
+	static object Member(Component c, string name)
+	{
+		const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		object value = null;
+		for (Type t = c.GetType(); value == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			value = t.GetField(name, members)?.GetValue(c) ?? t.GetProperty(name, members)?.GetValue(c);
+		return value;
 	}
 
 	static string Key(string name)
@@ -103,25 +119,29 @@ public static class UserInput
 		return null;
 	}
 
-	static string Call(MethodInfo m, Component c, object[] args)
+	static string Call(Action handler)
 	{
 		try
 		{
-			m.Invoke(c, args);
+			handler();
 		}
-		catch (TargetInvocationException e)
+		catch (Exception e)
 		{
 			// As in Unity, a handler's exception is logged and the frames go on.
-			Debug.LogException(e.InnerException);
+			Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
 		}
 		return null;
 	}
 
 	// The texts under each shown window (less those of a shown window inside it), or under one class's active
-	// objects; each text is named by the nearest object of the game's classes above it, as tap and type name it.
+	// objects, each with the shown window that holds it; each text is named by the nearest object of the game's
+	// classes above it, as tap and type name it.
 	static string Look(string target)
 	{
-		Component[] objects = Object.FindObjectsOfType<WindowBase>().Where(w => w.IsShown).ToArray();
+		Component[] objects = Object.FindObjectsOfType<MonoBehaviour>().Where(b => Window(b.transform) == b).ToArray();
+		// The patch window stays behind the lobby's windows once they are up.
+		if (objects.Any(o => o is WindowBase))
+			objects = objects.Where(o => !(o is UIWindow_Patch)).ToArray();
 		if (target != null)
 		{
 			string why = Find(target, out Component c);
@@ -133,7 +153,8 @@ public static class UserInput
 			return "no window is shown";
 		foreach (Component o in objects)
 		{
-			Debug.Log("[look] " + Name(o));
+			Component window = Window(o.transform);
+			Debug.Log("[look] " + Name(o) + (window != null && window != o ? " in " + Name(window) : ""));
 			foreach (Text text in o.GetComponentsInChildren<Text>())
 			{
 				if (text.text.Length == 0 || (target == null && Window(text.transform) != o))
@@ -148,12 +169,13 @@ public static class UserInput
 		return null;
 	}
 
-	static WindowBase Window(Transform t)
+	// A shown window, the common popup (an error, restart or quit box) or the patch window.
+	static Component Window(Transform t)
 	{
 		for (; t != null; t = t.parent)
-			foreach (WindowBase w in t.GetComponents<WindowBase>())
-				if (w.IsShown)
-					return w;
+			foreach (MonoBehaviour b in t.GetComponents<MonoBehaviour>())
+				if (b is WindowBase w ? w.IsShown : b is UICommon_Popup || b is UIWindow_Patch)
+					return b;
 		return null;
 	}
 

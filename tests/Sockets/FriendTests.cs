@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -105,13 +106,12 @@ namespace Tests.Sockets
 
 		static UI_Window_RelatedWorldTour_Friend Friends => Window<UI_Window_RelatedWorldTour_Friend>(WindowID.RELATED_WORLDTOUR_FRIEND);
 
-		// The friend window from the world tour's button, on one of its pages (its tab clicked).
+		// The friend window from the world tour's button, on one of its pages (its tab tapped by the player's line).
 		static void OpenFriends(UI_Window_RelatedWorldTour_Friend.FriendListType page)
 		{
 			Window<UI_Window_Swipe_WorldTour>(WindowID.SWIPE_WINDOW_WORLDTOUR).OnBtnClick_Friend();
 			Assert.True(Servers.Until(() => Friends.IsShown));
-			Friends.toggleGroup.SetToggleOn((int)page);
-			Friends.toggleGroup.OnClickToggle((int)page);
+			UserInput.Perform("tap UI_Window_RelatedWorldTour_Friend.toggleGroup " + (int)page);
 			// The add page asks for its recommendations first.
 			Assert.True(Servers.Until(() => !Network.Game.CommunityHandler.Instance.IsWaitingResponse));
 		}
@@ -138,11 +138,31 @@ namespace Tests.Sockets
 			return cookies.GetCookies(address)["session"].Value.Substring("session_id=".Length);
 		}
 
-		static void Lobby(Servers servers)
+		static List<string> Lobby(Servers servers)
 		{
 			servers.web.owned.account_info.NICKNAME = "First";
-			servers.ToLobby();
+			List<string> log = servers.ToLobby();
 			Assert.True(Servers.Until(() => ChatDataMgr.IsEnterdChannel()));
+			return log;
+		}
+
+		// The add page's tab, tapped from the player, shows the other player among its recommendations; look names the
+		// window that holds his slot.
+		[Fact]
+		public void The_add_tab_shows_the_recommendations()
+		{
+			using (var servers = new Servers())
+			{
+				List<string> log = Lobby(servers);
+				using (new Peer(servers, "Second"))
+				{
+					OpenFriends(UI_Window_RelatedWorldTour_Friend.FriendListType.Add);
+
+					Assert.True(Servers.Until(() => Slots<RelatedWorldTour_FriendSlot_Add>(Friends.addList.scrollContent_Recommend).Length == 1));
+					UserInput.Perform("look RelatedWorldTour_FriendSlot_Add");
+					Assert.Contains("[look] RelatedWorldTour_FriendSlot_Add#1 in UI_Window_RelatedWorldTour_Friend", log);
+				}
+			}
 		}
 
 		// Two players, each signed in as his own member (the second as his own program signs in), are two accounts:

@@ -68,7 +68,8 @@ namespace Tests.Sockets
 			}
 		}
 
-		// A popup notice brings up the box whose button restarts the game; a line the console cannot read is refused.
+		// A popup notice brings up the box whose button restarts the game, which the player's look shows and its tap
+		// answers; a line the console cannot read is refused.
 		[Fact]
 		public void A_popup_notice_brings_up_the_restart_box()
 		{
@@ -80,13 +81,13 @@ namespace Tests.Sockets
 
 				servers.community.Notice("notice popup The game restarts for an update");
 
-				UICommon_Popup box = null;
-				Assert.True(Servers.Until(() => (box = Object.FindObjectOfType<UICommon_Popup>()) != null && box.gameObject.activeSelf));
-				Assert.Equal("The game restarts for an update", box.txtDesc.text);
-				bool restarted = false;
-				Application.logMessageReceived += (text, stack, type) => restarted |= text == "LoadTaskMgr::Restart()";
-				box.OnClick_Ok();
-				Assert.True(Servers.Until(() => restarted && StandIn.Engine.LoadedScene == 0));
+				Assert.True(Servers.Until(() => Object.FindObjectOfType<UICommon_Popup>() != null));
+				var log = new List<string>();
+				Application.logMessageReceived += (text, stack, type) => log.Add(text);
+				UserInput.Perform("look");
+				Assert.Contains("[look]   UICommon_Popup txtDesc: The game restarts for an update", log);
+				UserInput.Perform("tap UICommon_Popup.OnClick_Ok");
+				Assert.True(Servers.Until(() => log.Contains("LoadTaskMgr::Restart()") && StandIn.Engine.LoadedScene == 0));
 			}
 		}
 	}
