@@ -138,10 +138,7 @@ public static class UserInput
 	// classes above it, as tap and type name it.
 	static string Look(string target)
 	{
-		Component[] objects = Object.FindObjectsOfType<MonoBehaviour>().Where(b => Window(b.transform) == b).ToArray();
-		// The patch window stays behind the lobby's windows once they are up.
-		if (objects.Any(o => o is WindowBase))
-			objects = objects.Where(o => !(o is UIWindow_Patch)).ToArray();
+		Component[] objects;
 		if (target != null)
 		{
 			string why = Find(target, out Component c);
@@ -149,8 +146,15 @@ public static class UserInput
 				return why;
 			objects = target.Contains('#') ? new[] { c } : Object.FindObjectsOfType(c.GetType()).Cast<Component>().ToArray();
 		}
-		else if (objects.Length == 0)
-			return "no window is shown";
+		else
+		{
+			objects = Object.FindObjectsOfType<MonoBehaviour>().Where(IsScreen).ToArray();
+			// The patch window stays behind the lobby's windows once they are up.
+			if (objects.Any(o => o is WindowBase))
+				objects = objects.Where(o => !(o is UIWindow_Patch)).ToArray();
+			if (objects.Length == 0)
+				return "no window is shown";
+		}
 		foreach (Component o in objects)
 		{
 			Component window = Window(o.transform);
@@ -169,14 +173,19 @@ public static class UserInput
 		return null;
 	}
 
-	// A shown window, the common popup (an error, restart or quit box) or the patch window.
 	static Component Window(Transform t)
 	{
 		for (; t != null; t = t.parent)
 			foreach (MonoBehaviour b in t.GetComponents<MonoBehaviour>())
-				if (b is WindowBase w ? w.IsShown : b is UICommon_Popup || b is UIWindow_Patch)
+				if (IsScreen(b))
 					return b;
 		return null;
+	}
+
+	// A shown window, the common popup (an error, restart or quit box) or the patch window.
+	static bool IsScreen(MonoBehaviour b)
+	{
+		return b is WindowBase w ? w.IsShown : b is UICommon_Popup || b is UIWindow_Patch;
 	}
 
 	static MonoBehaviour Owner(Transform t)
