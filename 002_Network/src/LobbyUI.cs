@@ -408,14 +408,16 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedWorldTour_ShowMailBox_GetItemList(List<MAIL> _mails)
 	{
-		Window<UI_PopUpWindow_MailBox_GetItemList>(WindowID.POPUP_WINDOW_GET_MAIL_LIST).Init(_mails);
+		// Shown first: the window takes its list's slots when it shows.
 		Show(WindowID.POPUP_WINDOW_GET_MAIL_LIST);
+		Window<UI_PopUpWindow_MailBox_GetItemList>(WindowID.POPUP_WINDOW_GET_MAIL_LIST).Init(_mails);
 	}
 
 	public void RelatedWorldTour_ShowMailBox_GetItemList(MAIL _mail)
 	{
-		Window<UI_PopUpWindow_MailBox_GetItemList>(WindowID.POPUP_WINDOW_GET_MAIL_LIST).Init(_mail);
+		// Shown first: the window takes its list's slots when it shows.
 		Show(WindowID.POPUP_WINDOW_GET_MAIL_LIST);
+		Window<UI_PopUpWindow_MailBox_GetItemList>(WindowID.POPUP_WINDOW_GET_MAIL_LIST).Init(_mail);
 	}
 
 	/// <summary>
@@ -460,6 +462,7 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedWorldTour_ShowRanking()
 	{
+		Window<UI_Window_RelatedWorldTour_Ranking>(WindowID.RELATED_WORLDTOUR_RANKING).Init();
 		Show(WindowID.RELATED_WORLDTOUR_RANKING);
 	}
 
@@ -477,6 +480,7 @@ public class LobbyUI : AbstractGlobalInstance<LobbyUI>
 
 	public void RelatedWorldTour_ShowCollection()
 	{
+		Window<UI_Window_RelatedWorldTour_Collection>(WindowID.RELATED_WORLDTOUR_COLLECTION).Init();
 		Show(WindowID.RELATED_WORLDTOUR_COLLECTION);
 	}
 

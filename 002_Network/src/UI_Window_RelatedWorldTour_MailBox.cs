@@ -33,6 +33,20 @@ public class UI_Window_RelatedWorldTour_MailBox : UI_Window_RelatedWorldTour
 			scrollContent.TryListUpdate(AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.GetMailCount(), true);
 	}
 
+	/// <summary>
+	/// Takes every mail but the boxes at once; with only boxes (or none) nothing is sent.
+	/// </summary>
+	public void OnBtnClick_AllReceive()
+	{
+		if (AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.IsMailAllReceive())
+			Network.Web.Client.HttpProtocolManager.GetInstance().Request(new common.net.msg.web.request.mail_all_receive(), OnSuccess_AllReceive, null, true);
+	}
+
+	private void OnSuccess_AllReceive(common.net.msg.web.response.header response)
+	{
+		AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.DoMail_AllReceiveReward(response as common.net.msg.web.response.mail_all_receive);
+	}
+
 	private void OnScrollUpdateListItem(int _index, UIComponent_RelatedWorldTour_MailBoxSlot _slot)
 	{
 		common.dto.web.MAIL mail = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.FindMailData(_index);

@@ -252,6 +252,20 @@ namespace StandIn.Server
 				return opened;
 			});
 
+			On<request.mail_all_receive, response.mail_all_receive>((q, a) =>
+			{
+				// Every mail but the boxes, each given as mail_receive gives one; the account and the owned lists follow.
+				a.remove_mail_info = owned.mail_list.Where(m => !s_boxes.Contains((GDE_RewardType)m.ATTACH_TYPE)).ToList();
+				if (a.remove_mail_info.Count == 0)
+					return result.failed_to_mail_all_receive_mail_count_0;
+				foreach (var mail in a.remove_mail_info)
+				{
+					owned.mail_list.Remove(mail);
+					Give((GDE_RewardType)mail.ATTACH_TYPE, mail.ATTACH_VALUE_1, mail.ATTACH_VALUE_2);
+				}
+				return result.success;
+			});
+
 			On<request.coupon_reward, response.header>((q, a) =>
 			{
 				// A coupon on issue sends its reward by mail, once an account.
@@ -404,6 +418,8 @@ namespace StandIn.Server
 		// The item upgrade window's material slots.
 		private const int ITEM_UPGRADE_MATERIALS = 3;
 		private readonly HashSet<long> m_transactions = new HashSet<long>();
+		// The mails a take-all leaves: the boxes, opened one by one.
+		private static readonly GDE_RewardType[] s_boxes = { GDE_RewardType.UID_BOX, GDE_RewardType.UID_BOXSET, GDE_RewardType.UID_LUCKYBOX, GDE_RewardType.UID_LUCKYBOXSET, GDE_RewardType.UID_SELECTBOX, GDE_RewardType.UID_SELECTBOXSET };
 		// The coupons on issue and what each gives.
 		private static readonly Dictionary<string, KeyValuePair<GDE_RewardType, int>> s_coupons = new Dictionary<string, KeyValuePair<GDE_RewardType, int>>
 		{

@@ -10,7 +10,7 @@ namespace Tests.InGame
 	public class TutorialTests
 	{
 		// What a player does with the windows the game shows him: reads the tutor's lines, throws
-		// the dice and hosts the hall he stands on.
+		// the dice, hosts the hall he stands on, builds the resort and holds the award at his hall.
 		internal static void PlayAsUser()
 		{
 			TutorialManager tutorial = TutorialManager.Get();
@@ -29,6 +29,16 @@ namespace Tests.InGame
 				host.OnBtnClick_Next();
 				host.OnBtnClick_Host();
 			}
+			var build = (UI_Window_PlayerAction_BuildResort)windows.GetWindow(WindowID.PLAYERACTION_BUILD_RESORT);
+			if (build.IsShown)
+				build.OnBtnClick_Build();
+			// The award goes to his first hall (a touch on its block).
+			var select = (UI_Window_PlayerAction_SelectBlock)windows.GetWindow(WindowID.PLAYERACTION_SELECT_BLOCK);
+			var halls = new System.Collections.Generic.List<BlockBase>();
+			if (select.IsShown && tutorial != null)
+				GameMapManager.Get().GetAllUserOwnConcertHalls(tutorial.User_ID, ref halls);
+			if (halls.Count > 0)
+				select.OnBlockTouched(halls[0].BlockID);
 		}
 
 		// Chapter 1 with no server: the board is built from the map, the player throws and moves to

@@ -40,7 +40,7 @@ namespace Tests.LobbyJobs
 	}
 
 	// Chapter 1 played from the chapters' window: the web server hears of it, and the next login shows the chapter done,
-	// its reward to take, and then chapter 2 open.
+	// its reward to take, and then chapter 2 open; chapters 2 and 3 follow in the same start.
 	[Collection("Engine")]
 	public class TutorialChapterTests : IClassFixture<NewcomerLobby>
 	{
@@ -51,20 +51,25 @@ namespace Tests.LobbyJobs
 			m_lobby = lobby;
 		}
 
-		[Fact]
-		public void A_chapter_played_gives_its_reward_at_the_next_login()
+		// A chapter started from the chapters' window, played to its end, and back through the result to the login.
+		static UI_Window_RelatedWorldTour_TutorialChapter Play(Lobby lobby, int chapter)
 		{
-			var lobby = m_lobby;
-			var chapters = Window<UI_Window_RelatedWorldTour_TutorialChapter>(WindowID.RELATED_WORLDTOUR_TUTORIAL_CHAPTER);
-			chapters.OnBtnClick_Start(1);
+			Window<UI_Window_RelatedWorldTour_TutorialChapter>(WindowID.RELATED_WORLDTOUR_TUTORIAL_CHAPTER).OnBtnClick_Start(chapter);
 			lobby.Do(() => Frames.Until(() => TutorialManager.Get() != null && TutorialManager.Get().RunnigState == TutorialManager.State.COMPLETE, 30, 0, TutorialTests.PlayAsUser));
-			Assert.True(lobby.Web.owned.tutorial_chapter_list[0].Value);
+			Assert.True(lobby.Web.owned.tutorial_chapter_list[chapter - 1].Value);
 
 			int lobbies = lobby.Log.Count(l => l.Contains("IEnumInitialize() End."));
 			WindowInGameManager.Get().GetWindow(WindowID.GAMESTEP_ENDGAME_SHOW_RESULT).GetComponentInChildren<UI_SubWindow_EndGameResult_Reward>(true).OnBtnClick_Confirm();
 			Assert.True(lobby.Until(() => lobby.Log.Count(l => l.Contains("IEnumInitialize() End.")) > lobbies));
 			lobby.Do(() => Window<UI_Window_Main_Login>(WindowID.BEGIN_OUTGAME_MAIN_WINDOW).OnBtnClick_Login());
-			chapters = Window<UI_Window_RelatedWorldTour_TutorialChapter>(WindowID.RELATED_WORLDTOUR_TUTORIAL_CHAPTER);
+			return Window<UI_Window_RelatedWorldTour_TutorialChapter>(WindowID.RELATED_WORLDTOUR_TUTORIAL_CHAPTER);
+		}
+
+		[Fact]
+		public void A_chapter_played_gives_its_reward_at_the_next_login()
+		{
+			var lobby = m_lobby;
+			var chapters = Play(lobby, 1);
 			Assert.True(Shown(WindowID.RELATED_WORLDTOUR_TUTORIAL_CHAPTER));
 			var linker = Field<UILinker>(chapters, "Linker");
 			Assert.True(Helper_Linker.ActiveInHierarchy(linker, "Reward01", "Active"));
@@ -74,6 +79,11 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => Window<UI_Window_PopUp_MessageBox>(WindowID.POPUP_WINDOW_MESSAGEBOX).OnBtnClick_Confirm());
 			Assert.Equal(gold + 1000, lobby.Status.GetAccountGold());
 			Assert.True(Helper_Linker.ActiveInHierarchy(linker, "Start02", "Active"));
+			Assert.Empty(lobby.Exceptions());
+
+			// Chapters 2 and 3 in the same start: each game deals its own players and cards.
+			Play(lobby, 2);
+			Play(lobby, 3);
 			Assert.Empty(lobby.Exceptions());
 		}
 	}

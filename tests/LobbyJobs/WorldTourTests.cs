@@ -12,7 +12,7 @@ using static Tests.LobbyJobs.Lobby;
 namespace Tests.LobbyJobs
 {
 	// A player of a week ago: last week's first place unrewarded, star dust, four cards towards the
-	// collector mission (the mission before it rewarded), a friend, two mails, and tutorial chapter 1 played.
+	// collector mission (the mission before it rewarded), a friend, four mails (dia, gacha, gold, box), and tutorial chapter 1 played.
 	public class TravellerLobby : Lobby
 	{
 		public TravellerLobby() : base(owned =>
@@ -29,6 +29,8 @@ namespace Tests.LobbyJobs
 			owned.friend_list.Add(new FRIEND { FRIEND_ACCOUNT_UID = 77, NICKNAME = "friend", POLY = 500 });
 			owned.mail_list.Add(new MAIL { MAIL_UID = 901, ATTACH_TYPE = (byte)GDE_RewardType.DIA, ATTACH_VALUE_1 = 50, CREATE_DATE = DateTime.Now, EXPIRE_TIME = 86400 });
 			owned.mail_list.Add(new MAIL { MAIL_UID = 902, ATTACH_TYPE = (byte)GDE_RewardType.GACHA_LIMIT, ATTACH_VALUE_1 = 1, CREATE_DATE = DateTime.Now, EXPIRE_TIME = 86400 });
+			owned.mail_list.Add(new MAIL { MAIL_UID = 903, ATTACH_TYPE = (byte)GDE_RewardType.GOLD, ATTACH_VALUE_1 = 300, CREATE_DATE = DateTime.Now, EXPIRE_TIME = 86400 });
+			owned.mail_list.Add(new MAIL { MAIL_UID = 904, ATTACH_TYPE = (byte)GDE_RewardType.UID_BOX, ATTACH_VALUE_1 = 1, CREATE_DATE = DateTime.Now, EXPIRE_TIME = 86400 });
 			owned.tutorial_chapter_list[0] = new KeyValuePair<int, bool>(1, true);
 		})
 		{
@@ -106,12 +108,14 @@ namespace Tests.LobbyJobs
 			Assert.True(MissionMgr.Instance.IsMissionReward(3));
 			Assert.Equal(gold + 2000, status.GetAccountGold());
 
-			// The Debut album (1001, 1002) is complete.
+			// The Debut album (1001, 1002) is complete: the window lists the categories, the first one's first album is picked.
 			gold = status.GetAccountGold();
-			lobby.Do(() => Tour.OnBtnClick_Collection());
-			var album = Window<UI_Window_RelatedWorldTour_Collection>(WindowID.RELATED_WORLDTOUR_COLLECTION).groupList.rewardUI;
+			lobby.Do(() => UserInput.Perform("tap UI_Window_Swipe_WorldTour.OnBtnClick_Collection"));
+			UserInput.Perform("look UI_Window_RelatedWorldTour_Collection");
+			Assert.Contains(lobby.Log, l => l.StartsWith("[look]") && l.Contains("CategorySlot#1 Menu_Text:"));
 			Assert.True(status.IsSaveServer_Collection(1));
-			lobby.Do(() => { album.Init(1); album.OnBtnClick_Reward(); });
+			lobby.Do(() => UserInput.Perform("tap UIComponent_RelatedWorldTour_Collection_CategorySlot#1.OnBtnClick_Slot"));
+			lobby.Do(() => UserInput.Perform("tap RelatedWorldTour_Collection_Reward.OnBtnClick_Reward"));
 			Assert.False(status.IsSaveServer_Collection(1));
 			Assert.Equal(gold + 1000, status.GetAccountGold());
 			Assert.Empty(lobby.Exceptions());
@@ -132,7 +136,10 @@ namespace Tests.LobbyJobs
 			Assert.Equal(0, lobby.Account.RANK_REWARD_FLAG);
 			Assert.True(Shown(WindowID.POPUP_WINDOW_RANKING_WEEKLY_REWARD));
 
-			lobby.Do(() => Tour.OnBtnClick_Ranking());
+			// The ranking window opens on the week's list with the player's own row, no tab tapped.
+			lobby.Do(() => UserInput.Perform("tap UI_Window_Swipe_WorldTour.OnBtnClick_Ranking"));
+			UserInput.Perform("look UI_Window_RelatedWorldTour_Ranking");
+			Assert.Contains(lobby.Log, l => l.StartsWith("[look]") && l.EndsWith("Ranking_Name_Text: tester"));
 			var week = status.GetRanking_AllList(true);
 			Assert.Equal(new[] { "friend", "tester" }, week.Select(u => u.nickname).OrderBy(n => n));
 			Assert.Equal(week.Select(u => u.poly).OrderByDescending(p => p), week.Select(u => u.poly));
@@ -146,11 +153,25 @@ namespace Tests.LobbyJobs
 			var box = Window<UI_Window_RelatedWorldTour_MailBox>(WindowID.RELATED_WORLDTOUR_MAIL_BOX);
 			lobby.Do(() => box.GetComponentsInChildren<UIComponent_RelatedWorldTour_MailBoxSlot>(true).First(s => s.itemID == 901).OnBtnClick_Receive());
 			Assert.Equal(dia + 50, status.GetAccountCashSum());
+			UserInput.Perform("look UIComponent_PopUp_MailBox_GetItemSlot");
+			Assert.Contains(lobby.Log, l => l.StartsWith("[look]") && l.EndsWith(" x 50"));
 			lobby.Do(() => box.GetComponentsInChildren<UIComponent_RelatedWorldTour_MailBoxSlot>(true).First(s => s.itemID == 902).OnBtnClick_Receive());
-			Assert.Equal(0, status.GetMailCount());
 			Assert.True(Shown(WindowID.POPUP_WINDOW_GACHA));
 
+			// Take-all: the gold mail is taken and listed, the box mail stays; with only the box left nothing is sent.
 			long gold = status.GetAccountGold();
+			lobby.Do(() => UserInput.Perform("tap UI_Window_RelatedWorldTour_MailBox.OnBtnClick_AllReceive"));
+			Assert.Equal(gold + 300, status.GetAccountGold());
+			Assert.Equal(new long[] { 904 }, lobby.Web.owned.mail_list.Select(m => m.MAIL_UID));
+			Assert.Equal(904, status.FindMailData(0).MAIL_UID);
+			Assert.Equal(1, status.GetMailCount());
+			UserInput.Perform("look UIComponent_PopUp_MailBox_GetItemSlot");
+			Assert.Contains(lobby.Log, l => l.StartsWith("[look]") && l.EndsWith(" x 300"));
+			int sent = lobby.Sent;
+			lobby.Do(() => box.OnBtnClick_AllReceive());
+			Assert.Equal(sent, lobby.Sent);
+
+			gold = status.GetAccountGold();
 			var chapters = Window<UI_Window_RelatedWorldTour_TutorialChapter>(WindowID.RELATED_WORLDTOUR_TUTORIAL_CHAPTER);
 			lobby.Do(() => { LobbyUI.Get().RelatedWorldTour_ShowTutorialChapter(); chapters.OnBtnClick_CH1_Reward(); });
 			lobby.Do(() => Message.OnBtnClick_Confirm());
