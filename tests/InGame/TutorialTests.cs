@@ -24,10 +24,11 @@ namespace Tests.InGame
 			if (roll.IsShown)
 				roll.OnBtnClick_RollDice();
 			var host = (UI_Window_PlayerAction_Host_ConcertHall)windows.GetWindow(WindowID.PLAYERACTION_HOST_CONCERTHALL);
+			// Its steps' own buttons: the card, then the grade (shown once the card is chosen).
 			if (host.IsShown)
 			{
-				host.OnBtnClick_Next();
-				host.OnBtnClick_Host();
+				host.GetComponentInChildren<UI_SubWindow_SelectHostStarCard>().OnBtnClick_Next();
+				host.GetComponentInChildren<UI_SubWindow_SelectHostConcertHallGrade>().OnBtnClick_Host();
 			}
 			var build = (UI_Window_PlayerAction_BuildResort)windows.GetWindow(WindowID.PLAYERACTION_BUILD_RESORT);
 			if (build.IsShown)
