@@ -35,11 +35,13 @@ namespace Tests.InGame
 				build.OnBtnClick_Build();
 			// The award goes to his first hall (a touch on its block).
 			var select = (UI_Window_PlayerAction_SelectBlock)windows.GetWindow(WindowID.PLAYERACTION_SELECT_BLOCK);
-			var halls = new System.Collections.Generic.List<BlockBase>();
 			if (select.IsShown && tutorial != null)
+			{
+				var halls = new System.Collections.Generic.List<BlockBase>();
 				GameMapManager.Get().GetAllUserOwnConcertHalls(tutorial.User_ID, ref halls);
-			if (halls.Count > 0)
-				select.OnBlockTouched(halls[0].BlockID);
+				if (halls.Count > 0)
+					select.OnBlockTouched(halls[0].BlockID);
+			}
 		}
 
 		// Chapter 1 with no server: the board is built from the map, the player throws and moves to
