@@ -25,10 +25,12 @@ public static class UserInput
 			why = TypeText(words[1], words.Length > 2 ? words[2] : "");
 		else if (words[0] == "key" && words.Length == 2)
 			why = Key(words[1]);
+		else if (words[0] == "touch" && words.Length == 2)
+			why = Touch(words[1]);
 		else if (words[0] == "look" && words.Length <= 2)
 			why = Look(words.Length > 1 ? words[1] : null);
 		else
-			why = "the lines are: tap Class.Method [argument], type Class.member text, key KeyName, look [Class]";
+			why = "the lines are: tap Class.Method [argument], type Class.member text, key KeyName, touch Class[#N], look [Class]";
 		if (why != null)
 			Debug.LogWarning("[player] cannot carry out '" + line + "': " + why);
 	}
@@ -119,6 +121,15 @@ public static class UserInput
 		return null;
 	}
 
+	// A touch on an object of the board (a square, named as look names it), released on it.
+	static string Touch(string target)
+	{
+		string why = Find(target, out Component c);
+		if (why == null)
+			Engine.Touch(c.gameObject);
+		return why;
+	}
+
 	static string Call(Action handler)
 	{
 		try
@@ -144,7 +155,11 @@ public static class UserInput
 			string why = Find(target, out Component c);
 			if (why != null)
 				return why;
-			objects = target.Contains('#') ? new[] { c } : Object.FindObjectsOfType(c.GetType()).Cast<Component>().ToArray();
+			// Every object of the class named (BlockBase: every square), or the one object Class#N names.
+			Type type = c.GetType();
+			while (!target.Contains('#') && type.Name != target && type.FullName != target)
+				type = type.BaseType;
+			objects = target.Contains('#') ? new[] { c } : Object.FindObjectsOfType(type).Cast<Component>().ToArray();
 		}
 		else
 		{
@@ -158,7 +173,7 @@ public static class UserInput
 		foreach (Component o in objects)
 		{
 			Component window = Window(o.transform);
-			Debug.Log("[look] " + Name(o) + (window != null && window != o ? " in " + Name(window) : ""));
+			Debug.Log("[look] " + Name(o) + (window != null && window != o ? " in " + Name(window) : "") + Square(o));
 			foreach (Text text in o.GetComponentsInChildren<Text>())
 			{
 				if (text.text.Length == 0 || (target == null && Window(text.transform) != o))
@@ -171,6 +186,15 @@ public static class UserInput
 			}
 		}
 		return null;
+	}
+
+	// A square of the board shows its number, dimmed where a step does not offer it.
+	static string Square(Component o)
+	{
+		if (!(o is BlockBase block))
+			return "";
+		SpriteRenderer sprite = block.GetComponent<SpriteRenderer>();
+		return " square " + block.BlockID + (sprite != null && sprite.color != Color.white ? " dimmed" : "");
 	}
 
 	static Component Window(Transform t)

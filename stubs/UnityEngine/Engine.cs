@@ -72,6 +72,14 @@ namespace StandIn
 			Input.s_pressed.Add(key);
 		}
 
+		// A touch released on the object (over its collider, as a mouse press and release): its behaviours get
+		// OnMouseDown, OnMouseUp and OnMouseUpAsButton.
+		public static void Touch(GameObject go)
+		{
+			foreach (string message in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" })
+				go.SendMessage(message);
+		}
+
 		// Runs one frame: Start, Update, coroutines, LateUpdate, end-of-frame, destroys, scene loads.
 		public static void Step()
 		{

@@ -33,14 +33,93 @@ namespace Tests.InGame
 			var build = (UI_Window_PlayerAction_BuildResort)windows.GetWindow(WindowID.PLAYERACTION_BUILD_RESORT);
 			if (build.IsShown)
 				build.OnBtnClick_Build();
-			// The award goes to his first hall (a touch on its block).
+			// The award goes to his first hall: the player's touch on its square.
 			var select = (UI_Window_PlayerAction_SelectBlock)windows.GetWindow(WindowID.PLAYERACTION_SELECT_BLOCK);
 			if (select.IsShown && tutorial != null)
 			{
 				var halls = new System.Collections.Generic.List<BlockBase>();
 				GameMapManager.Get().GetAllUserOwnConcertHalls(tutorial.User_ID, ref halls);
 				if (halls.Count > 0)
-					select.OnBlockTouched(halls[0].BlockID);
+					UserInput.Perform("touch BlockBase#" + (System.Array.IndexOf(Object.FindObjectsOfType<BlockBase>(), halls[0]) + 1));
+			}
+		}
+
+		// Loads a chapter with no server, and the log's lines from then on.
+		static System.Collections.Generic.List<string> StartChapter(int chapter)
+		{
+			Engine.Reset();
+			Program.RegisterScenes();
+			SingletonData<SceneSharedData>.Instance.IsTutorial = true;
+			SingletonData<SceneSharedData>.Instance.TutorialChapter = chapter;
+			var log = new System.Collections.Generic.List<string>();
+			Application.logMessageReceived += (text, stack, type) => log.Add(type == LogType.Exception ? "exception " + text : text);
+			Engine.LoadScene(Engine.SceneIndex("RenneRa_Game"));
+			return log;
+		}
+
+		// Frames with the player playing, until done holds (looked at before he plays).
+		static bool PlayUntil(System.Func<bool> done)
+		{
+			for (int frame = 0; frame < 3000; ++frame)
+			{
+				Engine.Step();
+				if (done())
+					return true;
+				PlayAsUser();
+			}
+			return false;
+		}
+
+		static bool Shown(WindowID id) => WindowInGameManager.Get() != null && GameController.initialized && WindowInGameManager.Get().GetWindow(id).IsShown;
+
+		// Chapter 3's award: look shows the squares, only his hall not dimmed; a touch on another square is ignored,
+		// a touch on his hall holds the award there and the chapter goes on to its end.
+		[Fact]
+		public void Chapter_3s_award_is_held_by_a_touch_on_the_players_hall()
+		{
+			var log = StartChapter(3);
+			try
+			{
+				Assert.True(PlayUntil(() => Shown(WindowID.PLAYERACTION_SELECT_BLOCK)));
+				UserInput.Perform("look BlockBase");
+				Assert.Contains("[look] BlockNation#2 square 3", log);
+				Assert.Contains("[look] BlockNation#1 square 2 dimmed", log);
+				UserInput.Perform("touch BlockNation#1");
+				Engine.RunFrames(30);
+				Assert.True(Shown(WindowID.PLAYERACTION_SELECT_BLOCK));
+
+				UserInput.Perform("touch BlockNation#2");
+				Assert.True(PlayUntil(() => TutorialManager.Get().RunnigState == TutorialManager.State.COMPLETE));
+				Assert.Equal(1, GameManager.Get().GameStatus.GetBlockStatus(3).award_count);
+				Assert.DoesNotContain(log, l => l.StartsWith("exception"));
+			}
+			finally
+			{
+				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
+			}
+		}
+
+		// With no step asking, a touch on a square opens its information window; its close lets the next touch open one.
+		[Fact]
+		public void A_touch_on_a_square_opens_its_information_window()
+		{
+			var log = StartChapter(1);
+			try
+			{
+				Assert.True(PlayUntil(() => Shown(WindowID.PLAYERACTION_ROLL_DICE)));
+				UserInput.Perform("touch BlockNation#1");
+				UserInput.Perform("look UI_Window_Information_BlockInfo_Misc");
+				Assert.Contains("[look]   UI_Window_Information_BlockInfo_Misc BlockName_Text: #BLOCK_SEOUL", log);
+
+				UserInput.Perform("tap UI_Window_Information_BlockInfo_Misc.OnBtnClick_Close");
+				Assert.False(Shown(WindowID.INFORMATION_BLOCK_INFO_MISC));
+				UserInput.Perform("touch BlockTax");
+				Assert.True(Shown(WindowID.INFORMATION_BLOCK_INFO_MISC));
+				Assert.DoesNotContain(log, l => l.StartsWith("exception"));
+			}
+			finally
+			{
+				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
 			}
 		}
 
