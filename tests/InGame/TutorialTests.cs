@@ -128,23 +128,10 @@ namespace Tests.InGame
 		[Fact]
 		public void Chapter_1_plays_through_with_no_socket()
 		{
-			Engine.Reset();
-			Program.RegisterScenes();
-			SingletonData<SceneSharedData>.Instance.IsTutorial = true;
-			SingletonData<SceneSharedData>.Instance.TutorialChapter = 1;
-			var exceptions = new System.Collections.Generic.List<string>();
-			Application.LogCallback logged = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text); };
-			Application.logMessageReceived += logged;
+			var log = StartChapter(1);
 			try
 			{
-				Engine.LoadScene(Engine.SceneIndex("RenneRa_Game"));
-				for (int frame = 0; frame < 3000; ++frame)
-				{
-					Engine.Step();
-					PlayAsUser();
-					if (TutorialManager.Get() != null && TutorialManager.Get().RunnigState == TutorialManager.State.COMPLETE)
-						break;
-				}
+				PlayUntil(() => TutorialManager.Get() != null && TutorialManager.Get().RunnigState == TutorialManager.State.COMPLETE);
 
 				Assert.Equal(TutorialManager.State.COMPLETE, TutorialManager.Get().RunnigState);
 				ClientGameStatus status = GameManager.Get().GameStatus;
@@ -154,11 +141,10 @@ namespace Tests.InGame
 				Assert.Equal(1, status.GetPlayerStatus(me).world_tour_count);
 				Assert.True(status.GetPlayerStatus(me).money > status.GetPlayerStatus(rival).money);
 				Assert.True(WindowInGameManager.Get().GetWindow(WindowID.GAMESTEP_ENDGAME_SHOW_RESULT).IsShown);
-				Assert.Empty(exceptions);	// the money windows' coins among them
+				Assert.DoesNotContain(log, l => l.StartsWith("exception"));	// the money windows' coins among them
 			}
 			finally
 			{
-				Application.logMessageReceived -= logged;
 				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
 			}
 		}
