@@ -44,8 +44,9 @@ namespace Tests.InGame
 			}
 		}
 
-		// Loads a chapter with no server, and the log's lines from then on.
-		static System.Collections.Generic.List<string> StartChapter(int chapter)
+		// A chapter loaded with no server and played by play, given the log's lines from then on; no exception is logged
+		// (the money windows' coins among them).
+		static void InChapter(int chapter, System.Action<System.Collections.Generic.List<string>> play)
 		{
 			Engine.Reset();
 			Program.RegisterScenes();
@@ -53,8 +54,16 @@ namespace Tests.InGame
 			SingletonData<SceneSharedData>.Instance.TutorialChapter = chapter;
 			var log = new System.Collections.Generic.List<string>();
 			Application.logMessageReceived += (text, stack, type) => log.Add(type == LogType.Exception ? "exception " + text : text);
-			Engine.LoadScene(Engine.SceneIndex("RenneRa_Game"));
-			return log;
+			try
+			{
+				Engine.LoadScene(Engine.SceneIndex("RenneRa_Game"));
+				play(log);
+				Assert.DoesNotContain(log, l => l.StartsWith("exception"));
+			}
+			finally
+			{
+				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
+			}
 		}
 
 		// Frames with the player playing, until done holds (looked at before he plays).
@@ -77,8 +86,7 @@ namespace Tests.InGame
 		[Fact]
 		public void Chapter_3s_award_is_held_by_a_touch_on_the_players_hall()
 		{
-			var log = StartChapter(3);
-			try
+			InChapter(3, log =>
 			{
 				Assert.True(PlayUntil(() => Shown(WindowID.PLAYERACTION_SELECT_BLOCK)));
 				UserInput.Perform("look BlockBase");
@@ -91,20 +99,14 @@ namespace Tests.InGame
 				UserInput.Perform("touch BlockNation#2");
 				Assert.True(PlayUntil(() => TutorialManager.Get().RunnigState == TutorialManager.State.COMPLETE));
 				Assert.Equal(1, GameManager.Get().GameStatus.GetBlockStatus(3).award_count);
-				Assert.DoesNotContain(log, l => l.StartsWith("exception"));
-			}
-			finally
-			{
-				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
-			}
+			});
 		}
 
 		// With no step asking, a touch on a square opens its information window; its close lets the next touch open one.
 		[Fact]
 		public void A_touch_on_a_square_opens_its_information_window()
 		{
-			var log = StartChapter(1);
-			try
+			InChapter(1, log =>
 			{
 				Assert.True(PlayUntil(() => Shown(WindowID.PLAYERACTION_ROLL_DICE)));
 				UserInput.Perform("touch BlockNation#1");
@@ -115,12 +117,7 @@ namespace Tests.InGame
 				Assert.False(Shown(WindowID.INFORMATION_BLOCK_INFO_MISC));
 				UserInput.Perform("touch BlockTax");
 				Assert.True(Shown(WindowID.INFORMATION_BLOCK_INFO_MISC));
-				Assert.DoesNotContain(log, l => l.StartsWith("exception"));
-			}
-			finally
-			{
-				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
-			}
+			});
 		}
 
 		// Chapter 1 with no server: the board is built from the map, the player throws and moves to
@@ -128,8 +125,7 @@ namespace Tests.InGame
 		[Fact]
 		public void Chapter_1_plays_through_with_no_socket()
 		{
-			var log = StartChapter(1);
-			try
+			InChapter(1, log =>
 			{
 				PlayUntil(() => TutorialManager.Get() != null && TutorialManager.Get().RunnigState == TutorialManager.State.COMPLETE);
 
@@ -141,12 +137,7 @@ namespace Tests.InGame
 				Assert.Equal(1, status.GetPlayerStatus(me).world_tour_count);
 				Assert.True(status.GetPlayerStatus(me).money > status.GetPlayerStatus(rival).money);
 				Assert.True(WindowInGameManager.Get().GetWindow(WindowID.GAMESTEP_ENDGAME_SHOW_RESULT).IsShown);
-				Assert.DoesNotContain(log, l => l.StartsWith("exception"));	// the money windows' coins among them
-			}
-			finally
-			{
-				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
-			}
+			});
 		}
 	}
 }
