@@ -34,7 +34,7 @@ public class curse_filter_impl : icurse_filter
             return false;
 
 
-        string[] curse_list = content.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+        string[] curse_list = content.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
 
 
         for (int i = 0; i < curse_list.Length; ++i)
@@ -54,7 +54,7 @@ public class curse_filter_impl : icurse_filter
         string content = sr.ReadToEnd();
 
         // remove \n.       
-        string[] curse_list = content.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+        string[] curse_list = content.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
 
         for (int i = 0; i < curse_list.Length; ++i)
         {

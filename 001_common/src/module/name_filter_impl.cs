@@ -67,7 +67,7 @@ namespace common.module
 
         public void load_content(string content, List<string> list)
         {
-            string[] words_list_0 = content.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+            string[] words_list_0 = content.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
             var i = 0;
             for (i = 0; i < words_list_0.Length; ++i)
             {
@@ -112,7 +112,7 @@ namespace common.module
             StreamReader sr = new StreamReader(path);
             string allow_words_str_0 = sr.ReadToEnd();
 
-            string[] words_list_0 = allow_words_str_0.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+            string[] words_list_0 = allow_words_str_0.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
             var i = 0;
             for( i = 0; i < words_list_0.Length ; ++i )
             {
