@@ -132,7 +132,7 @@ public class CanvasFadeEffect : MonoBehaviour {
 
 		// fix time
 		if (0.0f < fixedTime)
-			yield return new WaitForSeconds(fixedTime);
+			yield return new WaitForSecondsRealtime(fixedTime);
 
 
 		// fade out

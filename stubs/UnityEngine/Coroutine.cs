@@ -19,6 +19,19 @@ namespace UnityEngine
 		}
 	}
 
+	// Waits on the unscaled clock, yielded like a nested routine.
+	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
+	{
+		readonly float m_until;
+
+		public WaitForSecondsRealtime(float time)
+		{
+			m_until = Time.realtimeSinceStartup + time;
+		}
+
+		public override bool keepWaiting => Time.realtimeSinceStartup < m_until;
+	}
+
 	public sealed class WaitForEndOfFrame : YieldInstruction
 	{
 	}
