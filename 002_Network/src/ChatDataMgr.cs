@@ -561,11 +561,26 @@ public class ChatDataMgr : SingletonComponent<ChatDataMgr>
 				if (null != _data_list[0])
 				{
 					DispatchReleaseChatData(_group_type, _data_list[0], i == last_index);
-					_data_list[0].Release();
+					if (!IsHeldByOtherGroup(_group_type, _data_list[0]))
+					{
+						_data_list[0].Release();
+					}
 				}
 				_data_list.RemoveAt(0);
 			}
 		}
+	}
+
+	private bool IsHeldByOtherGroup(ChatGroupType _group_type, ChatData _data)
+	{
+		foreach (KeyValuePair<ChatGroupType, List<ChatData>> pair in _chatDataDic)
+		{
+			if (pair.Key != _group_type && null != pair.Value && pair.Value.Contains(_data))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	bool IsGuildChatGroup(ChatData _data)

@@ -34,6 +34,21 @@ namespace Tests.Lobby
 			Assert.Single(mini, m => m.EndsWith(" : hello"));
 		}
 
+		// A guild line sits in the normal list and the guild list; the full normal list's trim leaves it whole in the guild list.
+		[Fact]
+		public void A_guild_line_trimmed_from_the_full_normal_list_stays_in_the_guild_list()
+		{
+			Engine.Reset();
+			ChatDataMgr chat = SingletonComponent<ChatDataMgr>.Instance;
+			for (int i = 0; i < 100; i++)
+				chat.OnReceiveChatData(chat_data_type.id.GUILD, 9, "Gil", "line " + i, 0);
+			chat.OnReceiveChatData(chat_data_type.id.NORMAL, 7, "Mina", "hello", 0);
+
+			ChatData oldest = chat.GetChatList(ChatGroupType.Guild)[0];
+			Assert.Equal(chat_data_type.id.GUILD, oldest.chatType);
+			Assert.Equal("Gil : line 0", Text(oldest));
+		}
+
 		[Fact]
 		public void Five_fast_sends_block_the_sixth_until_the_block_runs_out()
 		{
