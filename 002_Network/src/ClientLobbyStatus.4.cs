@@ -143,10 +143,11 @@ public partial class ClientLobbyStatus
     // Slot Set
     public void SetRenewalSlotList(Dictionary<int, bool> List)
     {
-        // The old dictionary is cleared before the reference is swapped, so anyone still holding
-        // it from GetRenewalSlotList sees it empty. After this, the caller's dictionary itself is
-        // stored, not a copy.
-        RenewalSlotList.Clear();
+        // The old dictionary, unless it is the one passed in, is cleared before the reference is
+        // swapped, so anyone still holding it from GetRenewalSlotList sees it empty. After this,
+        // the caller's dictionary itself is stored, not a copy.
+        if (!ReferenceEquals(RenewalSlotList, List))
+            RenewalSlotList.Clear();
         RenewalSlotList = List;
     }
 
