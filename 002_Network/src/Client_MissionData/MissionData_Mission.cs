@@ -95,9 +95,10 @@ namespace Client_MissionData
 			// listed side by side.
 			if(0 <= viewdata_index && _script.MissionCategory != GDE_Mission_Category.MISSIONCATEGORY_DAILYMISSION)
 			{
-				// This calls SetData on a copy returned by the indexer, so the stored row keeps
-				// its old values.
-				_viewDataList[viewdata_index].SetData(state, _script, cur_count);
+				// The indexer returns a copy, so the updated row is written back to the list.
+				ViewData_Mission viewdata_mission = _viewDataList[viewdata_index];
+				viewdata_mission.SetData(state, _script, cur_count);
+				_viewDataList[viewdata_index] = viewdata_mission;
 			}
 			else
 			{
