@@ -16,8 +16,9 @@ public abstract class ControllerInstance : MonoBehaviour
     void OnDestroy()
     {
         DestroyContoller();
-        // Any destroy clears the slot, even if a different instance had taken it over.
-        _instance = null;
+        // Clear the slot only if no different instance has taken it over.
+        if (_instance == this)
+            _instance = null;
     }
 
     void Start()
