@@ -740,9 +740,8 @@ public class GameMapManager : AbstractGlobalInstance<GameMapManager>
 	void BlockPictureUpdate()
 	{
 		if (BlockPicures.Count > 0) {
-			// The camera's targetTexture stays set after a shot even though the temporary texture
-			// was released, so after the first picture this condition only holds again if
-			// something else resets it.
+			// The camera's targetTexture is cleared after each shot once the temporary texture
+			// is released, so this condition holds again for the next queued request.
 			if (Cam_BlockPicture == null || Cam_BlockPicture.targetTexture == null) {
 				// 이전 픽쳐 작업이 완료되지 않았거나 요청이 다른 큐잉 해야됨
 				BlockPictureInfo info = BlockPicures.Dequeue();
@@ -813,6 +812,7 @@ public class GameMapManager : AbstractGlobalInstance<GameMapManager>
 		// The temporary texture is returned to the pool after its pixels are copied into
 		// textureResult.
 		RenderTexture.ReleaseTemporary(Cam_BlockPicture.targetTexture);
+		Cam_BlockPicture.targetTexture = null;
 
 		Destroy(clone_Block);
 

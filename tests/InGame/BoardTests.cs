@@ -32,6 +32,13 @@ namespace Tests.InGame
 			Assert.Equal(1, map.GetBlock_StartPos().BlockID);
 			Assert.Equal(7, map.GetAllBlocksByType(GDE_BlockType.VACATION_SPOT)[0].BlockID);
 			Assert.Equal(GameDefine.BoardPosition.POS_2P, map.GetMapObject_PlayerCard(GameDefine.BoardPosition.POS_2P).BoardPos);
+
+			// Two squares' pictures asked one after the other (as an exchange asks them): both come, in turn.
+			var pictured = new List<int>();
+			map.AddBlockID(2, picture => pictured.Add(2));
+			map.AddBlockID(3, picture => pictured.Add(3));
+			Engine.RunFrames(3);
+			Assert.Equal(new[] { 2, 3 }, pictured);
 		}
 
 		// The state changes the client makes as it plays operations: money comes as the players'
