@@ -110,7 +110,7 @@ public class GraphicComponentSimpleAnimation : MonoBehaviour {
 	private void UpdateStep_START_ANI()
 	{
 		if(GoAnimTarget != null)
-		GoAnimTarget.gameObject.SetActive(false);
+		GoAnimTarget.gameObject.SetActive(true);
 
 		AnimationUtil.PlayAnimation(_Animation, PlayAnimName, PlayingMode);
 
@@ -130,13 +130,14 @@ public class GraphicComponentSimpleAnimation : MonoBehaviour {
 
 	private void UpdateStep_END_ANI()
 	{
+		CurStep = InternalStep.COMPLETE;
+
 		if(_OnComplete != null)
 		{
-			_OnComplete();
-			// Cleared after the call so a later END_ANI cannot fire the same callback twice.
+			CallbackEmpty onComplete = _OnComplete;
+			// Cleared before the call so a later END_ANI cannot fire the same callback twice.
 			_OnComplete = null;
+			onComplete();
 		}
-
-		CurStep = InternalStep.COMPLETE;
 	}
 }

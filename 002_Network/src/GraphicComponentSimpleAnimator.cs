@@ -80,12 +80,14 @@ public class GraphicComponentSimpleAnimator : MonoBehaviour {
 			// Unlike the Animation variant, the callback fires here, one frame after Ready is
 			// reached.
 			case InternalStep.COMPLETE		: 
+				CurStep = InternalStep.NONE;
 				if(_OnComplete != null)
 				{
-					_OnComplete();
+					CallbackEmpty onComplete = _OnComplete;
+					// Cleared before the call, so a callback that starts the animation again keeps its own.
 					_OnComplete = null;
+					onComplete();
 				}
-				CurStep = InternalStep.NONE;
 			break;
 		}
 	}
