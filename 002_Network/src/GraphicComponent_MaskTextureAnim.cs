@@ -65,13 +65,17 @@ public class GraphicComponent_MaskTextureAnim : MonoBehaviour {
 		{
 			elasped_time = 0;
 			++cur_idx;
-			// On wrap, index 0 is not reassigned this frame. The material of the last step stays
-			// shown until the next advance.
+			// On wrap, a looping animation shows index 0 again; otherwise the material of the last
+			// step stays shown.
 			if(cur_idx >= MaskTextures.Length)
 			{
 				if(Loop == false)
 				{
 					_bAnimPlayDone = true;
+				}
+				else
+				{
+					_Renderer.material = MaskTextureMaterial[0];
 				}
 
 				elasped_time	= 0.0f;
@@ -104,6 +108,9 @@ public class GraphicComponent_MaskTextureAnim : MonoBehaviour {
 
 			_bInitComponent = true;
 		}
+
+		if(MaskTextureMaterial.Count > 0)
+			_Renderer.material = MaskTextureMaterial[cur_idx];
 	}
 
 }
