@@ -62,8 +62,8 @@ public class GraphicComponent_TextureAnim : MonoBehaviour {
 		{
 			elasped_time = 0;
 			++cur_idx;
-			// The last frame stays shown after a non-looping run, because index 0 is never applied
-			// on wrap.
+			// The last frame stays shown after a non-looping run, because index 0 is only applied
+			// on wrap when looping.
 			if(cur_idx >= AnimTextures.Length)
 			{
 				if(Loop == false)
@@ -73,6 +73,8 @@ public class GraphicComponent_TextureAnim : MonoBehaviour {
 
 				elasped_time	= 0.0f;
 				cur_idx = 0;
+				if(Loop)
+					_Renderer.material	= AnimTextureMaterial[cur_idx];
 				return;
 			}
 			_Renderer.material	= AnimTextureMaterial[cur_idx];
@@ -102,6 +104,9 @@ public class GraphicComponent_TextureAnim : MonoBehaviour {
 
 			_bInitComponent = true;
 		}
+
+		if(AnimTextureMaterial.Count > 0)
+			_Renderer.material = AnimTextureMaterial[cur_idx];
 	}
 
 }
