@@ -505,11 +505,10 @@ public class MissionMgr : Singleton.Data.SingletonData<MissionMgr>
 
 	private void DoMission_Reward(common.dto.web.ACCOUNT _account_info, common.dto.mission.item _complete_data, List<common.dto.mission.stat> updated_stats)
 	{
-		// Completion data must be updated before the stat list and queue, since AddComplete
-		// rebuilds rows and may reduce a repeat stat that SetStatList then overwrites with server
-		// values.
-		AddComplete(_complete_data);
+		// The stat list must be set before completion data, since AddComplete rebuilds rows and
+		// may reduce a repeat stat taken from the server values.
 		SetStatList(updated_stats);
+		AddComplete(_complete_data);
 		RemoveShowComplete(_complete_data);
 
 		// Window
