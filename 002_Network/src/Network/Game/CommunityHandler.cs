@@ -159,7 +159,7 @@ namespace Network.Game
             }
             
             var security = new SuperSocket.ClientEngine.SecurityOption(
-                System.Security.Authentication.SslProtocols.Tls);
+                System.Security.Authentication.SslProtocols.Tls | System.Security.Authentication.SslProtocols.Tls11 | System.Security.Authentication.SslProtocols.Tls12);
             m_client = new EasyClient();
             m_client.Initialize(
                 new receive_filter(), 
