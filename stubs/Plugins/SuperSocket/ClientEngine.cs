@@ -126,8 +126,7 @@ namespace SuperSocket.ClientEngine
 				if( security != null && security.EnabledSslProtocols != SslProtocols.None )
 				{
 					var ssl = new SslStream( stream, false, ( sender, certificate, chain, errors ) => ValidateRemoteCertificate( security, certificate, chain, errors ) );
-					// The protocol the code asks for (TLS 1.0) is disabled on this platform: take the system's default.
-					await ssl.AuthenticateAsClientAsync( StandIn.HostSetting.Host );
+					await ssl.AuthenticateAsClientAsync( StandIn.HostSetting.Host, null, security.EnabledSslProtocols, false );
 					stream = ssl;
 				}
 			}

@@ -147,9 +147,9 @@ namespace Network.Game
 
 			auth_token = string.Empty;
 
-			SecurityOption security = new SecurityOption(SslProtocols.Tls);
-			security.AllowNameMismatchCertificate = true;
-			security.AllowUnstrustedCertificate = true;
+			SecurityOption security = new SecurityOption(SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12);
+			security.AllowNameMismatchCertificate = false;
+			security.AllowUnstrustedCertificate = false;
 
 			m_client = new EasyClient();
 			m_client.Initialize(new receive_filter(), on_recv);
