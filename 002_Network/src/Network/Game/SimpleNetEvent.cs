@@ -26,7 +26,7 @@ namespace Network.Game
         {
             UnityEngine.Debug.LogFormat("ConnectionInfo::GetIPAddress() request IP_or_DNS = '{0}'", IP_or_DNS);
 
-            if (string.IsNullOrEmpty(IP_or_DNS) || IP_or_DNS.Length < 10)
+            if (string.IsNullOrEmpty(IP_or_DNS))
             {
                 UnityEngine.Debug.LogErrorFormat("Failed resolve IP_or_DNS is invalid. IP_or_DNS = '{0}'", IP_or_DNS);
                 return null;
