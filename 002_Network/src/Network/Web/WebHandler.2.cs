@@ -206,8 +206,7 @@ namespace Network.Web
 					ExceptionHandler.Instance.SendLog(err);
 					return true;
 				}
-				// Cleared only in the response handler, so a SYNC request that fails on address or
-				// path leaves in_progress set.
+				// Cleared in the response handler, or when a request fails on address or path.
 				in_progress = true;
 			}
 
@@ -235,8 +234,9 @@ namespace Network.Web
 			if( string.IsNullOrEmpty(address) )
 			{
 				var txt = string.Format( "invalid address | type[{0}]", val.m_header.GetType() );
-				// Address and path failures call back immediately without sending and without
-				// clearing in_progress.
+				// Address and path failures clear in_progress and call back immediately without
+				// sending.
+				in_progress = false;
 				val.m_call_back( result.ERROR_INVALID_ADDRESS, null );
 				return;
 			}
@@ -245,6 +245,7 @@ namespace Network.Web
 			if( string.IsNullOrEmpty(path) )
 			{
 				var txt = string.Format( "path not found | type[{0}]", val.m_header.GetType() );
+				in_progress = false;
 				val.m_call_back( result.ERROR_INVALID_URI, null );
 				return;
 			}
@@ -275,11 +276,11 @@ namespace Network.Web
 
 						// Deserialized into the response type the request maps to; a null result
 						// is reported as ERROR_RENDER rather than a server code.
-						var obj = JsonConvert.DeserializeObject( text, type ) as common.net.msg.web.response.header;
+						common.net.msg.web.response.header obj = null;
 						bool unpacked = false;
 
 						try {
-							// nothing
+							obj = JsonConvert.DeserializeObject( text, type ) as common.net.msg.web.response.header;
 							unpacked = true;
 						}
 						catch(System.Exception e)
@@ -306,6 +307,7 @@ namespace Network.Web
 						else
 						{
 							ExceptionHandler.Instance.SendLog( "[WebHandler] failed unpack.." );
+							val.m_call_back( result.ERROR_RENDER, null );
 						}
 					}
 					else
