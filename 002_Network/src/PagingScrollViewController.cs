@@ -226,7 +226,7 @@ public class PagingScrollViewController : ViewController, IBeginDragHandler, IEn
         var gridLayout = CachedScrollRect.content.GetComponent<GridLayoutGroup>();
         if(0 == gridLayout.transform.childCount % 2)
         {
-            return pageIndex + (gridLayout.transform.childCount - (_MiddleIndex - 1));
+            return pageIndex + (gridLayout.transform.childCount - (_MiddleIndex + 1));
         }
         else
         {
