@@ -24,9 +24,12 @@ public class TransfromRef : MonoBehaviour
 
 	public void OnDestroy()
 	{
-		// Removes by name even when this instance is not the one registered, which also drops the
-		// first instance's entry.
-		All_Ref_TR.Remove(RefName);
+		// Removes the entry only when this instance is the one registered under the name.
+		TransfromRef registered;
+		if (All_Ref_TR.TryGetValue(RefName, out registered) && object.ReferenceEquals(registered, this))
+		{
+			All_Ref_TR.Remove(RefName);
+		}
 	}
 
 	public static TransfromRef Find(string Name)
