@@ -106,9 +106,8 @@ public class TutorialManager : AbstractGlobalInstance<TutorialManager>
         game_status_block AwardBlockStatus = GetAwardBlock();
         if (AwardBlockStatus != null)
         {
-            // On the same hall the count is first raised and capped at 2 here, then raised again
-            // below. For example, a stored 2 becomes 3, is capped back to 2, and then leaves this
-            // method as 3.
+            // On the same hall the count is raised and capped at 2 here, and is not raised again
+            // below. For example, a stored 2 becomes 3 and is capped back to 2.
             if (AwardBlockStatus.id == BlockID)
             {
                 // 본인이 이전에 사용한 블록
@@ -127,7 +126,10 @@ public class TutorialManager : AbstractGlobalInstance<TutorialManager>
         }
 
         // 이번 적용
-        this.GameStatus.GetBlockStatus(BlockID).award_count++;
+        if (AwardBlockStatus == null || AwardBlockStatus.id != BlockID)
+        {
+            this.GameStatus.GetBlockStatus(BlockID).award_count++;
+        }
         int award_count = this.GameStatus.GetBlockStatus(BlockID).award_count;
 
         // The last argument is the hall that held the award before this call, or 0 when there was
