@@ -491,6 +491,7 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 			{
 				this.SelectNextCard();
 			}
+			this.FlowControl.ChangeState("READY");
 		}
 	}
 	public void OnPointerUp(PointerEventData eventData)
