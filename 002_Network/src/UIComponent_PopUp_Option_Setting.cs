@@ -236,7 +236,7 @@ public class UIComponent_PopUp_Option_Setting : SubWindowBase
             // Each press moves the slider by 0.1; a step to 1.1 or -0.1 is rejected by
             // IsAddVolume.
             float volume = (_is_add) ? SLIDER_VALUE : -0.1f;
-            SetBGM(bgmSlider.value + volume);
+            SetBGM(Mathf.Round((bgmSlider.value + volume) * 1000f) / 1000f);
         }
     }
 
@@ -245,7 +245,7 @@ public class UIComponent_PopUp_Option_Setting : SubWindowBase
         if (null != soundEffectSlider)
         {
             float volume = (_is_add) ? SLIDER_VALUE : -0.1f;
-            SetSoundEffect(soundEffectSlider.value + volume);
+            SetSoundEffect(Mathf.Round((soundEffectSlider.value + volume) * 1000f) / 1000f);
         }
     }
 

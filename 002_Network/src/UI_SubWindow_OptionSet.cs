@@ -89,8 +89,8 @@ public class UI_SubWindow_OptionSet : SubWindowBase
 	}
 
 	/// <summary>
-	/// Both ends are inclusive. Float steps of 0.1 can drift a little, so a value near 0 or 1 may
-	/// be rejected.
+	/// Both ends are inclusive. The buttons round each step to a thousandth, so the drift of float
+	/// steps of 0.1 does not keep 0 or 1 out of reach.
 	/// </summary>
 	private bool IsAddVolume( float _volume )
 	{
@@ -106,7 +106,7 @@ public class UI_SubWindow_OptionSet : SubWindowBase
 		if( null != bgmSlider )
 		{
 			float _setVolume = _is_add ? SLIDER_VALUE : SLIDER_VALUE * -1;
-			SetBGM( bgmSlider.value + _setVolume );
+			SetBGM( Mathf.Round( ( bgmSlider.value + _setVolume ) * 1000f ) / 1000f );
 		}
 	}
 
@@ -115,7 +115,7 @@ public class UI_SubWindow_OptionSet : SubWindowBase
 		if( null != soundEffectSlider )
 		{
 			float _setVolume = _is_add ? SLIDER_VALUE : SLIDER_VALUE * -1;
-			SetSoundEffect( soundEffectSlider.value + _setVolume );
+			SetSoundEffect( Mathf.Round( ( soundEffectSlider.value + _setVolume ) * 1000f ) / 1000f );
 		}
 	}
 
