@@ -157,9 +157,9 @@ public class UIComponent_ProgressBar : MonoBehaviour
         {
             _factor += _ratio * (Time.deltaTime / AnimStitch);
             _factor = ExtendMath.Clamp01(_factor);
-            // The text counts up in step with the bar; 40 prev plus 60 added at factor 0.5 shows
+            // The text counts up in step with the bar; 40 prev plus 60 added at factor 0.7 shows
             // 70.
-            _prevValue = (long)(_prev_value + _add_value * _factor);
+            _prevValue = (long)(_prev_value + _add_value * ((_factor - _prevRatio) / _ratio));
             SetValueText(_prevValue, _max_value);
             SetRatio(_factor);
             yield return null;
@@ -181,6 +181,7 @@ public class UIComponent_ProgressBar : MonoBehaviour
         float   _endRatio   = GetEndRatio_Fill(_maxCount, _ratio);
         float   _factor     = 0;
         bool    _isEndAni   = false;
+        SetRatio(_factor);
 
         while (_factor < _endRatio && false == _isEndAni)
         {
