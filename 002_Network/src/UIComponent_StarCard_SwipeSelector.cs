@@ -290,6 +290,7 @@ public class UIComponent_StarCard_SwipeSelector : MonoBehaviour , IBeginDragHand
     public void ReadyAllCards(GamePlayer player , int nDefaultSelectedCardIndex, CallbackEmpty handler = null)
     {
         SetAllHoldStarCard(player);
+        CurrentSelectedCardIdx = nDefaultSelectedCardIndex;
         OnSwipeComplete = handler;
     }
 
