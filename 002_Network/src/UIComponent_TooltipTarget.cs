@@ -54,12 +54,14 @@ public class UIComponent_TooltipTarget : MonoBehaviour, IPointerUpHandler, IPoin
             }
 
             var parentTrans = transform.parent;
+            var siblingIndex = transform.GetSiblingIndex();
             // Re-parenting under the canvas for the duration of the call puts anchoredPosition
             // into canvas space, where it can be compared against the canvas size; the original
             // parent is restored right after.
             transform.SetParent(_uiCanvas.transform);
             SetTooltipPosition();
             transform.SetParent(parentTrans);
+            transform.SetSiblingIndex(siblingIndex);
         }
     }
 
