@@ -80,6 +80,7 @@ public class UIComponent_TooltipUI_Desc : TooltipUIBase
             // The text width is the default width minus the side margins, so it has to fit inside
             // the tooltip's padding.
             size.x -= tooltipMargin.left + tooltipMargin.right;
+            descText.rectTransform.sizeDelta = size;
             // preferredHeight is the height the current text needs at its current width.
             size.y = descText.preferredHeight;
             descText.rectTransform.sizeDelta = size;
