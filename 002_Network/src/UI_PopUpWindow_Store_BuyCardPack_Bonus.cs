@@ -48,6 +48,20 @@ public class UI_PopUpWindow_Store_BuyCardPack_Bonus : UI_PopUpWindow_Base
 
                 bonusImage[_i].sprite       = UIUtility.LoadSprite_GoodsType(randomList[_i].GoodsType);
                 bonusText[_i].text          = SingletonData<Localization>.Instance.GetLocalizeStr(randomList[_i].LocalKey);
+                bonusImage[_i].enabled      = true;
+                bonusText[_i].enabled       = true;
+            }
+
+            for(int _i = _count; _i < bonusImage.Length; ++_i)
+            {
+                bonusImage[_i].sprite       = null;
+                bonusImage[_i].enabled      = false;
+            }
+
+            for(int _i = _count; _i < bonusText.Length; ++_i)
+            {
+                bonusText[_i].text          = string.Empty;
+                bonusText[_i].enabled       = false;
             }
         }
 
