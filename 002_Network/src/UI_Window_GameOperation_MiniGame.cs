@@ -126,13 +126,13 @@ public class UI_Window_GameOperation_MiniGame : UI_Window_GameOperation
 	#region STATE_FUNC
 	private void MakeFlowControl()
 	{
-		// RESULT and RESULT_LOOP have no update callback, so the result animation never advances
-		// on its own; only NextGame or CloseStage leaves it.
+		// RESULT moves to RESULT_LOOP when the result animation ends; RESULT_LOOP has no update
+		// callback, so only NextGame or CloseStage leaves it.
 		FlowControl.AddState(StateID.CLOSED, StateClosed_OnEnter, null, null);
 		FlowControl.AddState(StateID.OPENING, StateOpening_OnEnter, StateOpening_OnUpdate, null);
 		FlowControl.AddState(StateID.NEXT_GAME, StateNextGame_OnEnter, StateNextGame_OnUpdate, null);		
 		FlowControl.AddState(StateID.IDLE, StateIdle_OnEnter, null, null);
-		FlowControl.AddState(StateID.RESULT, StateResult_OnEnter, null, null);
+		FlowControl.AddState(StateID.RESULT, StateResult_OnEnter, StateResult_OnUpdate, null);
 		FlowControl.AddState(StateID.RESULT_LOOP, StateResultLoop_OnEnter, null, null);
 		FlowControl.AddState(StateID.RESULT_END, StateResultEnd_OnEnter, StateResultEnd_OnUpdate, null);		
 		FlowControl.AddState(StateID.CLOSING, StateClosing_OnEnter, StateClosing_OnUpdate, null);
@@ -180,7 +180,7 @@ public class UI_Window_GameOperation_MiniGame : UI_Window_GameOperation
 	}
 	
 	/// <summary>
-	/// Not registered with the state machine, so it is never called.
+	/// Moves to RESULT_LOOP when the result animation ends.
 	/// </summary>
 	private void StateResult_OnUpdate()
 	{

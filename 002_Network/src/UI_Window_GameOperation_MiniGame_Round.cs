@@ -180,9 +180,9 @@ public class UI_Window_GameOperation_MiniGame_Round : UI_Window_GameOperation
 		FlowControl.AddState(StateID.OPENING, StateOpening_OnEnter, StateOpening_OnUpdate, null);
 		FlowControl.AddState(StateID.NEXT_GAME, StateNextGame_OnEnter, StateNextGame_OnUpdate, null);		
 		FlowControl.AddState(StateID.IDLE, StateIdle_OnEnter, null, null);
-		// RESULT has no update callback, so the result-start animation never advances to
-		// RESULT_IDLE on its own, and the selection UI stays active until then.
-		FlowControl.AddState(StateID.RESULT, StateResult_OnEnter, null, null);
+		// RESULT advances to RESULT_IDLE once the result-start animation ends, and the selection
+		// UI stays active until then.
+		FlowControl.AddState(StateID.RESULT, StateResult_OnEnter, StateResult_OnUpdate, null);
 		FlowControl.AddState(StateID.RESULT_IDLE, StateResultIdle_OnEnter, null, null);
 		FlowControl.AddState(StateID.CLOSING, StateClosing_OnEnter, StateClosing_OnUpdate, null);
 	}
@@ -263,7 +263,7 @@ public class UI_Window_GameOperation_MiniGame_Round : UI_Window_GameOperation
 	}
 	
 	/// <summary>
-	/// Not registered with the state machine, so it is never called.
+	/// Moves to RESULT_IDLE when the current round's result-start animation ends.
 	/// </summary>
 	private void StateResult_OnUpdate()
 	{
