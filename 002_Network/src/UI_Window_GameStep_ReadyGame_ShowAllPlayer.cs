@@ -93,8 +93,8 @@ public class UI_Window_GameStep_ReadyGame_ShowAllPlayer : WindowInGame {
                 AllUserSlots[3].SetupUserInfo(new common.dto.game.user_info(ready_game_info.all_users[0]));
             }
             else if (ready_game_info.all_users[1].account_uid == GameManager.Get().MyID) {
-                AllUserSlots[0].SetupUserInfo(new common.dto.game.user_info(ready_game_info.all_users[0]));
-                AllUserSlots[1].SetupUserInfo(new common.dto.game.user_info(ready_game_info.all_users[2]));
+                AllUserSlots[0].SetupUserInfo(new common.dto.game.user_info(ready_game_info.all_users[2]));
+                AllUserSlots[1].SetupUserInfo(new common.dto.game.user_info(ready_game_info.all_users[0]));
                 AllUserSlots_Reverse[1].SetupUserInfo(new common.dto.game.user_info(ready_game_info.all_users[3]));
                 AllUserSlots[3].SetupUserInfo(new common.dto.game.user_info(ready_game_info.all_users[1]));
             }
