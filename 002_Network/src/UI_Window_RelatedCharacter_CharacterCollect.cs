@@ -128,12 +128,12 @@ public class UI_Window_RelatedCharacter_CharacterCollect : UI_Window_RelatedChar
     {
         base.ShowWindow(isAnimation);
 
+        CurrentToggleType = ToggleType.AllView;
+
         if (null != ToggleGroup)
         {
             ToggleGroup.eventClickToggle = OnClickToggle;
-            // SetToggleOn(0) lines up with AllView, the field's starting value, the first time the
-            // window opens. On later opens CurrentToggleType keeps its old value unless the toggle
-            // event changes it.
+            // SetToggleOn(0) lines up with AllView, to which CurrentToggleType is reset on every show.
             ToggleGroup.SetToggleOn(0);
         }
 

@@ -60,13 +60,14 @@ public class UI_Window_RelatedCharacter_DiceCollect : UI_Window_RelatedCharacter
     {
         base.ShowWindow(isAnimation);
 
+        CurrentToggleType = ToggleType.AllView;
+
         if (null != ToggleGroup)
         {
             // The handlers are re-attached on every show because HideWindow clears the toggle
             // group and scroll content.
             ToggleGroup.eventClickToggle = OnClickToggle;
-            // Toggle state resets to AllView visually, but CurrentToggleType keeps its last value
-            // until a toggle click.
+            // Toggle state and CurrentToggleType both reset to AllView on every show.
             ToggleGroup.SetToggleOn((int)ToggleType.AllView);
         }
 
