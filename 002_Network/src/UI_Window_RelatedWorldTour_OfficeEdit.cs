@@ -381,9 +381,8 @@ public class UI_Window_RelatedWorldTour_OfficeEdit : UI_Window_RelatedWorldTour
 				{
 					if ((i + 1) < officeList.Count)
 					{
-						// This moves to the next numeric ID, not officeList[i + 1].ID. Example:
-						// for ID 3 it opens 4.
-						OfficeID++;
+						// This moves to the next office in the sorted list, officeList[i + 1].ID.
+						OfficeID = officeList[i + 1].ID;
 						SetWindowData(OfficeID);
 					}
 					break;
@@ -405,8 +404,8 @@ public class UI_Window_RelatedWorldTour_OfficeEdit : UI_Window_RelatedWorldTour
 				{
 					if ((i - 1) >= 0)
 					{
-						// This moves to the previous numeric ID, not officeList[i - 1].ID.
-						OfficeID--;
+						// This moves to the previous office in the sorted list, officeList[i - 1].ID.
+						OfficeID = officeList[i - 1].ID;
 						SetWindowData(OfficeID);
 					}
 					break;
