@@ -200,7 +200,7 @@ public class UI_Window_Swipe_CardDeck : WindowOutGame
         for (int i = 0; i < starCardListCount; i++)
         {
             // Only existing components are filled. Extra components left over from a larger list
-            // keep their old state, since nothing here hides them.
+            // are hidden after this loop.
             if (OwnedCardDeckList.Count > i && null != OwnedCardDeckList[i])
             {
                 OwnedCardDeckList[i].gameObject.SetActive(true);
@@ -210,6 +210,11 @@ public class UI_Window_Swipe_CardDeck : WindowOutGame
                 OwnedCardDeckList[i].SetEventHandler_ActiveChangeCardDeck(new CallbackLong(ActiveChangeCardDeck));
                 OwnedCardDeckList[i].SetEventHandler_ReleaseSelectedAllCardDeck(new CallbackEmpty(ReleaseSelectedAllCardDeck));
             }
+        }
+        for (int i = starCardListCount; i < OwnedCardDeckList.Count; i++)
+        {
+            if (null != OwnedCardDeckList[i])
+                OwnedCardDeckList[i].gameObject.SetActive(false);
         }
         var lobbyStatus = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus;
         if (lobbyStatus == null) return;
@@ -473,10 +478,13 @@ public class UI_Window_Swipe_CardDeck : WindowOutGame
             }
         }
         
-        // TweenMove[1] is only set when a target was found, so this line depends on that lookup
-        // succeeding. The completion handler is attached to the second tween alone; both tweens
+        // TweenMove[1] is only set when a target was found; without it the completion runs at
+        // once. The completion handler is attached to the second tween alone; both tweens
         // share one duration.
-        TweenMove[1].setOnComplete(OnChangeCardDeckCompletion);
+        if (TweenMove[1] != null)
+            TweenMove[1].setOnComplete(OnChangeCardDeckCompletion);
+        else
+            OnChangeCardDeckCompletion();
         // Turns off the input-blocking panel that was shown while the request was pending.
         TrickPanel.gameObject.SetActive(false);
     }
@@ -550,9 +558,9 @@ public class UI_Window_Swipe_CardDeck : WindowOutGame
             if (index == i) continue;
             
             var owned_card = AbstractGlobalInstance<LobbyManager>.Get().LobbyStatus.FindStarCardFromStarCardUID(UseCardDeckList[i].StarCardUID);
-            // Stops at the first slot whose card or data cannot be resolved and reports no
-            // overlap, so later slots are never checked.
-            if (owned_card == null) return false;
+            // An empty slot is skipped. Stops at the first slot whose card data cannot be
+            // resolved and reports no overlap, so later slots are never checked.
+            if (owned_card == null) continue;
             var starcard    = singleton<GameDB>.instance.FindStarCard(owned_card.STARCARD_ID);
             if (starcard == null) return false;
 

@@ -86,6 +86,14 @@ namespace Tests.LobbyJobs
 			lobby.Do(() => { backs.GetComponentsInChildren<UIComponent_PopUp_StarCardBackSlot>(true)[1].OnBtnClick_Select(); backs.OnBtnClick_SaveSelectSlot(); });
 			Assert.Equal(2, status.GetUseStarCardBackID());
 			Assert.Equal(1, lobby.Web.owned.starcard_back_list.Find(b => b.STARCARD_BACK_ID == 2).ISUSE_STARCARD_BACK);
+
+			// A card put into the empty third slot: the change ends and the owned list no longer shows it.
+			var spare = lobby.Card(3001);
+			lobby.Do(() => { deck.ActiveChangeCardDeck(spare.STARCARD_UID); deck.OnChangeCardDeck_Start(2); });
+			Assert.Equal(spare.STARCARD_UID, lobby.Web.owned.deck_list[0].DECK_SLOT_3);
+			Assert.False(Field<RectTransform>(deck, "TrickPanel").gameObject.activeSelf);
+			Assert.False(Field<RectTransform>(deck, "ChangeCardDeckContainer").gameObject.activeSelf);
+			Assert.DoesNotContain(Field<System.Collections.Generic.List<UIComponent_OwnedDeck>>(deck, "OwnedCardDeckList"), c => c.gameObject.activeSelf && c.StarCardUID == spare.STARCARD_UID);
 			Assert.Empty(lobby.Exceptions());
 		}
 	}
