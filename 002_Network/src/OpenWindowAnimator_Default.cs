@@ -91,10 +91,10 @@ public class OpenWindowAnimator_Default : WindowAnimator
 	{
 		ani_update_time += Time.deltaTime;
 		// Normalized progress; for example 0.05 seconds elapsed gives 0.5 and alpha 0.65.
-		float num = ani_update_time / 0.1f;
-		if (num < 1f)
+		float ratio = ani_update_time / DEFAULT_ANI_TIME;
+		if (ratio < 1f)
 		{
-			CanvasGroup.alpha = linear(0.3f, 1f, num);
+			CanvasGroup.alpha = linear(0.3f, 1f, ratio);
 		}
 		else
 		{
@@ -113,10 +113,10 @@ public class OpenWindowAnimator_Default : WindowAnimator
 	private void STATE_CLOSE_OnUpdate()
 	{
 		ani_update_time += Time.deltaTime;
-		float num = ani_update_time / 0.1f;
-		if (num < 1f)
+		float ratio = ani_update_time / DEFAULT_ANI_TIME;
+		if (ratio < 1f)
 		{
-			CanvasGroup.alpha = linear(1f, 0f, num);
+			CanvasGroup.alpha = linear(1f, 0f, ratio);
 		}
 		else
 		{
