@@ -95,11 +95,11 @@ public class OpenWindowAnimator_AlphaSize : WindowAnimator
 		ani_update_time += Time.deltaTime;
 		// Progress runs from 0 to 1 over 0.1 seconds; at 60 fps one frame adds about 0.017, so
 		// roughly six frames finish the fade.
-		float num = ani_update_time / 0.1f;
-		if (num < 1f)
+		float ratio = ani_update_time / DEFAULT_ANI_TIME;
+		if (ratio < 1f)
 		{
-			CanvasGroup.alpha = linear(0.3f, 1f, num);
-			base.transform.localScale = Vector3.one * easeOutBack(0.9f, 1f, num);
+			CanvasGroup.alpha = linear(0.3f, 1f, ratio);
+			base.transform.localScale = Vector3.one * easeOutBack(0.9f, 1f, ratio);
 		}
 		else
 		{
@@ -119,10 +119,10 @@ public class OpenWindowAnimator_AlphaSize : WindowAnimator
 	private void STATE_CLOSE_OnUpdate()
 	{
 		ani_update_time += Time.deltaTime;
-		float num = ani_update_time / 0.1f;
-		if (num < 1f)
+		float ratio = ani_update_time / DEFAULT_ANI_TIME;
+		if (ratio < 1f)
 		{
-			CanvasGroup.alpha = linear(1f, 0f, num);
+			CanvasGroup.alpha = linear(1f, 0f, ratio);
 		}
 		else
 		{
