@@ -20,7 +20,7 @@ public class CanvasMaker
         canvas_scaler.uiScaleMode                      = UnityEngine.UI.CanvasScaler.ScaleMode.ScaleWithScreenSize;
         // Layout is authored for 720x1280. On a 1080x2220 screen, matching height scales by
         // 2220/1280, about 1.73, and matching width scales by 1080/720 = 1.5.
-        canvas_scaler.referenceResolution              = new Vector2(720, 1280);
+        canvas_scaler.referenceResolution              = new Vector2(CONSTANTS.SCREEN_WIDTH, CONSTANTS.SCREEN_HEIGHT);
         // Match 0 lets width drive the scale on IsS8 devices; everywhere else match 1 lets height
         // drive it.
         if (GameDefine.IsS8())

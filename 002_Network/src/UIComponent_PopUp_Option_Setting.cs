@@ -235,7 +235,7 @@ public class UIComponent_PopUp_Option_Setting : SubWindowBase
         {
             // Each press moves the slider by 0.1; a step to 1.1 or -0.1 is rejected by
             // IsAddVolume.
-            float volume = (_is_add) ? SLIDER_VALUE : -0.1f;
+            float volume = (_is_add) ? SLIDER_VALUE : -SLIDER_VALUE;
             SetBGM(Mathf.Round((bgmSlider.value + volume) * 1000f) / 1000f);
         }
     }
@@ -244,7 +244,7 @@ public class UIComponent_PopUp_Option_Setting : SubWindowBase
     {
         if (null != soundEffectSlider)
         {
-            float volume = (_is_add) ? SLIDER_VALUE : -0.1f;
+            float volume = (_is_add) ? SLIDER_VALUE : -SLIDER_VALUE;
             SetSoundEffect(Mathf.Round((soundEffectSlider.value + volume) * 1000f) / 1000f);
         }
     }

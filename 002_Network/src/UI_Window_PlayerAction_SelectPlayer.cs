@@ -131,7 +131,7 @@ public class UI_Window_PlayerAction_SelectPlayer : UI_Window_PlayerAction
 	/// </summary>
 	private void InActivePlayerGlow()
 	{
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < MAX_PLAYER_COUNT; i++)
 		{
 			Helper_Linker.SetActiveLinkedGO(this.Linker, string.Format("Player_Glow_{0}P", i + 1), false);
 		}

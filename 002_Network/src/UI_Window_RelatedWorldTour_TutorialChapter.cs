@@ -109,7 +109,7 @@ public class UI_Window_RelatedWorldTour_TutorialChapter : UI_Window_RelatedWorld
 
 			// Chapter 데이터
 			bool isSuccessPreChapter = true;
-			for (int i = 1; i <= 3; ++i)
+			for (int i = 1; i <= TUTORIAL_TOTAL_CHAPTER_COUNT; ++i)
 			{
 				string successLinkStr = string.Format("SuccesMark0{0}", i);
 				string startLinkStr = string.Format("Start0{0}",i);
