@@ -28,7 +28,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public void InitializeGameUI()
 	{
-		UI_Window_Main_UnitFrame		unitWin = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME ) as UI_Window_Main_UnitFrame;
+		UI_Window_Main_UnitFrame		unitWin = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME );
 		unitWin.Initialize();
 
 		ShowMainWindow();
@@ -107,7 +107,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 		if( windowID == WindowID.NONE )
 			return;
 		
-		UI_Window_GameOperation		win = ( UI_Window_GameOperation ) WindowInGameManager.Get().GetWindow( windowID ) as UI_Window_GameOperation;
+		UI_Window_GameOperation		win = ( UI_Window_GameOperation ) WindowInGameManager.Get().GetWindow( windowID );
 		// Started before the window is shown, so the animation's data is in place on the first
 		// shown frame.
 		win.StartGameOperationAni( OptID , Params , OnComplete );
@@ -116,13 +116,13 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 
 	public void ShowGameStepWindow_ReadyGame_ShowAllPlayer_SetData( ntf_ready_game ready_game_info )
 	{
-		UI_Window_GameStep_ReadyGame_ShowAllPlayer	win = ( UI_Window_GameStep_ReadyGame_ShowAllPlayer ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_GAMESTEP ) as UI_Window_GameStep_ReadyGame_ShowAllPlayer;
+		UI_Window_GameStep_ReadyGame_ShowAllPlayer	win = ( UI_Window_GameStep_ReadyGame_ShowAllPlayer ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_GAMESTEP );
 		win.SetWindowData( ready_game_info );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 	public void ShowGameStepWindow_ReadyGame_ShowAllPlayer_Show()
 	{
-		UI_Window_GameStep_ReadyGame_ShowAllPlayer	win = ( UI_Window_GameStep_ReadyGame_ShowAllPlayer ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_GAMESTEP ) as UI_Window_GameStep_ReadyGame_ShowAllPlayer;
+		UI_Window_GameStep_ReadyGame_ShowAllPlayer	win = ( UI_Window_GameStep_ReadyGame_ShowAllPlayer ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_GAMESTEP );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 
@@ -132,7 +132,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public void GameStepWindow_EndGameRewardSet( ntf_game_reward	reward )
 	{
-		UI_Window_GameStep_EndGame_ShowResult	win = ( UI_Window_GameStep_EndGame_ShowResult ) WindowInGameManager.Get().GetWindow( WindowID.GAMESTEP_ENDGAME_SHOW_RESULT ) as UI_Window_GameStep_EndGame_ShowResult;
+		UI_Window_GameStep_EndGame_ShowResult	win = ( UI_Window_GameStep_EndGame_ShowResult ) WindowInGameManager.Get().GetWindow( WindowID.GAMESTEP_ENDGAME_SHOW_RESULT );
 		win.SetWinType_BeforeOpen( reward );
 		win.SetWindowData( reward );
 	}
@@ -141,14 +141,14 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public void GameStepWindow_ShowEndGameResult( )
 	{
-		UI_Window_GameStep_EndGame_ShowResult	win = ( UI_Window_GameStep_EndGame_ShowResult ) WindowInGameManager.Get().GetWindow( WindowID.GAMESTEP_ENDGAME_SHOW_RESULT ) as UI_Window_GameStep_EndGame_ShowResult;
+		UI_Window_GameStep_EndGame_ShowResult	win = ( UI_Window_GameStep_EndGame_ShowResult ) WindowInGameManager.Get().GetWindow( WindowID.GAMESTEP_ENDGAME_SHOW_RESULT );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		WindowInGameManager.Get().ForceQuitWindows();
 	}
 
 	public void ShowRewardStarCardDetailWindow( )
 	{
-		UI_Window_GameStep_EndGame_ShowResult win = ( UI_Window_GameStep_EndGame_ShowResult ) WindowInGameManager.Get().GetWindow( WindowID.GAMESTEP_ENDGAME_SHOW_RESULT ) as UI_Window_GameStep_EndGame_ShowResult;
+		UI_Window_GameStep_EndGame_ShowResult win = ( UI_Window_GameStep_EndGame_ShowResult ) WindowInGameManager.Get().GetWindow( WindowID.GAMESTEP_ENDGAME_SHOW_RESULT );
 		// Only forwards when the result window is already shown; otherwise the call does nothing.
 		if(win.IsShown)
 		{
@@ -158,19 +158,19 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 
 	void ShowHUDWindow()
 	{
-		UI_Window_HUD_AlwaysOn		win = ( UI_Window_HUD_AlwaysOn ) WindowInGameManager.Get().GetWindow( WindowID.HUD_ALWAYS_ON ) as UI_Window_HUD_AlwaysOn;
+		UI_Window_HUD_AlwaysOn		win = ( UI_Window_HUD_AlwaysOn ) WindowInGameManager.Get().GetWindow( WindowID.HUD_ALWAYS_ON );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 
 	public void ShowHUD_DiceStep()
 	{
-		UI_Window_HUD_DiceStep		win = ( UI_Window_HUD_DiceStep ) WindowInGameManager.Get().GetWindow( WindowID.HUD_DICE_STEP ) as UI_Window_HUD_DiceStep;
+		UI_Window_HUD_DiceStep		win = ( UI_Window_HUD_DiceStep ) WindowInGameManager.Get().GetWindow( WindowID.HUD_DICE_STEP );
 		win.ShowDiceStepInfo();
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 	public void HideHUD_DiceStep()
 	{
-		UI_Window_HUD_DiceStep		win = ( UI_Window_HUD_DiceStep ) WindowInGameManager.Get().GetWindow( WindowID.HUD_DICE_STEP ) as UI_Window_HUD_DiceStep;
+		UI_Window_HUD_DiceStep		win = ( UI_Window_HUD_DiceStep ) WindowInGameManager.Get().GetWindow( WindowID.HUD_DICE_STEP );
 		win.HideDiceStepInfo();
 		WindowInGameManager.Get().HideWindowInGame( win.WndID );
 	}
@@ -180,26 +180,26 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 		// Dice actions get no bubble; every other action shows one.
 		if( ActID == PlayerActionID.PLAYER_ACTION_DICE )
 			return;
-		UI_Window_HUD_PlayerBubbleMsg		win = ( UI_Window_HUD_PlayerBubbleMsg ) WindowInGameManager.Get().GetWindow( WindowID.HUD_PLAYER_BUBBLE_MSG ) as UI_Window_HUD_PlayerBubbleMsg;
+		UI_Window_HUD_PlayerBubbleMsg		win = ( UI_Window_HUD_PlayerBubbleMsg ) WindowInGameManager.Get().GetWindow( WindowID.HUD_PLAYER_BUBBLE_MSG );
 		win.ShowPlayerBubbleMsg( Who , ActID );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 	public void ShowHUD_PlayerBubbleMsg(long Who , string msg)
 	{
-		UI_Window_HUD_PlayerBubbleMsg win = (UI_Window_HUD_PlayerBubbleMsg)WindowInGameManager.Get().GetWindow(WindowID.HUD_PLAYER_BUBBLE_MSG) as UI_Window_HUD_PlayerBubbleMsg;
+		UI_Window_HUD_PlayerBubbleMsg win = (UI_Window_HUD_PlayerBubbleMsg)WindowInGameManager.Get().GetWindow(WindowID.HUD_PLAYER_BUBBLE_MSG);
 		win.ShowPlayerBubbleMsg(Who, msg);
 		WindowInGameManager.Get().ShowWindowInGame(win.WndID);
 
 	}
 	public void HideHUD_PlayerBubbleMsg()
 	{
-		UI_Window_HUD_PlayerBubbleMsg		win = ( UI_Window_HUD_PlayerBubbleMsg ) WindowInGameManager.Get().GetWindow( WindowID.HUD_PLAYER_BUBBLE_MSG ) as UI_Window_HUD_PlayerBubbleMsg;
+		UI_Window_HUD_PlayerBubbleMsg		win = ( UI_Window_HUD_PlayerBubbleMsg ) WindowInGameManager.Get().GetWindow( WindowID.HUD_PLAYER_BUBBLE_MSG );
 		win.HidePlayerBubbleMsg();
 	}
 
 	public void ShowHUD_PlayerTooltip( long who , SystemMessageID msgID )
 	{
-		UI_Window_HUD_PlayerTooltip win = ( UI_Window_HUD_PlayerTooltip ) WindowInGameManager.Get().GetWindow( WindowID.HUD_PLAYER_TOOLTIP ) as UI_Window_HUD_PlayerTooltip;
+		UI_Window_HUD_PlayerTooltip win = ( UI_Window_HUD_PlayerTooltip ) WindowInGameManager.Get().GetWindow( WindowID.HUD_PLAYER_TOOLTIP );
 		win.ShowPlayerTooltip( who , msgID );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
@@ -207,14 +207,14 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	public void HUD_UI_ShowBlockAdmissionTooltip()
 	{
 		// All four block-tooltip methods use the window under BEGIN_INGAME_HUD, the first HUD ID.
-		UI_Window_HUD_BlockToolTip win = ( UI_Window_HUD_BlockToolTip ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_INGAME_HUD ) as UI_Window_HUD_BlockToolTip;
+		UI_Window_HUD_BlockToolTip win = ( UI_Window_HUD_BlockToolTip ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_INGAME_HUD );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.ShowAdmissionTooltips();
 	}
 	
 	public void HUD_UI_HideBlockAdmissionTooltip()
 	{
-		UI_Window_HUD_BlockToolTip win = (UI_Window_HUD_BlockToolTip)WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_HUD) as UI_Window_HUD_BlockToolTip;
+		UI_Window_HUD_BlockToolTip win = (UI_Window_HUD_BlockToolTip)WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_HUD);
 		// The hide variants still show the tooltip window and only hide its tooltip content, so
 		// the window itself stays open.
 		WindowInGameManager.Get().ShowWindowInGame(win.WndID);
@@ -223,14 +223,14 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	
 	public void HUD_UI_ShowBlockSkillConfirmTooltip()
 	{
-		UI_Window_HUD_BlockToolTip win = (UI_Window_HUD_BlockToolTip)WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_HUD) as UI_Window_HUD_BlockToolTip;
+		UI_Window_HUD_BlockToolTip win = (UI_Window_HUD_BlockToolTip)WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_HUD);
 		WindowInGameManager.Get().ShowWindowInGame(win.WndID);
 		win.ShowSkillConfirmTooltips();
 	}
 	
 	public void HUD_UI_HideBlockSkillConfirmTooltip()
 	{
-		UI_Window_HUD_BlockToolTip win = (UI_Window_HUD_BlockToolTip)WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_HUD) as UI_Window_HUD_BlockToolTip;
+		UI_Window_HUD_BlockToolTip win = (UI_Window_HUD_BlockToolTip)WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_HUD);
 		WindowInGameManager.Get().ShowWindowInGame(win.WndID);
 		win.HideSkillConfirmTooltips();
 	}
@@ -238,13 +238,13 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 
 	public void ShowHUD_ActiveSkillInfo(List<int> canUseActiveSkillBlock)
 	{
-		UI_Window_HUD_ActiveSkillInfo		win = ( UI_Window_HUD_ActiveSkillInfo ) WindowInGameManager.Get().GetWindow( WindowID.HUD_ACTIVE_SKILL_INFO ) as UI_Window_HUD_ActiveSkillInfo; 
+		UI_Window_HUD_ActiveSkillInfo		win = ( UI_Window_HUD_ActiveSkillInfo ) WindowInGameManager.Get().GetWindow( WindowID.HUD_ACTIVE_SKILL_INFO ); 
 		win.SetWindowData( canUseActiveSkillBlock );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 	public void HideHUD_ActiveSkillInfo()
 	{
-		UI_Window_HUD_ActiveSkillInfo		win = ( UI_Window_HUD_ActiveSkillInfo ) WindowInGameManager.Get().GetWindow( WindowID.HUD_ACTIVE_SKILL_INFO ) as UI_Window_HUD_ActiveSkillInfo; 
+		UI_Window_HUD_ActiveSkillInfo		win = ( UI_Window_HUD_ActiveSkillInfo ) WindowInGameManager.Get().GetWindow( WindowID.HUD_ACTIVE_SKILL_INFO ); 
 		win.HideActiveSkillInfo();
 		WindowInGameManager.Get().HideWindowInGame( win.WndID );
 	}
@@ -252,14 +252,14 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	
 	public void ShowHUD_BlockWarning( List< BlockWarningInfo> warningblocks)
 	{
-		UI_Window_HUD_BlockWarning win = (UI_Window_HUD_BlockWarning)WindowInGameManager.Get().GetWindow(WindowID.HUD_BLOCKWARNING) as UI_Window_HUD_BlockWarning;
+		UI_Window_HUD_BlockWarning win = (UI_Window_HUD_BlockWarning)WindowInGameManager.Get().GetWindow(WindowID.HUD_BLOCKWARNING);
 		win.ShowBlockWarning(warningblocks);
 		WindowInGameManager.Get().ShowWindowInGame(win.WndID);
 	}
 
 	public void HideHUD_BlockWarning()
 	{
-		UI_Window_HUD_BlockWarning win = (UI_Window_HUD_BlockWarning)WindowInGameManager.Get().GetWindow(WindowID.HUD_BLOCKWARNING) as UI_Window_HUD_BlockWarning;
+		UI_Window_HUD_BlockWarning win = (UI_Window_HUD_BlockWarning)WindowInGameManager.Get().GetWindow(WindowID.HUD_BLOCKWARNING);
 		win.HideBlockWarning();
 		WindowInGameManager.Get().HideWindowInGame(win.WndID);
 	}
@@ -268,43 +268,43 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	{
 		// Shown before SetWindowData, so the data is filled after the window is active; the money,
 		// hold-star-card and system-message windows follow the same order.
-		UI_Window_Information_CharacterInformation win = ( UI_Window_Information_CharacterInformation ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_CHARACTER_INFORMATION ) as UI_Window_Information_CharacterInformation;
+		UI_Window_Information_CharacterInformation win = ( UI_Window_Information_CharacterInformation ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_CHARACTER_INFORMATION );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetWindowData( UserID );
 	}
 	public void InformationUI_HideCharacterInformation()
 	{
-		UI_Window_Information_CharacterInformation win = ( UI_Window_Information_CharacterInformation ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_CHARACTER_INFORMATION ) as UI_Window_Information_CharacterInformation;
+		UI_Window_Information_CharacterInformation win = ( UI_Window_Information_CharacterInformation ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_CHARACTER_INFORMATION );
 		WindowInGameManager.Get().HideWindowInGame( win.WndID );
 	}
 
 	public void DisplaySystemMessage( SystemMessageID msgID )
 	{
-		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE ) as UI_Window_Information_SystemMessage;
+		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetMessage( msgID );
 	}
 	public void DisplaySystemMessage_PlayerBuff( long userID , int buffID , GDE_StarCardGrade starcardGrade )
 	{
-		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE ) as UI_Window_Information_SystemMessage;
+		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetMessage_PlayerBuff( userID , buffID , starcardGrade );
 	}
 	public void DisplaySystemMessage_BlockBuff( string skillName, GDE_StarCardGrade starcardGrade)
 	{
-		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE ) as UI_Window_Information_SystemMessage;
+		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetMessage_BlockBuff( skillName , starcardGrade );
 	}
 	public void DisplaySystemMessage_StarCardSkillFailed( string LK , string LK_SkillName)
 	{
-		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE ) as UI_Window_Information_SystemMessage;
+		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetMessage_StarCardSkillFailed(LK, LK_SkillName);
 	}
 	public void DisplaySystemMessage_SMCardSkillFailed( string LK, string LK_SkillName )
 	{
-		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE ) as UI_Window_Information_SystemMessage;
+		UI_Window_Information_SystemMessage win = ( UI_Window_Information_SystemMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SYSTEM_MESSAGE );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetMessage_SMSkillFailed(LK, LK_SkillName);
 	}
@@ -312,7 +312,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 
 	public void InformationUI_ShowSkillMessage( int skillID , SkillActionType skillType , SkillActionResult skillResult , GDE_StarCardGrade starcardGrade )
 	{
-		UI_Window_Information_SkillMessage win = ( UI_Window_Information_SkillMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SKILL_MESSAGE ) as UI_Window_Information_SkillMessage;
+		UI_Window_Information_SkillMessage win = ( UI_Window_Information_SkillMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_SKILL_MESSAGE );
 		// Only star and SM skill types set a message; any other type still shows the window with
 		// whatever message it last held.
 		if( skillType == SkillActionType.SKILL_STAR )
@@ -329,32 +329,32 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 
 	public void InformationUI_ShowMoneyMessage( WhatMoney moneyReason , long amount )
 	{
-		UI_Window_Information_MoneyMessage win = ( UI_Window_Information_MoneyMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_MONEY_MESSAGE ) as UI_Window_Information_MoneyMessage; 
+		UI_Window_Information_MoneyMessage win = ( UI_Window_Information_MoneyMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_MONEY_MESSAGE ); 
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetWindowData( moneyReason , amount);
 	}
 	public void InformationUI_HideMoneyMessage()
 	{
-		UI_Window_Information_MoneyMessage win = ( UI_Window_Information_MoneyMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_MONEY_MESSAGE ) as UI_Window_Information_MoneyMessage; 
+		UI_Window_Information_MoneyMessage win = ( UI_Window_Information_MoneyMessage ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_MONEY_MESSAGE ); 
 		WindowInGameManager.Get().HideWindowInGame( win.WndID );	}
 
 	public void InformationUI_ShowHoldStarCard()
 	{
-		UI_Window_Information_HoldStarCard			win = ( UI_Window_Information_HoldStarCard ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_HOLD_STARCARD ) as UI_Window_Information_HoldStarCard;
+		UI_Window_Information_HoldStarCard			win = ( UI_Window_Information_HoldStarCard ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_HOLD_STARCARD );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetWindowData();
 	}
 
 	public void ShowInformationWindow_HoldSMCard( int smCardID )
 	{
-		UI_Window_Information_HoldSMCard			win = ( UI_Window_Information_HoldSMCard ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_HOLD_SMCARD ) as UI_Window_Information_HoldSMCard; 
+		UI_Window_Information_HoldSMCard			win = ( UI_Window_Information_HoldSMCard ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_HOLD_SMCARD ); 
 		win.SetSMCardInfo( smCardID );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 
 	public void ShowInformationWindow_ImmediateEndOfTurn()
 	{
-		UI_Window_Information_ImmediateEndOfTurn			win = ( UI_Window_Information_ImmediateEndOfTurn ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_IMMEDIATE_END_OF_TURN ) as UI_Window_Information_ImmediateEndOfTurn;
+		UI_Window_Information_ImmediateEndOfTurn			win = ( UI_Window_Information_ImmediateEndOfTurn ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_IMMEDIATE_END_OF_TURN );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		win.SetData();
 	}
@@ -378,7 +378,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 		{
 			// Star blocks use the window registered under BEGIN_INGAME_INFORMATION, the first
 			// information ID, rather than a dedicated concert-hall ID.
-			UI_Window_Information_BlockInfo_ConcertHall win = ( UI_Window_Information_BlockInfo_ConcertHall ) WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_INFORMATION) as UI_Window_Information_BlockInfo_ConcertHall;
+			UI_Window_Information_BlockInfo_ConcertHall win = ( UI_Window_Information_BlockInfo_ConcertHall ) WindowInGameManager.Get().GetWindow(WindowID.BEGIN_INGAME_INFORMATION);
 			if( win.SetBlockInfo( block ) == true )
 			{
 				WindowInGameManager.Get().ShowWindowInGame( win.WndID );
@@ -387,7 +387,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 		}
 		else if( block.GetDB().BlockType == GDE_BlockType.BLOCK_RESORT )
 		{
-			UI_Window_Information_BlockInfo_VacationSpot win = ( UI_Window_Information_BlockInfo_VacationSpot ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_BLOCK_INFO_VACATION_SPOT ) as UI_Window_Information_BlockInfo_VacationSpot;
+			UI_Window_Information_BlockInfo_VacationSpot win = ( UI_Window_Information_BlockInfo_VacationSpot ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_BLOCK_INFO_VACATION_SPOT );
 			if( win.SetBlockInfo( block ) == true )
 			{
 				WindowInGameManager.Get().ShowWindowInGame( win.WndID );
@@ -400,7 +400,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 		// valid block.
 		if( isShow == false )
 		{
-			UI_Window_Information_BlockInfo_Misc win = ( UI_Window_Information_BlockInfo_Misc ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_BLOCK_INFO_MISC ) as UI_Window_Information_BlockInfo_Misc; 
+			UI_Window_Information_BlockInfo_Misc win = ( UI_Window_Information_BlockInfo_Misc ) WindowInGameManager.Get().GetWindow( WindowID.INFORMATION_BLOCK_INFO_MISC ); 
 			win.SetBlockInfo( block );
 			WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 		}
@@ -426,7 +426,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public void InformationUI_ShowWindow()
 	{
-		UI_Window_PlayerAction_RollDice			win = ( UI_Window_PlayerAction_RollDice ) WindowInGameManager.Get().GetWindow( WindowID.PLAYERACTION_ROLL_DICE ) as UI_Window_PlayerAction_RollDice;
+		UI_Window_PlayerAction_RollDice			win = ( UI_Window_PlayerAction_RollDice ) WindowInGameManager.Get().GetWindow( WindowID.PLAYERACTION_ROLL_DICE );
 		if( win.IsShown == true )
 		{
 			win.ActiveSkillButton(false);
@@ -434,7 +434,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	}
 	public void InformationUI_HideWindow()
 	{
-		UI_Window_PlayerAction_RollDice			win = ( UI_Window_PlayerAction_RollDice ) WindowInGameManager.Get().GetWindow( WindowID.PLAYERACTION_ROLL_DICE ) as UI_Window_PlayerAction_RollDice;
+		UI_Window_PlayerAction_RollDice			win = ( UI_Window_PlayerAction_RollDice ) WindowInGameManager.Get().GetWindow( WindowID.PLAYERACTION_ROLL_DICE );
 		if( win.IsShown == true )
 		{
 			win.ActiveSkillButton(true);
@@ -448,20 +448,20 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	void ShowMainWindow()
 	{
-		UI_Window_Main_UnitFrame		winUnitFrame = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME ) as UI_Window_Main_UnitFrame;
+		UI_Window_Main_UnitFrame		winUnitFrame = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME );
 		WindowInGameManager.Get().ShowWindowInGame( winUnitFrame.WndID );
 
-		UI_Window_Main_TopMenuBar	winTopMenuBar = ( UI_Window_Main_TopMenuBar ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_INGAME_MAIN_WINDOW ) as UI_Window_Main_TopMenuBar;
+		UI_Window_Main_TopMenuBar	winTopMenuBar = ( UI_Window_Main_TopMenuBar ) WindowInGameManager.Get().GetWindow( WindowID.BEGIN_INGAME_MAIN_WINDOW );
 		winTopMenuBar.SetTopMenuBarInfo();
 		WindowInGameManager.Get().ShowWindowInGame( winTopMenuBar.WndID );
 
-		UI_Window_Main_BlockToolTipButton			winBlockToolTipButton = ( UI_Window_Main_BlockToolTipButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_BLOCK_TOOLTIP_BUTTON ) as UI_Window_Main_BlockToolTipButton; 
+		UI_Window_Main_BlockToolTipButton			winBlockToolTipButton = ( UI_Window_Main_BlockToolTipButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_BLOCK_TOOLTIP_BUTTON ); 
 		WindowInGameManager.Get().ShowWindowInGame( winBlockToolTipButton.WndID );
-		UI_Window_Main_AutoPlayeButton				winAutPlayButton = ( UI_Window_Main_AutoPlayeButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_AUTO_PLAY_BUTTON ) as UI_Window_Main_AutoPlayeButton; 
+		UI_Window_Main_AutoPlayeButton				winAutPlayButton = ( UI_Window_Main_AutoPlayeButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_AUTO_PLAY_BUTTON ); 
 		WindowInGameManager.Get().ShowWindowInGame( winAutPlayButton.WndID );
-		UI_Window_Main_ExitButton					winExitButton = ( UI_Window_Main_ExitButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_EXIT_BUTTON ) as UI_Window_Main_ExitButton; 
+		UI_Window_Main_ExitButton					winExitButton = ( UI_Window_Main_ExitButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_EXIT_BUTTON ); 
 		WindowInGameManager.Get().ShowWindowInGame( winExitButton.WndID );
-		UI_Window_Main_Emoticon						winEmoticonButton = ( UI_Window_Main_Emoticon ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_EMOTICON ) as UI_Window_Main_Emoticon; 
+		UI_Window_Main_Emoticon						winEmoticonButton = ( UI_Window_Main_Emoticon ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_EMOTICON ); 
 		WindowInGameManager.Get().ShowWindowInGame( winEmoticonButton.WndID );
 
 
@@ -493,7 +493,7 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public UIComponent_Main_UnitFrameWindow_PlayerStatus GetStatustUI_My()
 	{
-		UI_Window_Main_UnitFrame		win = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME ) as UI_Window_Main_UnitFrame;
+		UI_Window_Main_UnitFrame		win = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME );
 		return win.GetPlayerStatusUI( GamePlayerManager.Get().GetMe().BoardPos ); 
 	}
 	
@@ -502,19 +502,19 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public UIComponent_Main_UnitFrameWindow_PlayerStatus GetStatustUI( long UserID )
 	{
-		UI_Window_Main_UnitFrame		win = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME ) as UI_Window_Main_UnitFrame; 
+		UI_Window_Main_UnitFrame		win = ( UI_Window_Main_UnitFrame ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_UNIT_FRAME ); 
 		return win.GetPlayerStatusUI( GamePlayerManager.Get().GetPlayer( UserID ).BoardPos );
 	}
 
 
 	public void MainUI_ActiveBlockTooltipButton()
 	{
-		UI_Window_Main_BlockToolTipButton		win = ( UI_Window_Main_BlockToolTipButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_BLOCK_TOOLTIP_BUTTON ) as UI_Window_Main_BlockToolTipButton;
+		UI_Window_Main_BlockToolTipButton		win = ( UI_Window_Main_BlockToolTipButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_BLOCK_TOOLTIP_BUTTON );
 		win.ActiveBlockTooltipButton();
 	}
 	public void MainUI_InactiveBlockTooltipButton()
 	{
-		UI_Window_Main_BlockToolTipButton		win = ( UI_Window_Main_BlockToolTipButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_BLOCK_TOOLTIP_BUTTON ) as UI_Window_Main_BlockToolTipButton; 
+		UI_Window_Main_BlockToolTipButton		win = ( UI_Window_Main_BlockToolTipButton ) WindowInGameManager.Get().GetWindow( WindowID.MAIN_WINDOW_BLOCK_TOOLTIP_BUTTON ); 
 		win.InactiveBlockTooltipButton();
 	}
 
@@ -522,14 +522,14 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 
 	public void ShowMenu_System()
 	{
-		UI_Window_Menu_System		win = ( UI_Window_Menu_System ) WindowInGameManager.Get().GetWindow( WindowID.MENU_SYSTEM ) as UI_Window_Menu_System;
+		UI_Window_Menu_System		win = ( UI_Window_Menu_System ) WindowInGameManager.Get().GetWindow( WindowID.MENU_SYSTEM );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 
 	
 	public void ShowMenu_Emoticon()
 	{
-		UI_Window_Menu_Emoticon		win = ( UI_Window_Menu_Emoticon ) WindowInGameManager.Get().GetWindow( WindowID.MENU_EMOTICON ) as UI_Window_Menu_Emoticon;
+		UI_Window_Menu_Emoticon		win = ( UI_Window_Menu_Emoticon ) WindowInGameManager.Get().GetWindow( WindowID.MENU_EMOTICON );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
 	}
 
@@ -606,9 +606,9 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public void MiniGame_GameInfo( long Attacker , List<long> Defensers )
 	{
-		UI_Window_GameOperation_MiniGame win = ( UI_Window_GameOperation_MiniGame ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME ) as UI_Window_GameOperation_MiniGame;
+		UI_Window_GameOperation_MiniGame win = ( UI_Window_GameOperation_MiniGame ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME );
 		WindowInGameManager.Get().ShowWindowInGame( win.WndID );
-		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND ) as UI_Window_GameOperation_MiniGame_Round;
+		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND );
 		WindowInGameManager.Get().ShowWindowInGame( win2.WndID );
 		win2.GameInfo( Attacker , Defensers );
 	}
@@ -618,38 +618,38 @@ public class GameUI : AbstractGlobalInstance<GameUI>
 	/// </summary>
 	public void MiniGame_OpenStart( long Attacker , long Defenser , long Money )
 	{
-		UI_Window_GameOperation_MiniGame win = (UI_Window_GameOperation_MiniGame) WindowInGameManager.Get().GetWindow(WindowID.GAMEOPERATION_MINIGAME) as UI_Window_GameOperation_MiniGame;
+		UI_Window_GameOperation_MiniGame win = (UI_Window_GameOperation_MiniGame) WindowInGameManager.Get().GetWindow(WindowID.GAMEOPERATION_MINIGAME);
 		win.OpenStage( Attacker , Defenser , Money );
-		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND ) as UI_Window_GameOperation_MiniGame_Round;
+		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND );
 		win2.OpenStage();
 	}
 	
 	public void MiniGame_NextGame( long Attacker , long Defenser , long Money )
 	{
-		UI_Window_GameOperation_MiniGame win = (UI_Window_GameOperation_MiniGame)WindowInGameManager.Get().GetWindow(WindowID.GAMEOPERATION_MINIGAME) as UI_Window_GameOperation_MiniGame;
+		UI_Window_GameOperation_MiniGame win = (UI_Window_GameOperation_MiniGame)WindowInGameManager.Get().GetWindow(WindowID.GAMEOPERATION_MINIGAME);
 		win.NextGame( Attacker , Defenser , Money );
-		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND ) as UI_Window_GameOperation_MiniGame_Round;
+		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND );
 		win2.NextGame();
 	}
 	public void MiniGame_Result( MiniGame_RockPaperScissor AttakcerRockPaperScissor , MiniGame_RockPaperScissor DefenserRockPaperScissor )
 	{
-		UI_Window_GameOperation_MiniGame win = ( UI_Window_GameOperation_MiniGame ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME ) as UI_Window_GameOperation_MiniGame;
+		UI_Window_GameOperation_MiniGame win = ( UI_Window_GameOperation_MiniGame ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME );
 		win.ResultGame( AttakcerRockPaperScissor , DefenserRockPaperScissor );
-		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND ) as UI_Window_GameOperation_MiniGame_Round;
+		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND );
 		win2.ResultGame( AttakcerRockPaperScissor , DefenserRockPaperScissor );
 	}
 	public void MiniGame_Close( )
 	{
-		UI_Window_GameOperation_MiniGame win = ( UI_Window_GameOperation_MiniGame ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME ) as UI_Window_GameOperation_MiniGame;
+		UI_Window_GameOperation_MiniGame win = ( UI_Window_GameOperation_MiniGame ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME );
 		win.CloseStage();
-		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND ) as UI_Window_GameOperation_MiniGame_Round;
+		UI_Window_GameOperation_MiniGame_Round win2 = ( UI_Window_GameOperation_MiniGame_Round ) WindowInGameManager.Get().GetWindow( WindowID.GAMEOPERATION_MINIGAME_ROUND );
 		win2.CloseStage();
 	}
 
 
     public void ShowPopup_WinRule()
     {
-        UI_PopupWindow_InGame_WinRule win = (UI_PopupWindow_InGame_WinRule)WindowInGameManager.Get().GetWindow(WindowID.POPUP_WINDOW_INGAME_WINRULE) as UI_PopupWindow_InGame_WinRule;
+        UI_PopupWindow_InGame_WinRule win = (UI_PopupWindow_InGame_WinRule)WindowInGameManager.Get().GetWindow(WindowID.POPUP_WINDOW_INGAME_WINRULE);
         WindowInGameManager.Get().ShowWindowInGame(win.WndID);
     }
 }

@@ -42,7 +42,7 @@ public class UIComponent_DiceSlot : ScrollListItem
 			string color = LobbyManager.Get().LobbyStatus.IsPurchaseDice(DiceID) ? UIUtility.GOLD_HEX : UIUtility.RED_HEX;
 			Helper_Linker.SetSprite(this, "CoinIcon_Image", UIUtility.LoadSprite_PriceIcon(dbDice.PriceType));
 			Helper_Linker.SetMoneyColor(this, "BuyCost_Text", UIUtility.HexToColor(color, 1f));
-			Helper_Linker.SetMoney_Notation(this, "BuyCost_Text", (long)dbDice.Price);
+			Helper_Linker.SetMoney_Notation(this, "BuyCost_Text", dbDice.Price);
 		}
 	}
 

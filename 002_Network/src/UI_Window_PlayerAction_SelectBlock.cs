@@ -72,7 +72,7 @@ public class UI_Window_PlayerAction_SelectBlock : UI_Window_PlayerAction
                 {
                     if (null != OnBlockSelect_Handler)
                     {
-                        OnBlockSelect_Handler((int)0);//cancel
+                        OnBlockSelect_Handler(0);//cancel
                         OnBlockSelect_Handler = null;
                     }
                 }
@@ -301,7 +301,7 @@ public class UI_Window_PlayerAction_SelectBlock : UI_Window_PlayerAction
     {
         if (null != OnBlockSelect_Handler)
         {
-            OnBlockSelect_Handler((int)0);//cancel
+            OnBlockSelect_Handler(0);//cancel
             OnBlockSelect_Handler = null;
         }
     }

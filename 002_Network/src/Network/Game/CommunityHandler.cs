@@ -329,14 +329,14 @@ namespace Network.Game
             var json_stream = new MemoryStream(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(data)));
 
             // 1. Size
-            stream.Write(BitConverter.GetBytes((int)json_stream.Length), (int)0, (int)constant.header.body_size);
+            stream.Write(BitConverter.GetBytes((int)json_stream.Length), 0, constant.header.body_size);
 
             // 2. Message ID
             var message_id = BitConverter.GetBytes((ushort)extentions.get_message_id(data));
-            stream.Write(message_id, (int)0, (int)message_id.Length);
+            stream.Write(message_id, 0, message_id.Length);
 
             // 3. Contents
-            stream.Write(json_stream.ToArray(), (int)0, (int)json_stream.ToArray().Length);
+            stream.Write(json_stream.ToArray(), 0, json_stream.ToArray().Length);
 
             return stream.ToArray();
         }
