@@ -39,7 +39,7 @@ public class curse_filter_impl : icurse_filter
 
         for (int i = 0; i < curse_list.Length; ++i)
         {
-            add_curse_word(curse_list[i].ToString().ToLower());
+            add_curse_word(curse_list[i].ToLower());
         }
 
         return true;
@@ -58,7 +58,7 @@ public class curse_filter_impl : icurse_filter
 
         for (int i = 0; i < curse_list.Length; ++i)
         {
-            add_curse_word(curse_list[i].ToString().ToLower());
+            add_curse_word(curse_list[i].ToLower());
         }
 
         sr.Close();

@@ -40,26 +40,23 @@ namespace common.module
         {
             if (m_allow_words == null)
             {
-                var contents_str = allowed_content;
                 m_allow_words = new List<string>();
 
-                load_content(contents_str, m_allow_words);
+                load_content(allowed_content, m_allow_words);
             }
 
             if (m_disallow_words == null)
             {
-                var contents_str = illegal_content;
                 m_disallow_words = new List<string>();
 
-                load_content(contents_str, m_disallow_words);
+                load_content(illegal_content, m_disallow_words);
             }
 
             if (m_sm_words == null)
             {
-                var contents_str = sm_content;
                 m_sm_words = new List<string>();
 
-                load_content(contents_str, m_sm_words);
+                load_content(sm_content, m_sm_words);
             }
 
             return true;
@@ -67,11 +64,11 @@ namespace common.module
 
         public void load_content(string content, List<string> list)
         {
-            string[] words_list_0 = content.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+            string[] words = content.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
             var i = 0;
-            for (i = 0; i < words_list_0.Length; ++i)
+            for (i = 0; i < words.Length; ++i)
             {
-                list.Add((string)words_list_0[i].ToString());
+                list.Add(words[i]);
             }
         }
 
@@ -110,13 +107,13 @@ namespace common.module
         public void load(string path, List<string> list)
         {
             StreamReader sr = new StreamReader(path);
-            string allow_words_str_0 = sr.ReadToEnd();
+            string content = sr.ReadToEnd();
 
-            string[] words_list_0 = allow_words_str_0.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+            string[] words = content.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
             var i = 0;
-            for( i = 0; i < words_list_0.Length ; ++i )
+            for( i = 0; i < words.Length ; ++i )
             {
-                list.Add((string)words_list_0[i].ToString());
+                list.Add(words[i]);
             }
 
             sr.Close();
