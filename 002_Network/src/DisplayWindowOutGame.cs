@@ -71,17 +71,17 @@ public class DisplayWindowOutGame
 	/// </summary>
 	public void RegistAllLobbyWindows()
 	{
-		List<WindowID> list = new List<WindowID>();
-		Factory.GetAllRegistedWindowID_Swipe(ref list);
-		for (int i = 0; i < list.Count; i++)
+		List<WindowID> _allSwipeWindowID = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_Swipe(ref _allSwipeWindowID);
+		for (int i = 0; i < _allSwipeWindowID.Count; i++)
 		{
-			AttachToHolder(list[i]);
+			AttachToHolder(_allSwipeWindowID[i]);
 		}
-		List<WindowID> list2 = new List<WindowID>();
-		Factory.GetAllRegistedWindowID_OutGame(ref list2);
-		for (int j = 0; j < list2.Count; j++)
+		List<WindowID> _allOutGameWindowID = new List<WindowID>();
+		Factory.GetAllRegistedWindowID_OutGame(ref _allOutGameWindowID);
+		for (int j = 0; j < _allOutGameWindowID.Count; j++)
 		{
-			AttachToHolder(list2[j]);
+			AttachToHolder(_allOutGameWindowID[j]);
 		}
 	}
 
@@ -89,47 +89,47 @@ public class DisplayWindowOutGame
 	{
 		// One counter spans both lists so the loading text keeps counting, e.g. 3 swipe windows
 		// then shown as 4, 5 for outgame windows.
-		int k = 0;
+		int windowCount = 0;
 		List<WindowID> _allSwipeWindowID = new List<WindowID>();
 		Factory.GetAllRegistedWindowID_Swipe(ref _allSwipeWindowID);
 		for (int i = 0; i < _allSwipeWindowID.Count; i++)
 		{
-			int num = ++k;
-			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Register Wnd ({0})", num));
+			int windowNumber = ++windowCount;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Register Wnd ({0})", windowNumber));
 			// Waits for each window to be created and attached before starting the next.
 			yield return AttachToHolder(_allSwipeWindowID[i]);
 		}
 		List<WindowID> _allOutGameWindowID = new List<WindowID>();
 		Factory.GetAllRegistedWindowID_OutGame(ref _allOutGameWindowID);
-		for (int i2 = 0; i2 < _allOutGameWindowID.Count; i2++)
+		for (int j = 0; j < _allOutGameWindowID.Count; j++)
 		{
-			int num = ++k;
-			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Register Wnd ({0})", num));
-			yield return AttachToHolder(_allOutGameWindowID[i2]);
+			int windowNumber = ++windowCount;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Register Wnd ({0})", windowNumber));
+			yield return AttachToHolder(_allOutGameWindowID[j]);
 		}
 	}
 
 	public IEnumerator Initialize_AfterAwake_Async()
 	{
-		int i_0 = 0;
+		int windowCount = 0;
 		List<WindowID> _allSwipeWindowID = new List<WindowID>();
 		Factory.GetAllRegistedWindowID_Swipe(ref _allSwipeWindowID);
 		for (int i = 0; i < _allSwipeWindowID.Count; i++)
 		{
-			int num = ++i_0;
-			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Init Wnd ({0})", num));
+			int windowNumber = ++windowCount;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Init Wnd ({0})", windowNumber));
 			// A window that failed to attach makes this cast null and the call below throws.
-			WindowOutGame w = Factory.GetWindow(_allSwipeWindowID[i]) as WindowOutGame;
-			yield return w.Initialize_AfterAwake_Async();
+			WindowOutGame window = Factory.GetWindow(_allSwipeWindowID[i]) as WindowOutGame;
+			yield return window.Initialize_AfterAwake_Async();
 		}
 		List<WindowID> _allOutGameWindowID = new List<WindowID>();
 		Factory.GetAllRegistedWindowID_OutGame(ref _allOutGameWindowID);
-		for (int i2 = 0; i2 < _allOutGameWindowID.Count; i2++)
+		for (int j = 0; j < _allOutGameWindowID.Count; j++)
 		{
-			int num2 = ++i_0;
-			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Init Wnd ({0})", num2));
-			WindowOutGame w2 = Factory.GetWindow(_allOutGameWindowID[i2]) as WindowOutGame;
-			yield return w2.Initialize_AfterAwake_Async();
+			int windowNumber = ++windowCount;
+			LobbyController.Instance.SetPatchMessage(UIWindow_Patch.DoingTxt.Common, string.Format("Init Wnd ({0})", windowNumber));
+			WindowOutGame window = Factory.GetWindow(_allOutGameWindowID[j]) as WindowOutGame;
+			yield return window.Initialize_AfterAwake_Async();
 		}
 	}
 
@@ -144,10 +144,10 @@ public class DisplayWindowOutGame
 		});
 		if (null != _windowOutGame)
 		{
-			RectTransform component = _windowOutGame.gameObject.GetComponent<RectTransform>();
+			RectTransform rectTransform = _windowOutGame.gameObject.GetComponent<RectTransform>();
 			// Parenting comes before registration, so a registered window is always under the
 			// holder.
-			component.SetParent(Holder.transform);
+			rectTransform.SetParent(Holder.transform);
 			AllOutGameWindowList.Add(windowID, _windowOutGame);
 			// Gives one frame after each attach before the next window is built.
 			yield return null;
