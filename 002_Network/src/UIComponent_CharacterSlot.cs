@@ -125,19 +125,19 @@ public class UIComponent_CharacterSlot : ScrollListItem
 		}
 		// The level shown is the account level, not a level per character, and it is hidden when
 		// it is 0 or below.
-		int num = LobbyManager.Get().LobbyStatus.GetAccountLevel();
-		bool flag = 0 < num;
-		Helper_UI.SetActive(text, flag);
-		if (flag)
+		int accountLevel = LobbyManager.Get().LobbyStatus.GetAccountLevel();
+		bool isLevelShown = 0 < accountLevel;
+		Helper_UI.SetActive(text, isLevelShown);
+		if (isLevelShown)
 		{
-			Helper_Linker.SetText(this, "Level_Text", num.ToString());
+			Helper_Linker.SetText(this, "Level_Text", accountLevel.ToString());
 		}
 	}
 
 	private void SetCheckBox()
 	{
-		bool flag = LobbyManager.Get().LobbyStatus.IsUsingCharacter(this.CharacterUID);
-		Helper_Linker.SetActiveLinkedGO(this, "CheckBox", flag);
+		bool isUsingCharacter = LobbyManager.Get().LobbyStatus.IsUsingCharacter(this.CharacterUID);
+		Helper_Linker.SetActiveLinkedGO(this, "CheckBox", isUsingCharacter);
 	}
 
 	private void SetIllustImage()
@@ -159,9 +159,9 @@ public class UIComponent_CharacterSlot : ScrollListItem
 		}
 		if (LobbyManager.Get().LobbyStatus.IsOwnedCharacter(this.CharacterUID))
 		{
-			int num = LobbyManager.Get().LobbyStatus.GetAccountLevel();
+			int accountLevel = LobbyManager.Get().LobbyStatus.GetAccountLevel();
 			int accountMaxLevel = singleton<GameDB>.instance.GetAccountMaxLevel();
-			if (num >= accountMaxLevel)
+			if (accountLevel >= accountMaxLevel)
 			{
 				Helper_Linker.ToggleLinkedObject(this, "Lv", "Max");
 			}
@@ -182,11 +182,11 @@ public class UIComponent_CharacterSlot : ScrollListItem
 				Sprite sprite = UIUtility.LoadSprite_PriceIcon(dBCharacter.PriceType);
 				// The price turns red when the character can't be bought right now and yellow when
 				// it can.
-				string text = (!LobbyManager.Get().LobbyStatus.IsPurchaseCharacter(this.CharacterID)) ? "DB3D3D" : "FBE444";
-				Color color = UIUtility.HexToColor(text, 1f);
+				string priceColorHex = (!LobbyManager.Get().LobbyStatus.IsPurchaseCharacter(this.CharacterID)) ? "DB3D3D" : "FBE444";
+				Color color = UIUtility.HexToColor(priceColorHex, 1f);
 				Helper_Linker.SetSprite(this, "CoinIcon_Image", sprite);
 				Helper_Linker.SetMoneyColor(this, "BuyCost_Text", color);
-				Helper_Linker.SetMoney_Notation(this, "BuyCost_Text", (long)dBCharacter.Price);
+				Helper_Linker.SetMoney_Notation(this, "BuyCost_Text", dBCharacter.Price);
 			}
 		}
 	}
@@ -198,17 +198,17 @@ public class UIComponent_CharacterSlot : ScrollListItem
 		{
 			if (dBCharacter.PriceType == GDE_PriceType.GDE_PRICE_TYPE_05)
 			{
-				System.Collections.Generic.List<GDS_DualPrice> list = singleton<GameDB>.instance.FindDualPriceList(dBCharacter.Price);
-				if (list != null)
+				System.Collections.Generic.List<GDS_DualPrice> dualPriceList = singleton<GameDB>.instance.FindDualPriceList(dBCharacter.Price);
+				if (dualPriceList != null)
 				{
 					// DualPriceIndex starts at -1 and is only set through Init or the toggle, so
 					// it must already be a valid index into this list before this line runs.
-					Sprite sprite = UIUtility.LoadSprite_PriceIcon(list[this.DualPriceIndex].PriceType);
-					string text = (!LobbyManager.Get().LobbyStatus.IsPurchaseCharacter(list[this.DualPriceIndex].PriceType, list[this.DualPriceIndex].Price)) ? "DB3D3D" : "FBE444";
-					Color color = UIUtility.HexToColor(text, 1f);
+					Sprite sprite = UIUtility.LoadSprite_PriceIcon(dualPriceList[this.DualPriceIndex].PriceType);
+					string priceColorHex = (!LobbyManager.Get().LobbyStatus.IsPurchaseCharacter(dualPriceList[this.DualPriceIndex].PriceType, dualPriceList[this.DualPriceIndex].Price)) ? "DB3D3D" : "FBE444";
+					Color color = UIUtility.HexToColor(priceColorHex, 1f);
 					Helper_Linker.SetSprite(this, "CoinIcon_Image", sprite);
 					Helper_Linker.SetMoneyColor(this, "BuyCost_Text", color);
-					Helper_Linker.SetMoney_Notation(this, "BuyCost_Text", list[this.DualPriceIndex].Price);
+					Helper_Linker.SetMoney_Notation(this, "BuyCost_Text", dualPriceList[this.DualPriceIndex].Price);
 				}
 			}
 		}
@@ -221,12 +221,12 @@ public class UIComponent_CharacterSlot : ScrollListItem
 		{
 			if (dBCharacter.PriceType == GDE_PriceType.GDE_PRICE_TYPE_05)
 			{
-				System.Collections.Generic.List<GDS_DualPrice> list = singleton<GameDB>.instance.FindDualPriceList(dBCharacter.Price);
-				if (list != null)
+				System.Collections.Generic.List<GDS_DualPrice> dualPriceList = singleton<GameDB>.instance.FindDualPriceList(dBCharacter.Price);
+				if (dualPriceList != null)
 				{
 					// Cycles through the dual price entries and wraps back to the first after the
 					// last one.
-					this.DualPriceIndex = ((this.DualPriceIndex < list.Count - 1) ? (this.DualPriceIndex + 1) : 0);
+					this.DualPriceIndex = ((this.DualPriceIndex < dualPriceList.Count - 1) ? (this.DualPriceIndex + 1) : 0);
 				}
 			}
 		}
@@ -251,13 +251,13 @@ public class UIComponent_CharacterSlot : ScrollListItem
 
 	public static UIComponent_CharacterSlot CreateComponent(Transform parent)
 	{
-		GameObject gameObject = UIUtility.CreateComponent_OutGame("UIComponent_CharacterSlot");
-		GameObject gameObject2 = Object.Instantiate(gameObject) as GameObject;
+		GameObject prefab = UIUtility.CreateComponent_OutGame("UIComponent_CharacterSlot");
+		GameObject slotObject = Object.Instantiate(prefab);
 		// The prefab's own scale is kept instead of forcing 1.
-		gameObject2.transform.localScale = gameObject.transform.localScale;
-		gameObject2.transform.localPosition = Vector3.zero;
-		gameObject2.transform.SetParent(parent, false);
-		gameObject2.SetActive(false);
-		return gameObject2.GetComponent<UIComponent_CharacterSlot>();
+		slotObject.transform.localScale = prefab.transform.localScale;
+		slotObject.transform.localPosition = Vector3.zero;
+		slotObject.transform.SetParent(parent, false);
+		slotObject.SetActive(false);
+		return slotObject.GetComponent<UIComponent_CharacterSlot>();
 	}
 }
