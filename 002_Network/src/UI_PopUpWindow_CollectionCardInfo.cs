@@ -28,7 +28,7 @@ public class UI_PopUpWindow_CollectionCardInfo : UI_PopUpWindow_Base
     /// There are five option slots. Slot i shows option (i + 1), so option values 1 to 5 are
     /// expected.
     /// </summary>
-    private UIComponent_RelatedCardDeck_StarCardInformationWindow_OptionSlot[] _starCardOptionList = new UIComponent_RelatedCardDeck_StarCardInformationWindow_OptionSlot[5];
+    private UIComponent_RelatedCardDeck_StarCardInformationWindow_OptionSlot[] _starCardOptionList = new UIComponent_RelatedCardDeck_StarCardInformationWindow_OptionSlot[common.logic.game.Const.STARCARD_OPTION_COUNT];
 
     public UI_PopUpWindow_CollectionCardInfo(): base(RenneRa.Window.WindowID.POPUP_WINDOW_COLLECTION_CARD_INFO, true)
     {

@@ -44,7 +44,7 @@ public class UI_PopupWindow_Profile : UI_PopUpWindow_Base
     private string _nickName; // 닉네임
 
     // 덱 스타카드 리스트
-    private UIComponent_StarCard_S[] deckList = new UIComponent_StarCard_S[8]; 
+    private UIComponent_StarCard_S[] deckList = new UIComponent_StarCard_S[common.logic.game.Const.USE_DECK_COUNT]; 
 
 
 

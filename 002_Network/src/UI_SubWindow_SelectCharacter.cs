@@ -43,7 +43,7 @@ public class UI_SubWindow_SelectCharacter : SubWindowBase
     /// There are 4 item slots, and a character's own ItemSlot count decides how many of them are
     /// shown.
     /// </summary>
-    protected UIComponent_ItemSlot[] CharacterItemSlotList = new UIComponent_ItemSlot[4];
+    protected UIComponent_ItemSlot[] CharacterItemSlotList = new UIComponent_ItemSlot[common.logic.game.Const.ITEM_SLOT_COUNT];
     /// <summary>
     /// There are 8 option rows, one for each option value from 1 to 8.
     /// </summary>

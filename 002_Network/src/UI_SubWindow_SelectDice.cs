@@ -103,7 +103,7 @@ public class UI_SubWindow_SelectDice : SubWindowBase
     /// Fixed at four slots to match Ability_1..Ability_4 of a dice; filled once in AttachComponent
     /// during Awake.
     /// </summary>
-    protected UIComponent_RelatedCharacter_SelectDiceSubWindow_OptionSlot[] DiceOptionList = new UIComponent_RelatedCharacter_SelectDiceSubWindow_OptionSlot[4];
+    protected UIComponent_RelatedCharacter_SelectDiceSubWindow_OptionSlot[] DiceOptionList = new UIComponent_RelatedCharacter_SelectDiceSubWindow_OptionSlot[common.logic.game.Const.DICE_OPTION_COUNT];
 
     /// <summary>
     /// -1 means nothing is selected; OpenSubWindow and refreshes reset it to 0, the first owned

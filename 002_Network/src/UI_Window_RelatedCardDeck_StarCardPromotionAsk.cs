@@ -25,7 +25,7 @@ public class UI_Window_RelatedCardDeck_StarCardPromotionAsk : UI_Window_RelatedC
     protected UIComponent_BlackCard_SwipeSelector SwipeSelector;
     protected long StarCardUID = 0;
 
-    protected UIComponent_RelatedCardDeck_StarCardPromotionAskWindow_OptionSlot[] StarCardOptionList = new UIComponent_RelatedCardDeck_StarCardPromotionAskWindow_OptionSlot[5];
+    protected UIComponent_RelatedCardDeck_StarCardPromotionAskWindow_OptionSlot[] StarCardOptionList = new UIComponent_RelatedCardDeck_StarCardPromotionAskWindow_OptionSlot[common.logic.game.Const.STARCARD_OPTION_COUNT];
 
     public UI_Window_RelatedCardDeck_StarCardPromotionAsk() : base(WindowID.RELATED_CARDDECK_WINDOW_STARCARD_PROMOTION_ASK, true)
     { }

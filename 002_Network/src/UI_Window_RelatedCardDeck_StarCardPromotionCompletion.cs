@@ -32,7 +32,7 @@ public class UI_Window_RelatedCardDeck_StarCardPromotionCompletion : UI_Window_R
     protected Animation PromotionAnim;
     protected UIComponent_StarCard_L StarCard;
 
-    protected UIComponent_RelatedCardDeck_StarCardPromotionCompletionWindow_OptionSlot[] StarCardOptionList = new UIComponent_RelatedCardDeck_StarCardPromotionCompletionWindow_OptionSlot[5];
+    protected UIComponent_RelatedCardDeck_StarCardPromotionCompletionWindow_OptionSlot[] StarCardOptionList = new UIComponent_RelatedCardDeck_StarCardPromotionCompletionWindow_OptionSlot[common.logic.game.Const.STARCARD_OPTION_COUNT];
 
     protected long StarCardUID = 0;
     protected int BlackCardID = 0;

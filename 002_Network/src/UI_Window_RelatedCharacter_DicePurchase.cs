@@ -35,7 +35,7 @@ public class UI_Window_RelatedCharacter_DicePurchase : UI_Window_RelatedCharacte
     /// Exactly four option slots, one per Ability_1..Ability_4 column; SetDiceOptionList only fills
     /// them while the length stays 4.
     /// </summary>
-    protected UIComponent_RelatedCharacter_DicePurchaseWindow_OptionSlot[] DiceOptionList = new UIComponent_RelatedCharacter_DicePurchaseWindow_OptionSlot[4];
+    protected UIComponent_RelatedCharacter_DicePurchaseWindow_OptionSlot[] DiceOptionList = new UIComponent_RelatedCharacter_DicePurchaseWindow_OptionSlot[common.logic.game.Const.DICE_OPTION_COUNT];
 
     public UI_Window_RelatedCharacter_DicePurchase() : base(WindowID.RELATED_CHARACTER_WINDOW_DICE_PURCHASE) { }
 

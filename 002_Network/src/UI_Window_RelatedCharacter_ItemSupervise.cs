@@ -37,7 +37,7 @@ public class UI_Window_RelatedCharacter_ItemSupervise : UI_Window_RelatedCharact
 	/// Four slot components are created once in AttachComponent; how many are shown depends on the
 	/// character's ItemSlot value.
 	/// </summary>
-	protected UIComponent_ItemSlot[] EquipItemSlotList = new UIComponent_ItemSlot[4];
+	protected UIComponent_ItemSlot[] EquipItemSlotList = new UIComponent_ItemSlot[common.logic.game.Const.ITEM_SLOT_COUNT];
 
 	protected SortType CurrentItemSortType = SortType.Grade;
 	#endregion

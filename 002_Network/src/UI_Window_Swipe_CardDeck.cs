@@ -50,7 +50,7 @@ public class UI_Window_Swipe_CardDeck : WindowOutGame
     /// <summary>
     /// Fixed at eight equipped slots; the slot index is the position in this array.
     /// </summary>
-    protected UIComponent_UseDeck[]     UseCardDeckList                 = new UIComponent_UseDeck[8];
+    protected UIComponent_UseDeck[]     UseCardDeckList                 = new UIComponent_UseDeck[common.logic.game.Const.USE_DECK_COUNT];
     protected List<UIComponent_OwnedDeck> OwnedCardDeckList             = new List<UIComponent_OwnedDeck>();
 
     protected common.logic.game.SortType CurrentStarCardSortType        = common.logic.game.SortType.GROUP;
