@@ -43,15 +43,15 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 			// Total row width is (slots - 1) narrow cards plus one card at 1.1 width, and half of
 			// it is subtracted so the row is centred. Example: 3 slots, scale 0.8, width 300 gives
 			// 2*0.8*300 + 330 = 810, so the offset is -405.
-			float num = (float)(this.CardMoveTransition_Scale.Length - 1) * notSelectedCardScale * cardWidth + 1.1f * cardWidth;
-			num *= -0.5f;
+			float startOffset = (this.CardMoveTransition_Scale.Length - 1) * notSelectedCardScale * cardWidth + SELECTED_CARD_SCALE * cardWidth;
+			startOffset *= -0.5f;
 			for (int i = 0; i < count; i++)
 			{
 				if (i < this.MidIndex)
 				{
 					this.CardMoveTransition_Scale[i] = notSelectedCardScale * Vector3.one;
-					float num2 = ((float)i + 0.5f) * notSelectedCardScale * cardWidth;
-					this.CardMoveTransition_Pos[i] = (num2 + num) * Vector3.right;
+					float locX = (i + 0.5f) * notSelectedCardScale * cardWidth;
+					this.CardMoveTransition_Pos[i] = (locX + startOffset) * Vector3.right;
 					this.CardMoveTransition_Alpha[i] = 0.7f;
 				}
 				else if (i > this.MidIndex)
@@ -59,18 +59,18 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 					this.CardMoveTransition_Scale[i] = notSelectedCardScale * Vector3.one;
 					// Slots right of the middle skip over the wider selected card, so
 					// selectedCardScale * cardWidth is added instead of a narrow width.
-					float num3 = ((float)i - 0.5f) * notSelectedCardScale * cardWidth + selectedCardScale * cardWidth;
-					this.CardMoveTransition_Pos[i] = (num3 + num) * Vector3.right;
+					float locX = (i - 0.5f) * notSelectedCardScale * cardWidth + selectedCardScale * cardWidth;
+					this.CardMoveTransition_Pos[i] = (locX + startOffset) * Vector3.right;
 					this.CardMoveTransition_Alpha[i] = 0.7f;
 				}
 				else
 				{
-					this.CardMoveTransition_Scale[i] = 1.1f * Vector3.one;
+					this.CardMoveTransition_Scale[i] = SELECTED_CARD_SCALE * Vector3.one;
 					// The middle card's position is the width of the narrow cards before it plus
 					// half its own width. This uses selectedCardScale, while the scale set on the
-					// line above is a hard-coded 1.1.
-					float num4 = (float)i * notSelectedCardScale * cardWidth + 0.5f * selectedCardScale * cardWidth;
-					this.CardMoveTransition_Pos[i] = (num4 + num) * Vector3.right;
+					// line above is the constant SELECTED_CARD_SCALE.
+					float locX = i * notSelectedCardScale * cardWidth + 0.5f * selectedCardScale * cardWidth;
+					this.CardMoveTransition_Pos[i] = (locX + startOffset) * Vector3.right;
 					this.CardMoveTransition_Alpha[i] = 1f;
 				}
 			}
@@ -121,7 +121,7 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 		this.CacheAllStarcards();
 		// One unit is added to the card width as a gap between cards. Because MakeMoveTransition
 		// reads CARD_WIDTH, this line must run before it.
-		this.CARD_WIDTH = this.CachedBlackCardList[0].GetStarCardWidth() + 1f;
+		this.CARD_WIDTH = this.CachedBlackCardList[0].GetStarCardWidth() + CARD_GAP;
 		this.MakeMoveTransition();
 		this.MakeFlowControl();
 	}
@@ -177,28 +177,28 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	}
 	private void CacheAllStarcards()
 	{
-		GameObject gameObject = UIUtility.CreateComponent_OutGame("UIComponent_StarCard_L");
+		GameObject prefab = UIUtility.CreateComponent_OutGame("UIComponent_StarCard_L");
 		for (int i = 0; i < this.CachedBlackCardList.Length; i++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-			this.CachedBlackCardList[i] = gameObject2.GetComponent<UIComponent_StarCard_L>();
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.transform.localPosition = Vector3.zero;
-			gameObject2.transform.SetParent(this.HolderRect, false);
-			gameObject2.SetActive(false);
+			GameObject cardObject = UnityEngine.Object.Instantiate(prefab);
+			this.CachedBlackCardList[i] = cardObject.GetComponent<UIComponent_StarCard_L>();
+			cardObject.transform.localScale = Vector3.one;
+			cardObject.transform.localPosition = Vector3.zero;
+			cardObject.transform.SetParent(this.HolderRect, false);
+			cardObject.SetActive(false);
 		}
 	}
 	private void SetAllPromotionBlackCard(int starcardID)
 	{
-		GDS_StarCard gDS_StarCard = singleton<GameDB>.instance.FindStarCard(starcardID);
-		if (gDS_StarCard != null)
+		GDS_StarCard starCard = singleton<GameDB>.instance.FindStarCard(starcardID);
+		if (starCard != null)
 		{
-			List<GDS_StarCardEvolve> list = new List<GDS_StarCardEvolve>();
-			list = singleton<GameDB>.instance.FindStarCardEvolve(gDS_StarCard.EvolveID);
+			List<GDS_StarCardEvolve> evolveList = new List<GDS_StarCardEvolve>();
+			evolveList = singleton<GameDB>.instance.FindStarCardEvolve(starCard.EvolveID);
 			this._AllPromotionBlackCardList.Clear();
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < evolveList.Count; i++)
 			{
-				this._AllPromotionBlackCardList.Add(list[i].StarCardID);
+				this._AllPromotionBlackCardList.Add(evolveList[i].StarCardID);
 			}
 			for (int j = 0; j < this._AllPromotionBlackCardList.Count; j++)
 			{
@@ -212,8 +212,8 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 				}
 			}
 			// Only as many cards as the pool holds are shown, even when the evolve list is longer.
-			int num = Mathf.Min(this._AllPromotionBlackCardList.Count, this.CachedBlackCardList.Length);
-			this.ReadyCards(num, 0);
+			int cardCount = Mathf.Min(this._AllPromotionBlackCardList.Count, this.CachedBlackCardList.Length);
+			this.ReadyCards(cardCount, 0);
 		}
 	}
 	private void ApplyMoveTransition()
@@ -255,39 +255,39 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	}
 	private void ControlAllCardDepth()
 	{
-		float num = 0f;
+		float moveRatioSign = 0f;
 		if (!Mathf.Approximately(this.CurrentMoveRatio, 0f))
 		{
-			num = Mathf.Sign(this.CurrentMoveRatio);
+			moveRatioSign = Mathf.Sign(this.CurrentMoveRatio);
 		}
 		// Sibling order is rebuilt only when the drag direction flips between left, none and
 		// right, not on every frame.
-		if (num != this.MoveRatioSign_LastDepthControl)
+		if (moveRatioSign != this.MoveRatioSign_LastDepthControl)
 		{
-			this.MoveRatioSign_LastDepthControl = num;
+			this.MoveRatioSign_LastDepthControl = moveRatioSign;
 			this.TmpArrayCardSortData.Clear();
 			for (int i = 0; i < this.CurrentCardCount; i++)
 			{
-				int num2 = 0;
+				int depthBias = 0;
 				if (this.CurrentMoveRatio >= 0f)
 				{
 					if (this.GetCardOffsetFromSelectedCard(i) > 0)
 					{
-						num2 = -5;
+						depthBias = -5;
 					}
 				}
 				else if (this.GetCardOffsetFromSelectedCard(i) < 0)
 				{
-					num2 = -5;
+					depthBias = -5;
 				}
 				UIComponent_BlackCard_SwipeSelector.CardSortingData item = new UIComponent_BlackCard_SwipeSelector.CardSortingData
 				{
 					CardIndex = i,
-					Depth = this.GetCardOffsetFromSelectedCard(i) - Mathf.Abs(this.GetCardOffsetFromSelectedCard(i)) * 10 + 1000 + num2
+					Depth = this.GetCardOffsetFromSelectedCard(i) - Mathf.Abs(this.GetCardOffsetFromSelectedCard(i)) * 10 + 1000 + depthBias
 				};
 				this.TmpArrayCardSortData.Add(item);
 			}
-			this.TmpArrayCardSortData.Sort((UIComponent_BlackCard_SwipeSelector.CardSortingData req1, UIComponent_BlackCard_SwipeSelector.CardSortingData req2) => req1.Depth.CompareTo(req2.Depth));
+			this.TmpArrayCardSortData.Sort((UIComponent_BlackCard_SwipeSelector.CardSortingData lhs, UIComponent_BlackCard_SwipeSelector.CardSortingData rhs) => lhs.Depth.CompareTo(rhs.Depth));
 			for (int j = 0; j < this.TmpArrayCardSortData.Count; j++)
 			{
 				int cardIndex = this.TmpArrayCardSortData[j].CardIndex;
@@ -342,11 +342,11 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	{
 		if (this.IsPressed)
 		{
-			Vector3 vector = this.GetInputPos() - this.CurrentPointDownPos;
+			Vector3 dragDelta = this.GetInputPos() - this.CurrentPointDownPos;
 			this.JustBeforeDragPos = this.GetInputPos();
 			// The finger's x offset is measured in card widths and smoothed over 0.05 s to take
 			// out touch jitter.
-			this.CurrentMoveRatio = Mathf.SmoothDamp(this.CurrentMoveRatio, vector.x / this.CARD_WIDTH, ref this.CurrentMoveRatioVel, 0.05f);
+			this.CurrentMoveRatio = Mathf.SmoothDamp(this.CurrentMoveRatio, dragDelta.x / this.CARD_WIDTH, ref this.CurrentMoveRatioVel, 0.05f);
 			// Once the drag has covered 70 % of a card width, the move finishes on its own.
 			if (Mathf.Abs(this.CurrentMoveRatio) >= 0.7f)
 			{
@@ -381,10 +381,10 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	{
 		this.AUTOMOVETIME += Time.deltaTime;
 		// At an AUTOMOVESPEED of 4 the snap takes 0.25 s.
-		float num = this.AUTOMOVETIME * 4f;
-		if (num < 1f)
+		float processTime = this.AUTOMOVETIME * AUTOMOVESPEED;
+		if (processTime < 1f)
 		{
-			this.CurrentMoveRatio = Mathf.SmoothDamp(this.CurrentMoveRatio, UIComponent_BlackCard_SwipeSelector.MoveEase(this.AUTOMOVE_FROM, this.AUTOMOVE_TO, num), ref this.CurrentMoveRatioVel, 0.05f);
+			this.CurrentMoveRatio = Mathf.SmoothDamp(this.CurrentMoveRatio, UIComponent_BlackCard_SwipeSelector.MoveEase(this.AUTOMOVE_FROM, this.AUTOMOVE_TO, processTime), ref this.CurrentMoveRatioVel, 0.05f);
 		}
 		else
 		{
@@ -398,8 +398,8 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 		this.AUTOMOVE_FROM = this.CurrentMoveRatio;
 		// Only the movement since the last drag frame is used here, so the direction of the final
 		// flick decides the swipe.
-		float x = (this.GetInputPos() - this.JustBeforeDragPos).x;
-		if (x < 0f)
+		float flickDeltaX = (this.GetInputPos() - this.JustBeforeDragPos).x;
+		if (flickDeltaX < 0f)
 		{
 			this.AUTOMOVE_TO = -1f;
 		}
@@ -411,10 +411,10 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	private void State_SWIPE_OnUpdate()
 	{
 		this.AUTOMOVETIME += Time.deltaTime;
-		float num = this.AUTOMOVETIME * 4f;
-		if (num < 1f)
+		float processTime = this.AUTOMOVETIME * AUTOMOVESPEED;
+		if (processTime < 1f)
 		{
-			this.CurrentMoveRatio = Mathf.SmoothDamp(this.CurrentMoveRatio, UIComponent_BlackCard_SwipeSelector.MoveEase(this.AUTOMOVE_FROM, this.AUTOMOVE_TO, num), ref this.CurrentMoveRatioVel, 0.05f);
+			this.CurrentMoveRatio = Mathf.SmoothDamp(this.CurrentMoveRatio, UIComponent_BlackCard_SwipeSelector.MoveEase(this.AUTOMOVE_FROM, this.AUTOMOVE_TO, processTime), ref this.CurrentMoveRatioVel, 0.05f);
 		}
 		else
 		{
@@ -441,18 +441,17 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	private void State_COMPLETE_OnUpdate()
 	{
 		this.CompleteAniTime += Time.deltaTime;
-		if (this.CompleteAniTime >= 0.2f)
+		if (this.CompleteAniTime >= COMPLETE_ANI_LENGTH)
 		{
 			this.SelectedCardExtraScale = 0f;
 			this.FlowControl.ChangeState("RESET");
 		}
 		else
 		{
-			float num = 5f;
+			float pingScale = 5f;
 			// PingPong with a length of 0.1 rises and falls over the 0.2 s animation; multiplied
 			// by 5 * 0.15 it peaks at an extra 0.075 of scale at the halfway point.
-			float num2 = Mathf.PingPong(Mathf.Clamp(this.CompleteAniTime, 0f, 0.2f), 0.1f) * num * 0.15f;
-			this.SelectedCardExtraScale = num2;
+			this.SelectedCardExtraScale = Mathf.PingPong(Mathf.Clamp(this.CompleteAniTime, 0f, COMPLETE_ANI_LENGTH), 0.1f) * pingScale * COMPLETE_ANI_MAX_SCALE;
 		}
 	}
 	private void State_RESET_OnEnter()
@@ -509,7 +508,7 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 		for (int i = 1; i <= 5; i++)
 		{
 			UIComponent_BlackCard_SwipeSelector.MoveTransitionData moveTransitionData = new UIComponent_BlackCard_SwipeSelector.MoveTransitionData();
-			moveTransitionData.MakeAllArray(i, 0.8f, 1.1f, this.CARD_WIDTH);
+			moveTransitionData.MakeAllArray(i, NOT_SELECTED_CARD_SCALE, SELECTED_CARD_SCALE, this.CARD_WIDTH);
 			this.AllMoveTransitionData.Add(moveTransitionData);
 		}
 	}
@@ -517,33 +516,33 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	{
 		// CurrentCardCount must be between 1 and 5 here; a count of 0 would index -1.
 		UIComponent_BlackCard_SwipeSelector.MoveTransitionData moveTransitionData = this.AllMoveTransitionData[this.CurrentCardCount - 1];
-		int num = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, index);
-		return moveTransitionData.CardMoveTransition_Scale[num];
+		int transitionIndex = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, index);
+		return moveTransitionData.CardMoveTransition_Scale[transitionIndex];
 	}
 	private Vector3 GetCardCurrentTr_Pos(int index)
 	{
 		UIComponent_BlackCard_SwipeSelector.MoveTransitionData moveTransitionData = this.AllMoveTransitionData[this.CurrentCardCount - 1];
-		int num = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, index);
-		return moveTransitionData.CardMoveTransition_Pos[num];
+		int transitionIndex = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, index);
+		return moveTransitionData.CardMoveTransition_Pos[transitionIndex];
 	}
 	private float GetCardCurrentTr_Alpah(int index)
 	{
 		UIComponent_BlackCard_SwipeSelector.MoveTransitionData moveTransitionData = this.AllMoveTransitionData[this.CurrentCardCount - 1];
-		int num = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, index);
-		return moveTransitionData.CardMoveTransition_Alpha[num];
+		int transitionIndex = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, index);
+		return moveTransitionData.CardMoveTransition_Alpha[transitionIndex];
 	}
 	private int ConvertCardIndexToCurrentMoveTransitionIndex(UIComponent_BlackCard_SwipeSelector.MoveTransitionData transitionData, int index)
 	{
 		// Rotates indices so the selected card lands on MidIndex and the rest wrap around in a
 		// ring. Example: 5 cards with the selected index at 4 puts card 0 in slot 3. C# % can
 		// return a negative value, so it is corrected below.
-		int num = transitionData.MidIndex - this.CurrentSelectedCardIdx;
-		int num2 = (index + num) % this.CurrentCardCount;
-		if (num2 < 0)
+		int indexShift = transitionData.MidIndex - this.CurrentSelectedCardIdx;
+		int transitionIndex = (index + indexShift) % this.CurrentCardCount;
+		if (transitionIndex < 0)
 		{
-			num2 = this.CurrentCardCount + num2;
+			transitionIndex = this.CurrentCardCount + transitionIndex;
 		}
-		return num2;
+		return transitionIndex;
 	}
 	private void SelectNextCard()
 	{
@@ -570,7 +569,7 @@ public class UIComponent_BlackCard_SwipeSelector : MonoBehaviour, IPointerUpHand
 	private int GetCardOffsetFromSelectedCard(int cardIndex)
 	{
 		UIComponent_BlackCard_SwipeSelector.MoveTransitionData moveTransitionData = this.AllMoveTransitionData[this.CurrentCardCount - 1];
-		int num = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, cardIndex);
-		return num - moveTransitionData.MidIndex;
+		int transitionIndex = this.ConvertCardIndexToCurrentMoveTransitionIndex(moveTransitionData, cardIndex);
+		return transitionIndex - moveTransitionData.MidIndex;
 	}
 }
