@@ -53,7 +53,8 @@ namespace Tests.InGame
 			SingletonData<SceneSharedData>.Instance.IsTutorial = true;
 			SingletonData<SceneSharedData>.Instance.TutorialChapter = chapter;
 			var log = new System.Collections.Generic.List<string>();
-			Application.logMessageReceived += (text, stack, type) => log.Add(type == LogType.Exception ? "exception " + text : text);
+			Application.LogCallback logged = (text, stack, type) => log.Add(type == LogType.Exception ? "exception " + text : text);
+			Application.logMessageReceived += logged;
 			try
 			{
 				Engine.LoadScene(Engine.SceneIndex("RenneRa_Game"));
@@ -62,6 +63,7 @@ namespace Tests.InGame
 			}
 			finally
 			{
+				Application.logMessageReceived -= logged;
 				SingletonData<SceneSharedData>.Instance.IsTutorial = false;
 			}
 		}
