@@ -43,6 +43,9 @@ public class UI_PopupWindow_Chatting : UI_PopUpWindow_Base
     {
         base.ShowWindow(isAnimation);
 
+        // Set before RefreshChatList, so that each open shows the Normal list under the Normal toggle.
+        _curGroupType = DEFAULT_CHAT_FILTER;
+
         RefreshChatList();
 
         ClearInputField();
@@ -56,9 +59,6 @@ public class UI_PopupWindow_Chatting : UI_PopUpWindow_Base
                 SendChatMsg(_msg);
             });
         }
-
-        // Set after RefreshChatList, so that refresh uses the group from the previous open.
-        _curGroupType = DEFAULT_CHAT_FILTER;
 
         if (null != toggleGroup)
         {

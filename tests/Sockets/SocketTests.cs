@@ -113,6 +113,16 @@ namespace Tests.Sockets
 				Assert.True(Servers.Until(() => lines().Contains("Player1 : hello")));
 				var line = ChatDataMgr.Instance.GetChatList(ChatGroupType.Normal).Last();
 				Assert.Equal(common.net.msg.game.chat_data_type.id.GUILD, line.chatType);
+
+				// Closed on the guild tab and opened again: the window is back on the normal tab, with the normal list.
+				string[] normal = lines().OrderBy(l => l).ToArray();
+				UserInput.Perform("tap UI_PopupWindow_Chatting.toggleGroup 1");
+				Assert.NotEqual(normal, lines().OrderBy(l => l));
+				chat.OnBtnClick_Exit();
+				Assert.True(Servers.Until(() => !windows.IsShownWindowLobby(RenneRa.Window.WindowID.POPUP_WINDOW_CHATTING)));
+				((UI_Window_Swipe_WorldTour)windows.GetWindow(RenneRa.Window.WindowID.SWIPE_WINDOW_WORLDTOUR)).OnBtnClick_Chatting();
+				Assert.True(Servers.Until(() => windows.IsShownWindowLobby(RenneRa.Window.WindowID.POPUP_WINDOW_CHATTING)));
+				Assert.Equal(normal, lines().OrderBy(l => l));
 			}
 		}
 	}
