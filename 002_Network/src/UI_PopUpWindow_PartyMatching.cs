@@ -65,9 +65,9 @@ public class UI_PopUpWindow_PartyMatching : UI_PopUpWindow_Base
 
         if (null != progressBar)
         {
-            // With a duration of zero the bar is set up to finish at once, which calls
-            // OnProgress_EndAni and closes the window.
-            progressBar.Init_Ani(0.0F, 1.0F, false, 0.0F); // 시간 갔으면 끊고 종료!
+            // The bar runs out over the friend's answer time, as on the friend's request window;
+            // its end calls OnProgress_EndAni and closes the window.
+            progressBar.Init_Ani(0.0F, 1.0F, false, common.util.singleton<common.GameDB>.instance.FindConstance("FriendPartyMatching_WaitTime")); // 시간 갔으면 끊고 종료!
         }
     }
 

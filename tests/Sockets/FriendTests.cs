@@ -270,6 +270,9 @@ namespace Tests.Sockets
 
 				Status.TryFriend_PartyMatching(2);
 				Assert.True(Servers.Until(() => peer.Got<cm2c.req_make_party>() != null));
+				// The asker's window waits for the answer, its bar running over the friend's answer time.
+				Servers.Until(() => false, 3);
+				Assert.True(Window<UI_PopUpWindow_PartyMatching>(WindowID.POPUP_WINDOW_PARTY_MATCHING).IsShown);
 				peer.Send(new c2cm.rep_make_party { friend_account_uid = 1, accept = true });
 				Assert.True(Servers.Until(() => Status.isParty));
 
