@@ -116,11 +116,11 @@ public class UI_Window_RelatedStore_Getting_Goods : WindowOutGame
 		GameObject	PFb	= (GDE_GoodsType.GOLD == GoodsType) ? Prefab_Gold : Prefab_Gem;
 		GameObject	pObj		= GameObject.Instantiate(PFb);
 		
-		pObj.transform.position		= trFromPos.position;
 		pObj.transform.localScale	= Vector3.one;
-        // Passing false keeps the world position set just above while it is reparented under the
-        // root.
+        // Passing false keeps the local scale; the world position is set after the reparenting, so
+        // the icon starts on the goods image.
         pObj.transform.SetParent(trMovingObjRoot, false);
+		pObj.transform.position		= trFromPos.position;
 		
 		// 목표 설정해주기.
 		GraphicComponent_PaticleMoveTarget MoveTarget	= pObj.GetComponent<GraphicComponent_PaticleMoveTarget>();

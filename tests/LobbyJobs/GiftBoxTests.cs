@@ -56,9 +56,13 @@ namespace Tests.LobbyJobs
 
 			long gold = lobby.Account.GOLD;
 			var monitor = UIComponent_RelatedWorldTour_OfficeMap_Monitor.CreateComponent(tour.transform);
+			monitor.transform.position = new UnityEngine.Vector3(120, 80, 0);
 			lobby.Do(() => monitor.OnClickButton());
 			lobby.Do(() => message.OnBtnClick_Confirm());
 			Assert.Equal(gold + 300, lobby.Status.GetAccountGold());
+			// The gold's icon starts on the goods image, which the window places at the monitor.
+			var goods = Window<UI_Window_RelatedStore_Getting_Goods>(WindowID.RELATED_STORE_WINDOW_GETTING_GOODS);
+			Assert.Equal(Field<UILinker>(goods, "Linker").GetLinked_Image("Goods").transform.position, Field<UnityEngine.Transform>(goods, "trMovingObjRoot").GetChild(0).position);
 			Assert.Equal(1, lobby.Status.GetBonusBoxRewardCount());
 
 			// The free box again, before its hour: the box says so and nothing is sent.
