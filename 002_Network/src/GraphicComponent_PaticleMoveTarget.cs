@@ -9,11 +9,11 @@ public class GraphicComponent_PaticleMoveTarget : MonoBehaviour
 
 
 	/// <summary>
-	/// Particle structs are keyed by value. Once a particle's position or lifetime changes, the
-	/// lookup misses and the entry is re-added. Entries are never removed.
+	/// Keyed by each particle's random seed, which stays the same over its life, so the start values
+	/// are kept from the frame it is first seen. Entries are never removed.
 	/// </summary>
-	private Dictionary<ParticleSystem.Particle, Vector3> StartVel 	= new Dictionary<ParticleSystem.Particle, Vector3>();
-	private Dictionary<ParticleSystem.Particle, Vector3> StartPos 	= new Dictionary<ParticleSystem.Particle, Vector3>();
+	private Dictionary<uint, Vector3> StartVel 	= new Dictionary<uint, Vector3>();
+	private Dictionary<uint, Vector3> StartPos 	= new Dictionary<uint, Vector3>();
 
 	public void SetTargetPos(Vector3 vPos)
 	{
@@ -42,14 +42,14 @@ public class GraphicComponent_PaticleMoveTarget : MonoBehaviour
 		int aliveParticles = pSys.GetParticles(m_Particles);
 		for (int i =0; i < aliveParticles; i++)
 		{
-			if(!StartVel.ContainsKey(m_Particles[i]))
+			if(!StartVel.ContainsKey(m_Particles[i].randomSeed))
 			{
-				StartPos.Add(m_Particles[i], m_Particles[i].position);
-				StartVel.Add(m_Particles[i], m_Particles[i].velocity);
+				StartPos.Add(m_Particles[i].randomSeed, m_Particles[i].position);
+				StartVel.Add(m_Particles[i].randomSeed, m_Particles[i].velocity);
 			}
 
 			Vector3 curDir 		= (vTargetPos - m_Particles[i].position).normalized;
-			Vector3 startDir 	= (vTargetPos - StartPos[m_Particles[i]]).normalized;
+			Vector3 startDir 	= (vTargetPos - StartPos[m_Particles[i].randomSeed]).normalized;
 
 			float fDot			= Vector3.Dot(curDir, startDir);
 
@@ -65,9 +65,9 @@ public class GraphicComponent_PaticleMoveTarget : MonoBehaviour
 
 			
 			m_Particles[i].velocity = new Vector3(
-			                                      interpolate(StartVel[m_Particles[i]].x, curDir.x * 15f, ratio),
-			                                      interpolate(StartVel[m_Particles[i]].y, curDir.y * 15f, ratio),
-			                                      interpolate(StartVel[m_Particles[i]].z, curDir.z * 15f, ratio));
+			                                      interpolate(StartVel[m_Particles[i].randomSeed].x, curDir.x * 15f, ratio),
+			                                      interpolate(StartVel[m_Particles[i].randomSeed].y, curDir.y * 15f, ratio),
+			                                      interpolate(StartVel[m_Particles[i].randomSeed].z, curDir.z * 15f, ratio));
 		}
 
 		pSys.SetParticles(m_Particles, aliveParticles);

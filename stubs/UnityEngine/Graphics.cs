@@ -565,6 +565,7 @@ namespace UnityEngine
 			public Vector3 velocity { get; set; }
 			public float lifetime { get; set; }
 			public float startLifetime { get; set; }
+			public uint randomSeed { get; set; }
 		}
 
 		bool m_playing;
