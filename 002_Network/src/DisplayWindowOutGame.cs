@@ -66,8 +66,8 @@ public class DisplayWindowOutGame
 	}
 
 	/// <summary>
-	/// Starts the attach coroutines without running them to completion, so unlike the async version
-	/// below this does not wait for the windows to register.
+	/// Starts the attach coroutines on the window manager without waiting for them, so unlike the
+	/// async version below this returns before the windows register.
 	/// </summary>
 	public void RegistAllLobbyWindows()
 	{
@@ -75,13 +75,13 @@ public class DisplayWindowOutGame
 		Factory.GetAllRegistedWindowID_Swipe(ref _allSwipeWindowID);
 		for (int i = 0; i < _allSwipeWindowID.Count; i++)
 		{
-			AttachToHolder(_allSwipeWindowID[i]);
+			WindowOutGameManager.Get().StartCoroutine(AttachToHolder(_allSwipeWindowID[i]));
 		}
 		List<WindowID> _allOutGameWindowID = new List<WindowID>();
 		Factory.GetAllRegistedWindowID_OutGame(ref _allOutGameWindowID);
 		for (int j = 0; j < _allOutGameWindowID.Count; j++)
 		{
-			AttachToHolder(_allOutGameWindowID[j]);
+			WindowOutGameManager.Get().StartCoroutine(AttachToHolder(_allOutGameWindowID[j]));
 		}
 	}
 
