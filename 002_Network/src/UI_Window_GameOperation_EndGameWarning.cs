@@ -7,8 +7,8 @@ using common.logic.game;
 
 /// <summary>
 /// Plays in three states. SHOW_BIG_WINDOW plays the warning clip. SHOW_BLOCK_WARNING_EFFECT runs
-/// only if there are target blocks and holds block effects for 4 seconds. END stops the effects and
-/// hides the window.
+/// only if there are target blocks and holds block effects for 4 seconds. END stops the effects,
+/// hides the window and signals the operation's end.
 /// </summary>
 public class UI_Window_GameOperation_EndGameWarning : UI_Window_GameOperation {
     private enum StateID : int {
@@ -240,5 +240,6 @@ public class UI_Window_GameOperation_EndGameWarning : UI_Window_GameOperation {
         // Cleared so the next warning does not stop effects on blocks from this one.
         AllEffectRunningBlocks.Clear();
         AbstractGlobalInstance<WindowInGameManager>.Get().HideWindowInGame(WndID);
+        OnEndAnim();
     }
 }
