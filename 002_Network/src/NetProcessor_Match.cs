@@ -41,9 +41,10 @@ public class NetProcessor_Match : NetProcessor, common.net.msg.game.idispatch_w
     
     public override void End()
     {
-        // Clears the handler so later messages on the shared GameHandler are no longer routed
-        // here.
+        // Clears the handler and the error listener so later messages and errors on the shared
+        // GameHandler are no longer routed here.
         Singleton.Component.SingletonComponent<Network.Game.GameHandler>.Instance.SetDispatchHandler(null);
+        Singleton.Component.SingletonComponent<Network.Game.GameHandler>.Instance.RemoveListener_OnError(OnError);
     }
 
     /// <summary>
