@@ -909,13 +909,12 @@ public class TutorialManager : AbstractGlobalInstance<TutorialManager>
         }
     }
     /// <summary>
-    /// The source block is set to who, and WhoTo is only sent in the message. Callers must pass the
-    /// new owner as who.
+    /// The source block passes from who to WhoTo, here as in the message.
     /// </summary>
     public void GOPT_TransferResort(long who, int SrcBlockID, long WhoTo, bool IgnoreBr = false)
     {
         game_status_block block = this.GameStatus.GetBlockStatus(SrcBlockID);
-        block.owner_user_id = who;
+        block.owner_user_id = WhoTo;
 
         if (!IgnoreBr)
         {
